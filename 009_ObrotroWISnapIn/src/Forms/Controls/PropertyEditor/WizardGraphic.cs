@@ -1,0 +1,23 @@
+namespace Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor
+{
+    /// <summary>
+    /// Graphic shown by a wizard.
+    /// </summary>
+    public enum WizardGraphic
+    {
+        /// <summary>
+        /// Default
+        /// </summary>
+        Default,
+
+        /// <summary>
+        /// None
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// Custom
+        /// </summary>
+        Custom
+    }
+}
