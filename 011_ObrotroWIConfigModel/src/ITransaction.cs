@@ -18,11 +18,11 @@ namespace Obrotro.WI.ConfigModel
     }
 
     /// <summary>
-    /// Typed counterpart, and it does not extend the non-generic interface.
+    /// Typed counterpart; it extends the non-generic interface.
     /// </summary>
-    public interface ITransaction<T> where T : Configuration
+    public interface ITransaction<T> : ITransaction where T : Configuration
     {
-        T Configuration { get; }
+        new T Configuration { get; }
 
         void CreateCheckpoint();
 

@@ -208,7 +208,7 @@ namespace Obrotro.WI.ConfigManagement
 			bool iisSiteDiffers = newWebSite.ID != IISSite.ID;
 			// The default-site flag only applies to WI and custom sites, so a change requested for
 			// other types is ignored.
-			bool widefaultSiteDiffers = ((Type == SiteType.WIHome) || (Type == SiteType.CustomWeb)) && (makeDefaultSite != IsDefaultSite);
+			bool widefaultSiteDiffers = ((Type == SiteType.WI) || (Type == SiteType.DAC)) && (makeDefaultSite != IsDefaultSite);
 			// Trailing slashes are ignored, so "/Site/" and "/Site" count as the same path.
 			if (SitePath.TrimEnd('/') != newSitePath.TrimEnd('/'))
 			{
@@ -408,13 +408,13 @@ namespace Obrotro.WI.ConfigManagement
 				
 				switch (Type)
 				{
-					case SiteType.WIHome:
-					case SiteType.CustomWeb:
+					case SiteType.WI:
+					case SiteType.DAC:
 						return siteConfigDate;
 
 					// For these sites the date is the later of the site and client config dates,
 					// and null when the client file is missing.
-					case SiteType.Wing:
+					case SiteType.PNA:
 						DirectoryInfo di = GetLocalClientConfigPath();
 						string clientConfigFileName = di.FullName + "\\" + "config.xml";
 						if (!File.Exists(clientConfigFileName))
@@ -468,7 +468,7 @@ namespace Obrotro.WI.ConfigManagement
 			SaveSiteConfiguration();
 
 			// Is this a PNA site
-			if (Type == SiteType.Wing)
+			if (Type == SiteType.PNA)
 			{
 				SaveClientConfig();
 			}
@@ -504,7 +504,7 @@ namespace Obrotro.WI.ConfigManagement
 
 			if (m_SiteConfiguration != null)
 			{
-				if (Type == SiteType.Wing)
+				if (Type == SiteType.PNA)
 				{
 					// Assumes the factory returns a PNAConfiguration for this type, because the
 					// cast throws otherwise.

@@ -368,15 +368,15 @@ namespace Obrotro.WI.ConfigManagement
 
                     if ("WI" == lineParts[1])
                     {
-                        type = Obrotro.WI.ConfigModel.SiteType.WebInterface;
+                        type = Obrotro.WI.ConfigModel.SiteType.WI;
                     }
                     else if ("DAC" == lineParts[1])
                     {
-                        type = Obrotro.WI.ConfigModel.SiteType.DesktopApplicationConsolidation;
+                        type = Obrotro.WI.ConfigModel.SiteType.DAC;
                     }
                     else if ("PNA" == lineParts[1])
                     {
-                        type = Obrotro.WI.ConfigModel.SiteType.Specialized;
+                        type = Obrotro.WI.ConfigModel.SiteType.PNA;
                     }
 
                     // the site manager doesn't always return a path with a trailing '\'
@@ -444,7 +444,7 @@ namespace Obrotro.WI.ConfigManagement
 
             // WIDefaultSite is sent only for WebInterface sites, so MakeDefault is ignored for the
             // other types.
-            if (siteType == Obrotro.WI.ConfigModel.SiteType.WebInterface)
+            if (siteType == Obrotro.WI.ConfigModel.SiteType.WI)
             {
                 // this option not supported when creating a Desktop Applicaiton Consolidation site or PNA site.
                 parameters.Add(WI_DEFAULT_SITE, (makeDefault ? YES : NO));
@@ -1251,7 +1251,17 @@ namespace Obrotro.WI.ConfigManagement
             /// Access to the site manager was denied.
             /// </summary>
             public static Category ACCESS_DENIED = new Category("Access to the site manager is denied", SiteManagerErrorCode.General);
+
+            /// <summary>
+            /// A failure that none of the other categories describes.
+            /// </summary>
+            public static Category OTHER = new Category("An unexpected error occurred", SiteManagerErrorCode.General);
         }
+
+        /// <summary>
+        /// The error reported for a failure that did not come from the site manager itself.
+        /// </summary>
+        public static readonly LocalSiteManagerError Other = new LocalSiteManagerError(Category.OTHER);
 
         /// <summary>
         /// Constructs a LocalSiteManagerError which can be used to construct a <see cref="LocalSiteManagerException"/>.

@@ -197,7 +197,7 @@ namespace Obrotro.WI.ConfigManagement
             get
             {
                 // An Unknown site type is never valid, whatever the other settings are.
-                if (type == SiteType.WebInterface || type == SiteType.DesktopApplicationConsolidation || type == SiteType.Specialized)
+                if (type == SiteType.WI || type == SiteType.DAC || type == SiteType.PNA)
                 {
                     // An empty path counts as valid here; only null is rejected.
                     if (webSite != null && path != null)

@@ -62,13 +62,13 @@ namespace Obrotro.WI.ConfigManagement
 			SiteSpecificCmdLineArgs args = null;
 			switch (type)
 			{
-				case SiteType.WIHome:
+				case SiteType.WI:
 					args = WIArgs;
 					break;
-				case SiteType.Wing:
+				case SiteType.PNA:
 					args = PNAArgs;
 					break;
-				case SiteType.CustomWeb:
+				case SiteType.DAC:
 					args = DACArgs;
 					break;
 			}

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections;
-using Obrotro.Requests.WIService;
 
 namespace Obrotro.WI.ConfigModel.Authentication
 {

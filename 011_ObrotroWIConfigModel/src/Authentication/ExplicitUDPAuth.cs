@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Obrotro.Ticketing.ICA;
-using Obrotro.Requests.WIService;
 
 namespace Obrotro.WI.ConfigModel.Authentication
 {

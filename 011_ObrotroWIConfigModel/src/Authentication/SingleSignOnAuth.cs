@@ -1,4 +1,3 @@
-using Obrotro.Requests.WIService;
 
 namespace Obrotro.WI.ConfigModel.Authentication
 {

@@ -1,5 +1,4 @@
 using System;
-using Obrotro.Requests.WIService;
 
 // This file contains definitions of remote deployment client types
 

@@ -1,5 +1,4 @@
 using System;
-using Obrotro.Requests.WIService;
 
 namespace Obrotro.WI.ConfigModel.Client
 {

@@ -973,7 +973,7 @@ namespace Obrotro.WI.ConfigModel.Parsing
             bool isCustomizable = false;
             
             string element = PNAClientKeys.SESSION_SIZE_ELEMENT;
-            XmlNode[] nodes = settings.GetNodes(element);
+            IEnumerable nodes = settings.GetNodes(element);
             
             foreach(XmlNode node in nodes)
             {

@@ -90,6 +90,7 @@ namespace Obrotro.WI.ConfigModel.Parsing
                 parts.Add("SSLRelayPort:"                + connCfg.SSLRelayPort);
                 parts.Add("BypassDuration:"              + mins);
                 parts.Add("LoadBalance:"                 + OnOffString(farmConfig.UseLoadBalancing));
+                parts.Add("AuthenticationTickets:"       + OnOffString(farmConfig.UseAuthenticationTickets));
                 parts.Add("TicketTimeToLive:"            + farmConfig.TicketTimeToLive);
                 parts.Add("RADETicketTimeToLive:"        + farmConfig.RadeTicketTimeToLive);
 

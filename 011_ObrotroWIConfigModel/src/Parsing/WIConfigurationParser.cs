@@ -2651,7 +2651,7 @@ namespace Obrotro.WI.ConfigModel.Parsing
                 }
             }
             bool result = false;
-            if (tabList.Count == 1 && tabList[0] == StandardTab.Applications_Desktops_Content)
+            if (tabList.Count == 1 && tabList[0] == StandardTab.AllResources)
             {
                 result = true;
             }

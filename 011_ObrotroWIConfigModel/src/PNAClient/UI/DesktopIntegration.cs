@@ -8,16 +8,16 @@ namespace Obrotro.WI.ConfigModel.PNAClient.UI
         public DesktopIntegration()
         {
             // In database default is set to add always
-            this.StartMenu = WI.ConfigModel.UI.DesktopIntegrationOptions.ADD;
-            this.Desktop = WI.ConfigModel.UI.DesktopIntegrationOptions.ADD;
+            this.StartMenu = DesktopIntegrationOptions.ADD;
+            this.Desktop = DesktopIntegrationOptions.ADD;
         }
 
-        public WI.ConfigModel.UI.DesktopIntegrationOptions StartMenu
+        public DesktopIntegrationOptions StartMenu
         {
             get;
             set;
         }
-        public WI.ConfigModel.UI.DesktopIntegrationOptions Desktop
+        public DesktopIntegrationOptions Desktop
         {
             get;
             set;
