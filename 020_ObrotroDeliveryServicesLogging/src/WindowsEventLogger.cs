@@ -116,14 +116,14 @@ namespace Obrotro.DeliveryServices.Logging
         {
             switch (severity)
             {
-                case MessageType.Success:
+                case MessageType.SUCCESS:
                     // Success maps to SuccessAudit, an audit entry type, not to Information.
                     return EventLogEntryType.SuccessAudit;
-                case MessageType.Info:
+                case MessageType.INFORMATION:
                     return EventLogEntryType.Information;
-                case MessageType.Warning:
+                case MessageType.WARNING:
                     return EventLogEntryType.Warning;
-                case MessageType.Error:
+                case MessageType.ERROR:
                     return EventLogEntryType.Error;
                 default:
                     // Any MessageType value added later must be mapped here, or entries of that

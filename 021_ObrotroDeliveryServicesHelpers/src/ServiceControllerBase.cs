@@ -55,22 +55,22 @@ namespace Obrotro.DeliveryServices.Helpers
 
         internal static void LogInfo(short eventId, string messageKey)
         {
-            Logger.Log(eventId, LoggerConstants.WCF_HELPERS_CATEGORY, MessageType.Info, messageKey);
+            Logger.Log(eventId, LoggerConstants.WCF_HELPERS_CATEGORY, MessageType.INFORMATION, messageKey);
         }
 
         internal static void LogInfo(short eventId, string messageKey, params object[] parameters)
         {
-            Logger.Log(eventId, LoggerConstants.WCF_HELPERS_CATEGORY, MessageType.Info, messageKey, parameters);
+            Logger.Log(eventId, LoggerConstants.WCF_HELPERS_CATEGORY, MessageType.INFORMATION, messageKey, parameters);
         }
 
         internal static void LogWarning(short eventId, string messageKey)
         {
-            Logger.Log(eventId, LoggerConstants.WCF_HELPERS_CATEGORY, MessageType.Warning, messageKey);
+            Logger.Log(eventId, LoggerConstants.WCF_HELPERS_CATEGORY, MessageType.WARNING, messageKey);
         }
 
         internal static void LogError(short eventId, string messageKey, Exception exception)
         {
-            Logger.Log(eventId, LoggerConstants.WCF_HELPERS_CATEGORY, MessageType.Error, exception, messageKey);
+            Logger.Log(eventId, LoggerConstants.WCF_HELPERS_CATEGORY, MessageType.ERROR, exception, messageKey);
         }
 
         #endregion Internal Methods

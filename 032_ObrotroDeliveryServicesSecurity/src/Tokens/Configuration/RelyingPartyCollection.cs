@@ -22,6 +22,10 @@ namespace Obrotro.DeliveryServices.Security.Tokens.Configuration
 			{
 				return this[SIGNING_ID_PROPERTY_NAME] as string;
 			}
+			set
+			{
+				this[SIGNING_ID_PROPERTY_NAME] = value;
+			}
 		}
 
 		[ConfigurationProperty(DEFAULT_LIFETIME_PROPERTY_NAME, IsRequired = true)]
@@ -31,6 +35,10 @@ namespace Obrotro.DeliveryServices.Security.Tokens.Configuration
 			{
 				return this[DEFAULT_LIFETIME_PROPERTY_NAME] as string;
 			}
+			set
+			{
+				this[DEFAULT_LIFETIME_PROPERTY_NAME] = value;
+			}
 		}
 
 		[ConfigurationProperty(MAX_LIFETIME_PROPERTY_NAME, IsRequired = true)]
@@ -39,6 +47,10 @@ namespace Obrotro.DeliveryServices.Security.Tokens.Configuration
 			get
 			{
 				return this[MAX_LIFETIME_PROPERTY_NAME] as string;
+			}
+			set
+			{
+				this[MAX_LIFETIME_PROPERTY_NAME] = value;
 			}
 		}
 

@@ -27,6 +27,10 @@ namespace Obrotro.DeliveryServices.Security.Tokens.Configuration
 			{
 				return this[CERTIFICATE_PATH_PROPERTY_NAME] as string;
 			}
+			set
+			{
+				this[CERTIFICATE_PATH_PROPERTY_NAME] = value;
+			}
 		}
 
 		[ConfigurationProperty(CLAIMS_FACTORY_PROPERTY_NAME, IsRequired = true)]
@@ -36,6 +40,10 @@ namespace Obrotro.DeliveryServices.Security.Tokens.Configuration
 			{
 				return this[CLAIMS_FACTORY_PROPERTY_NAME] as string;
 			}
+			set
+			{
+				this[CLAIMS_FACTORY_PROPERTY_NAME] = value;
+			}
 		}
 
 		[ConfigurationProperty(TOKEN_SERVICES_FACTORY_PROPERTY_NAME, IsRequired = true)]
@@ -44,6 +52,10 @@ namespace Obrotro.DeliveryServices.Security.Tokens.Configuration
 			get
 			{
 				return this[TOKEN_SERVICES_FACTORY_PROPERTY_NAME] as string;
+			}
+			set
+			{
+				this[TOKEN_SERVICES_FACTORY_PROPERTY_NAME] = value;
 			}
 		}
 

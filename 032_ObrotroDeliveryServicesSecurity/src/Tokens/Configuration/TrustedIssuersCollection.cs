@@ -19,6 +19,10 @@ namespace Obrotro.DeliveryServices.Security.Tokens.Configuration
 			{
 				return this[DECIPHER_ID_PROPERTY_NAME] as string;
 			}
+			set
+			{
+				this[DECIPHER_ID_PROPERTY_NAME] = value;
+			}
 		}
 	}
 }

@@ -1,0 +1,78 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using Mono.Security.X509.Extensions;
+using Obrotro.DeliveryServices.Security.Certificates.Configuration;
+using Obrotro.DeliveryServices.Security.Tokens.Configuration.Factories;
+using Obrotro.DeliveryServices.Security.Tokens.Interfaces;
+using MX = Mono.Security.X509;
+
+namespace DeliveryServices.Tests
+{
+    /// <summary>
+    /// Creates a test CA and one certificate per configured id, installs them in Mono's stores (kept in a
+    /// temporary folder), writes their thumbprints into the test configuration and builds the token manager
+    /// from it as the protocol transition service does.
+    /// </summary>
+    public sealed class TokenFixture : IDisposable
+    {
+        const string CERTIFICATES = "obrotro.deliveryservices/certificateManager";
+        readonly string oldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        readonly string configHome = Path.Combine(Path.GetTempPath(), "ds-tests-" + Guid.NewGuid().ToString("N"));
+
+        public ITokenServices Services { get; private set; }
+
+        public TokenFixture()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
+            var caKey = new RSACryptoServiceProvider(2048);
+            byte[] ca = Build("DeliveryServices Test CA", caKey, caKey, true);
+            MX.X509StoreManager.NewCurrentUser.TrustedRoot.Import(new MX.X509Certificate(ca));
+
+            Configuration config = ConfigurationManager.OpenMappedExeConfiguration(
+                new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile },
+                ConfigurationUserLevel.None);
+            var section = (CertificateManagerSection)config.GetSection(CERTIFICATES);
+            foreach (CertificateElement element in section.Certificates)
+            {
+                var key = new RSACryptoServiceProvider(2048);
+                var cert = new MX.X509Certificate(Build(element.ID, key, caKey, false)) { RSA = key };
+                MX.X509StoreManager.CurrentUser.Personal.Import(cert);
+                element.Thumbprint = new X509Certificate2(cert.RawData).Thumbprint;
+            }
+            config.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection(CERTIFICATES);
+
+            var manager = (ITokenManager)new ConfiguredTokenManager().CreateObject(
+                (ConfigurationSection)ConfigurationManager.GetSection("obrotro.deliveryservices/tokenManager"));
+            Services = manager.Services;
+        }
+
+        static byte[] Build(string name, RSA key, RSA issuerKey, bool authority)
+        {
+            var builder = new MX.X509CertificateBuilder(3)
+            {
+                SerialNumber = Guid.NewGuid().ToByteArray(),
+                IssuerName = "CN=DeliveryServices Test CA",
+                SubjectName = "CN=" + name,
+                NotBefore = DateTime.UtcNow.AddDays(-1),
+                NotAfter = DateTime.UtcNow.AddDays(1),
+                SubjectPublicKey = key,
+                Hash = "SHA256"
+            };
+            if (authority)
+            {
+                builder.Extensions.Add(new BasicConstraintsExtension { CertificateAuthority = true });
+            }
+            return builder.Sign(issuerKey);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfigHome);
+            Directory.Delete(configHome, true);
+        }
+    }
+}
