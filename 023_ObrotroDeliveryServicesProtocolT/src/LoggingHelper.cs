@@ -71,7 +71,7 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.ServiceHost
             var config = ConfigurationManager.GetSection(LOGGER_PATH) as LoggerConfigurationSection;
             // Must run before any LogInfo, LogWarning or LogError call, since those all go through
             // Logger.
-            Logger.LogProvider = new LoggerFactory().CreateObject(config);
+            Logger.LogProvider = (ILogger)new LoggerFactory().CreateObject(config);
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.ServiceHost
         /// <param name="messageKey">The message key.</param>
         public static void LogInfo(short eventId, string messageKey)
         {
-            Logger.Log(eventId, LoggerConstants.SERVICE_HOST_CATEGORY, MessageType.Information, messageKey);
+            Logger.Log(eventId, LoggerConstants.SERVICE_HOST_CATEGORY, MessageType.INFORMATION, messageKey);
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.ServiceHost
         /// <param name="parameters">The parameters.</param>
         public static void LogInfo(short eventId, string messageKey, params object[] parameters)
         {
-            Logger.Log(eventId, LoggerConstants.SERVICE_HOST_CATEGORY, MessageType.Information, messageKey, parameters);
+            Logger.Log(eventId, LoggerConstants.SERVICE_HOST_CATEGORY, MessageType.INFORMATION, messageKey, parameters);
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.ServiceHost
         /// <param name="messageKey">The message key.</param>
         public static void LogWarning(short eventId, string messageKey)
         {
-            Logger.Log(eventId, LoggerConstants.SERVICE_HOST_CATEGORY, MessageType.Warning, messageKey);
+            Logger.Log(eventId, LoggerConstants.SERVICE_HOST_CATEGORY, MessageType.WARNING, messageKey);
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.ServiceHost
         /// <param name="exception">The exception.</param>
         public static void LogError(short eventId, Exception exception, string messageKey)
         {
-            Logger.Log(eventId, LoggerConstants.SERVICE_HOST_CATEGORY, MessageType.Error, exception, messageKey);
+            Logger.Log(eventId, LoggerConstants.SERVICE_HOST_CATEGORY, MessageType.ERROR, exception, messageKey);
         }
     }
 }

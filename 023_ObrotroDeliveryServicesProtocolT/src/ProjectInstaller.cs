@@ -24,11 +24,11 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.ServiceHost
 
             // These values replace the ones set in InitializeComponent, so the resource name and
             // the fixed service name apply.
-            this.serviceInstaller1.DisplayName = Install.ServiceDisplayName;
+            this.serviceInstaller1.DisplayName = Resources.Install.ServiceDisplayName;
             // Must match the name the running ServiceBase registers with, or the installed service
             // and the host disagree.
             this.serviceInstaller1.ServiceName = "ObrotroProtocolTransition";
-            this.serviceInstaller1.Description = Install.ServiceDescription;
+            this.serviceInstaller1.Description = Resources.Install.ServiceDescription;
         }
 
         /// <summary>

@@ -215,7 +215,7 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.Providers
                 {
                     flag = false;
                     tracer.WriteWarning("AccessCheck failed for {0}, reason: {1}", new object[] { identity.Name, exception });
-                    Logger.Log(LoggerConstants.FAILED_ACCESS_CHECK_ID, LoggerConstants.PROTOCOL_TRANSITION_CATEGORY, MessageType.Warning, LoggerConstants.FAILED_ACCESS_CHECK_KEY, new object[] { identity.Name });
+                    Logger.Log(LoggerConstants.FAILED_ACCESS_CHECK_ID, LoggerConstants.PROTOCOL_TRANSITION_CATEGORY, MessageType.WARNING, LoggerConstants.FAILED_ACCESS_CHECK_KEY, new object[] { identity.Name });
                     // Access is never denied by returning false; a failure always throws after the
                     // warning and the event log entry are written.
                     throw new SecurityException("AccessCheckFailed", exception);

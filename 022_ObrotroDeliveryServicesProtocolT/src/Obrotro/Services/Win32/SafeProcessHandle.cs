@@ -1,0 +1,22 @@
+namespace Obrotro.Services.Win32
+{
+    using System;
+    using Microsoft.Win32.SafeHandles;
+
+    /// <summary>
+    /// Process handle; closed with CloseHandle when it owns the handle.
+    /// </summary>
+    public class SafeProcessHandle : SafeHandleZeroOrMinusOneIsInvalid
+    {
+        public SafeProcessHandle(IntPtr handle, bool ownsHandle)
+            : base(ownsHandle)
+        {
+            SetHandle(handle);
+        }
+
+        protected override bool ReleaseHandle()
+        {
+            return NativeMethods.CloseHandle(handle);
+        }
+    }
+}
