@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using com.obrotro.wi.install.logging;
-using com.obrotro.wi.install.util;
 using com.obrotro.wi.util;
 
 namespace com.obrotro.wi.install

@@ -29,7 +29,7 @@ namespace com.obrotro.wi.install
 			// itself is chosen below.
 			languageInInstallLanguageCon = getConfiguredCulture() != null;
 			
-			optionFactory = @optionFactory;
+			this.optionFactory = @optionFactory;
 			
 			CultureInfo culture = getDefaultCulture();
 			bool setCultureResult = setCurrentCulture(culture);
@@ -75,7 +75,7 @@ namespace com.obrotro.wi.install
 		
 		public virtual void setOptions(Options @options)
 		{
-			options = @options;
+			this.options = @options;
 		}
 		
 		public virtual Options getOptions()

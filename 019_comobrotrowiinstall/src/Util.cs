@@ -237,6 +237,34 @@ public class Util {
         throw new SiteLibException(SiteLibException.EXEC_FAILED, exceptionString);
     }
 
+    /// <summary>
+    /// Gets a string of the tool's resources in the current UI culture.
+    /// </summary>
+    public static System.String getString(System.String key) {
+        return Resources.Strings.ResourceManager.GetString(key);
+    }
+
+    /// <summary>
+    /// Checks if the operating system is 64-bit.
+    /// </summary>
+    public static bool isX64Platform() {
+        return System.Environment.Is64BitOperatingSystem;
+    }
+
+    /// <summary>
+    /// The folder of a .NET Framework version (e.g. "v2.0.50727") under the Windows folder.
+    /// </summary>
+    public static System.String getDotNetFrameworkDir(System.String version) {
+        return System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Windows), "Microsoft.NET\\Framework\\" + version);
+    }
+
+    /// <summary>
+    /// The folder of the 64-bit .NET Framework version under the Windows folder.
+    /// </summary>
+    public static System.String getX64DotNetFrameworkDir(System.String version) {
+        return System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Windows), "Microsoft.NET\\Framework64\\" + version);
+    }
+
     private const System.String INVALID_FILE_PATH_CHARS = "?*<>\"/|";
 
     private const System.String SCHEME_HTTP = "http://";

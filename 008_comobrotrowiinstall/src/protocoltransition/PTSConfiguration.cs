@@ -119,7 +119,7 @@ namespace com.obrotro.wi.install.protocoltransition
                 return;
             }
 
-            CertificateElement certificate = new CertificateElement();
+            Obrotro.DeliveryServices.Security.Certificates.Configuration.CertificateElement certificate = new Obrotro.DeliveryServices.Security.Certificates.Configuration.CertificateElement();
             certificate.ID = certificateId;
             certificate.StoreName = storeName;
             certificate.Thumbprint = thumbprint;

@@ -34,7 +34,7 @@ namespace com.obrotro.wi.install.cli
 		public const string FLAG_UNINSTALL = "u";
 		public const string FLAG_URL_GUESS = "url";
 		public const string FLAG_WRITE_EXTRA_PARAMETERS = "wep";
-		public static readonly Warning2 CANNOT_WRITE_LOG_FILE;
+		public static readonly Warning2 CANNOT_WRITE_LOG_FILE = new Warning2("CannotWriteLogFile");
 		public String[] flagPrefixes;
 		
 		public OptionFactory()

@@ -3,12 +3,9 @@ using System.IO;
 using Microsoft.Win32;
 using File = System.IO.File;
 using com.obrotro.wi.install.cli;
-using com.obrotro.wi.install.client;
 using com.obrotro.wi.install.iis;
-using com.obrotro.wi.install.instance;
 using com.obrotro.wi.install.logging;
 using com.obrotro.wi.install.registry;
-using com.obrotro.wi.install.tools.data;
 namespace com.obrotro.wi.install.component
 {
 	public class LIDComponentProcessor : WebUIComponentProcessor

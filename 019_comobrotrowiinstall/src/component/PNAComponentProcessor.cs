@@ -2,19 +2,10 @@ using System;
 using System.IO;
 using System.Collections;
 using File = java.io.File;
-using com.obrotro.wi.install.xsltransform;
 using com.obrotro.wi.install.cli;
-using com.obrotro.wi.install.xmlclient;
-using com.obrotro.wi.install.instance;
 using com.obrotro.wi.install.iis;
 using com.obrotro.wi.install.logging;
-using com.obrotro.wi.install.pna;
 using com.obrotro.wi.install.registry;
-using com.obrotro.wi.install.@string;
-using com.obrotro.wi.install.update.legacy;
-using com.obrotro.wi.install.update.pna;
-using com.obrotro.wi.install.update.pna.@string;
-using com.obrotro.wi.install.update.wi;
 namespace com.obrotro.wi.install.component
 {
 	public partial class PNAComponentProcessor : ComponentProcessor

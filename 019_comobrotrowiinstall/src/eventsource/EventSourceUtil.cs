@@ -4,7 +4,6 @@ namespace com.obrotro.wi.install.eventsource
 	using java.lang;
 	using java.io;
 	using java.util;
-	using java.util.zip;
 	using EventLog = System.Diagnostics.EventLog;
 	using com.obrotro.wi.install;
 	using com.obrotro.wi.install.logging;

@@ -20,7 +20,7 @@ namespace com.obrotro.wi.install.file
 		/// This is the manifest resource base name. The satellite lookup adds the culture to it.
 		/// </summary>
 		private const System.String RESOURCE_BASE = "Resources.HtmlToken";
-		private List custs = new ArrayList();
+		private List custs = new java.util.ArrayList();
 		
 		/// <summary> Constructor.
 		/// 

@@ -5,7 +5,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.AccessControl;
 using System.Security;
 using Microsoft.Win32;
-using com.obrotro.wi.internalthrift;
 using java.util;
 
 namespace com.obrotro.wi.install.iis

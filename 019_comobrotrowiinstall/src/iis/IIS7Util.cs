@@ -81,7 +81,7 @@ namespace com.obrotro.wi.install.iis
 				bool httpsBindingExists = false;
 				while (bindingsEnumerator.MoveNext())
 				{
-					Binding binding = (Binding) bindingsEnumerator.Current;
+					Microsoft.Web.Administration.Binding binding = (Microsoft.Web.Administration.Binding) bindingsEnumerator.Current;
 					if (string.Equals(binding.Protocol, "https", StringComparison.OrdinalIgnoreCase))
 					{
 						// A site CAN have multiple bindings. In this case, it is sufficient to have one HTTPS binding

@@ -10,7 +10,6 @@ using System.Collections;
 
 using com.obrotro.wi.install;
 
-using utils;
 using com.obrotro.wi.install.registry;
 using com.obrotro.wi.install.config;
 

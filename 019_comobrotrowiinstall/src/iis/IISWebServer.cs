@@ -2,7 +2,6 @@ namespace com.obrotro.wi.install.iis
 {
     
 
-using utils;
 /// <summary>This class provides a Java interface to a given virtual web server.
 /// </summary>
 public class IISWebServer:IISService
