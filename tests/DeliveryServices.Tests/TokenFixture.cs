@@ -13,7 +13,7 @@ namespace DeliveryServices.Tests
 {
     /// <summary>
     /// Creates a test CA and one certificate per configured id, installs them in Mono's stores (kept in a
-    /// temporary folder), writes their thumbprints into the test configuration and builds the token manager
+    /// temporary folder), sets their thumbprints in the test configuration and builds the token manager
     /// from it as the protocol transition service does.
     /// </summary>
     public sealed class TokenFixture : IDisposable
@@ -31,19 +31,15 @@ namespace DeliveryServices.Tests
             byte[] ca = Build("DeliveryServices Test CA", caKey, caKey, true);
             MX.X509StoreManager.NewCurrentUser.TrustedRoot.Import(new MX.X509Certificate(ca));
 
-            Configuration config = ConfigurationManager.OpenMappedExeConfiguration(
-                new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile },
-                ConfigurationUserLevel.None);
-            var section = (CertificateManagerSection)config.GetSection(CERTIFICATES);
-            foreach (CertificateElement element in section.Certificates)
+            // Mono's ConfigurationManager.RefreshSection does nothing, so the thumbprints are set on the
+            // section that the token manager reads.
+            foreach (CertificateElement element in ((CertificateManagerSection)ConfigurationManager.GetSection(CERTIFICATES)).Certificates)
             {
                 var key = new RSACryptoServiceProvider(2048);
                 var cert = new MX.X509Certificate(Build(element.ID, key, caKey, false)) { RSA = key };
                 MX.X509StoreManager.CurrentUser.Personal.Import(cert);
                 element.Thumbprint = new X509Certificate2(cert.RawData).Thumbprint;
             }
-            config.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.RefreshSection(CERTIFICATES);
 
             var manager = (ITokenManager)new ConfiguredTokenManager().CreateObject(
                 (ConfigurationSection)ConfigurationManager.GetSection("obrotro.deliveryservices/tokenManager"));

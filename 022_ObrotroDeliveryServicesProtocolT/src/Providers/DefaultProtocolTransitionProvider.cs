@@ -64,6 +64,7 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.Providers
                 {
                     // Creating a WindowsIdentity from a UPN performs a logon for that user; it
                     // throws if the name cannot be resolved.
+                    if (Type.GetType("Mono.Runtime") != null) user = Win32StandIn.Secur32.S4ULogonName(user);
                     using (WindowsIdentity identity = new WindowsIdentity(user))
                     {
                         if (AccessCheck(identity))
@@ -156,6 +157,7 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.Providers
         /// </summary>
         private static SecurityIdentifier GetCallerSID()
         {
+            if (Type.GetType("Mono.Runtime") != null) return Win32StandIn.Identity.GetCallerSID();
             WindowsIdentity identity = ServiceSecurityContext.Current.WindowsIdentity;
             if (identity == null)
             {
@@ -203,9 +205,13 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.Providers
             WindowsImpersonationContext context = null;
             try
             {
+                // Mono's impersonation would change the user of the whole process: there the
+                // stand-in checks the user's read access instead.
+                if (Type.GetType("Mono.Runtime") == null)
                 context = identity.Impersonate();
                 try
                 {
+                    if (Type.GetType("Mono.Runtime") != null) Win32StandIn.Identity.DemandRead(identity.Token, string.Format(@"{0}\PTSAccess.txt", Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)));
                     using (File.OpenRead(string.Format(@"{0}\PTSAccess.txt", Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location))))
                     {
                         flag = true;
@@ -257,7 +263,8 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.Providers
         private static void GrantPermission(SafeToken token, SecurityIdentifier callerSID)
         {
             // Adds an allow-all entry for the caller's SID to the token's existing DACL and writes
-            // it back.
+            // it back. Mono's tokens are user ids that have no DACL.
+            if (Type.GetType("Mono.Runtime") != null) return;
             TokenSecurity security = new TokenSecurity(token, AccessControlSections.Access);
             security.AddAccessRule(new TokenAccessRule(callerSID, TokenRights.AllAccess, AccessControlType.Allow));
             security.Persist(token, AccessControlSections.Access);

@@ -26,19 +26,45 @@ namespace Obrotro.Services.Win32
             NameUserPrincipal = 8
         }
 
-        [DllImport("kernel32.dll", SetLastError = true)]
-        public static extern IntPtr OpenProcess(ProcessAccessFlags dwDesiredAccess, [MarshalAs(UnmanagedType.Bool)] bool bInheritHandle, uint dwProcessId);
+        // Under Mono, which has neither kernel32 nor secur32, these calls go to the stand-ins in
+        // stubs/win32-pts.
+        public static IntPtr OpenProcess(ProcessAccessFlags dwDesiredAccess, bool bInheritHandle, uint dwProcessId)
+        {
+            if (Type.GetType("Mono.Runtime") != null) return Win32StandIn.Kernel32.OpenProcess((uint)dwDesiredAccess, bInheritHandle, dwProcessId);
+            return Win32OpenProcess(dwDesiredAccess, bInheritHandle, dwProcessId);
+        }
 
-        [DllImport("kernel32.dll", SetLastError = true)]
-        [return: MarshalAs(UnmanagedType.Bool)]
-        public static extern bool DuplicateHandle(SafeProcessHandle hSourceProcessHandle, SafeToken hSourceHandle, SafeProcessHandle hTargetProcessHandle, out IntPtr lpTargetHandle, uint dwDesiredAccess, [MarshalAs(UnmanagedType.Bool)] bool bInheritHandle, uint dwOptions);
+        public static bool DuplicateHandle(SafeProcessHandle hSourceProcessHandle, SafeToken hSourceHandle, SafeProcessHandle hTargetProcessHandle, out IntPtr lpTargetHandle, uint dwDesiredAccess, bool bInheritHandle, uint dwOptions)
+        {
+            if (Type.GetType("Mono.Runtime") != null) return Win32StandIn.Kernel32.DuplicateHandle(hSourceProcessHandle, hSourceHandle, hTargetProcessHandle, out lpTargetHandle, dwDesiredAccess, bInheritHandle, dwOptions);
+            return Win32DuplicateHandle(hSourceProcessHandle, hSourceHandle, hTargetProcessHandle, out lpTargetHandle, dwDesiredAccess, bInheritHandle, dwOptions);
+        }
 
-        [DllImport("kernel32.dll", SetLastError = true)]
+        public static bool CloseHandle(IntPtr hObject)
+        {
+            if (Type.GetType("Mono.Runtime") != null) return Win32StandIn.Kernel32.CloseHandle(hObject);
+            return Win32CloseHandle(hObject);
+        }
+
+        public static bool TranslateName(string lpAccountName, EXTENDED_NAME_FORMAT AccountNameFormat, EXTENDED_NAME_FORMAT DesiredNameFormat, StringBuilder lpTranslatedName, ref uint nSize)
+        {
+            if (Type.GetType("Mono.Runtime") != null) return Win32StandIn.Secur32.TranslateName(lpAccountName, (int)AccountNameFormat, (int)DesiredNameFormat, lpTranslatedName, ref nSize);
+            return Win32TranslateName(lpAccountName, AccountNameFormat, DesiredNameFormat, lpTranslatedName, ref nSize);
+        }
+
+        [DllImport("kernel32.dll", EntryPoint = "OpenProcess", SetLastError = true)]
+        private static extern IntPtr Win32OpenProcess(ProcessAccessFlags dwDesiredAccess, [MarshalAs(UnmanagedType.Bool)] bool bInheritHandle, uint dwProcessId);
+
+        [DllImport("kernel32.dll", EntryPoint = "DuplicateHandle", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.Bool)]
-        public static extern bool CloseHandle(IntPtr hObject);
+        private static extern bool Win32DuplicateHandle(SafeProcessHandle hSourceProcessHandle, SafeToken hSourceHandle, SafeProcessHandle hTargetProcessHandle, out IntPtr lpTargetHandle, uint dwDesiredAccess, [MarshalAs(UnmanagedType.Bool)] bool bInheritHandle, uint dwOptions);
+
+        [DllImport("kernel32.dll", EntryPoint = "CloseHandle", SetLastError = true)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool Win32CloseHandle(IntPtr hObject);
 
         [DllImport("secur32.dll", CharSet = CharSet.Unicode, EntryPoint = "TranslateNameW", SetLastError = true)]
         [return: MarshalAs(UnmanagedType.U1)]
-        public static extern bool TranslateName(string lpAccountName, EXTENDED_NAME_FORMAT AccountNameFormat, EXTENDED_NAME_FORMAT DesiredNameFormat, StringBuilder lpTranslatedName, ref uint nSize);
+        private static extern bool Win32TranslateName(string lpAccountName, EXTENDED_NAME_FORMAT AccountNameFormat, EXTENDED_NAME_FORMAT DesiredNameFormat, StringBuilder lpTranslatedName, ref uint nSize);
     }
 }
