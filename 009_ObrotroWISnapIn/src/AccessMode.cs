@@ -1,11 +1,8 @@
 using Obrotro.WI.ConfigManagement;
 using Microsoft.ManagementConsole;
-using Microsoft.ManagementConsole.SyncAction;
 using System.Windows.Forms;
 using Obrotro.WI.SnapIn.WIForms;
-using Obrotro.WI.SnapIn.WIForms.ManageCredFilter;
 using Obrotro.WI.ConfigModel.Authentication;
-using Obrotro.WI.SnapIn.WIForms.ManageServers;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.Resources;

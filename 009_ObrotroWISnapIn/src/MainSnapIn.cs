@@ -41,8 +41,8 @@ namespace Obrotro.WI.SnapIn
             // method is missing, the console keeps its default help behavior.
             TryConfigureCustomHelp();
             RootNode = ConfigureNode(new OverviewNode(), Strings.Task_NewSite_Desc);
-            RootNode.Children.Add(ConfigureNode(new SitesNode(SiteType.WebInterface), Strings.Task_NewWISite_Desc));
-            RootNode.Children.Add(ConfigureNode(new SitesNode(SiteType.Pna), Strings.Task_NewPNASite_Desc));
+            RootNode.Children.Add(ConfigureNode(new SitesNode(SiteType.WI), Strings.Task_NewWISite_Desc));
+            RootNode.Children.Add(ConfigureNode(new SitesNode(SiteType.PNA), Strings.Task_NewPNASite_Desc));
             RaiseRefreshSites();
         }
 
@@ -114,9 +114,9 @@ namespace Obrotro.WI.SnapIn
         {
             ScopeNode node = (ScopeNode)(e.Action.Tag);
             SitesNode typeHolder = node as SitesNode;
-            // The root overview node is not a SitesNode, so the wizard opens with SiteType.Unknown
-            // and the type is chosen inside it.
-            SiteType selectedSiteType = typeHolder == null ? SiteType.Unknown : typeHolder.SiteType;
+            // The root overview node is not a SitesNode, so the wizard opens with the default
+            // SiteType.Undefined and the type is chosen inside it.
+            SiteType selectedSiteType = typeHolder == null ? SiteType.Undefined : typeHolder.SiteType;
 
             NewSiteWizard newSiteWizard = new NewSiteWizard(selectedSiteType);
 
@@ -144,7 +144,14 @@ namespace Obrotro.WI.SnapIn
 
         private void Action_KnowledgeCenter(object sender, SyncActionEventArgs e)
         {
-            Process.Start(c_KnowledgeCenterUrl);
+            try
+            {
+                Process.Start(c_KnowledgeCenterUrl);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                // No browser is registered (for example under Mono without one): nothing opens.
+            }
         }
 
         private void Action_EDocs(object sender, SyncActionEventArgs e)
@@ -190,7 +197,7 @@ namespace Obrotro.WI.SnapIn
             }
         }
 
-        internal void RaiseSelectTab(Obrotro.WI.SnapIn.WIForms.Controls.SitesControl.Tab tab)
+        internal void RaiseSelectTab(Obrotro.WI.SnapIn.SitesControl.Tab tab)
         {
             if (SelectTab != null)
             {
@@ -228,12 +235,12 @@ namespace Obrotro.WI.SnapIn
 
     public class SelectTabEventArgs : EventArgs
     {
-        internal SelectTabEventArgs(Obrotro.WI.SnapIn.WIForms.Controls.SitesControl.Tab messageData)
+        internal SelectTabEventArgs(Obrotro.WI.SnapIn.SitesControl.Tab messageData)
         {
             Tab = messageData;
         }
 
-        internal Obrotro.WI.SnapIn.WIForms.Controls.SitesControl.Tab Tab { get; private set; }
+        internal Obrotro.WI.SnapIn.SitesControl.Tab Tab { get; private set; }
     }
 
     public class SelectSiteEventArgs : EventArgs

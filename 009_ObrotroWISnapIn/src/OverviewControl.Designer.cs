@@ -119,9 +119,9 @@ namespace Obrotro.WI.SnapIn
             this.columnHeaderModified});
             this.listView1.FullRowSelect = true;
             this.listView1.Groups.AddRange(new System.Windows.Forms.ListViewGroup[] {
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("listView1.Groups"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("listView1.Groups1"))),
-            ((System.Windows.Forms.ListViewGroup)(resources.GetObject("listView1.Groups2")))});
+            UIControlsHelper.ListViewGroup(resources.GetObject("listView1.Groups")),
+            UIControlsHelper.ListViewGroup(resources.GetObject("listView1.Groups1")),
+            UIControlsHelper.ListViewGroup(resources.GetObject("listView1.Groups2"))});
             this.listView1.HideSelection = false;
             this.listView1.MultiSelect = false;
             this.listView1.Name = "listView1";

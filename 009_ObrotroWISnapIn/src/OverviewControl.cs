@@ -74,12 +74,12 @@ namespace Obrotro.WI.SnapIn
                 // and group 2 holds desktop access sites.
                 switch (site.Type)
                 {
-                    case ConfigModel.SiteType.ApplicationSite:
+                    case ConfigModel.SiteType.WI:
                         imageIdx = 0;
                         group = listView1.Groups[0];
                         appItemCollection = appSites;
                         break;
-                    case ConfigModel.SiteType.DesktopAccessSite:
+                    case ConfigModel.SiteType.PNA:
                         imageIdx = 2;
                         group = listView1.Groups[2];
                         appItemCollection = desktopSites;
@@ -152,7 +152,14 @@ namespace Obrotro.WI.SnapIn
         {
             linkLabel1.Links[0].Visited = true;
 
-            System.Diagnostics.Process.Start("http://support.vendor.example/");
+            try
+            {
+                System.Diagnostics.Process.Start("http://support.vendor.example/");
+            }
+            catch (Win32Exception)
+            {
+                // No browser is registered (for example under Mono without one): nothing opens.
+            }
         }
 
         private void listView1_SelectedIndexChanged(object sender, EventArgs e)

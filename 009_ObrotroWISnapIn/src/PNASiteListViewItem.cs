@@ -14,7 +14,6 @@ using PNAAppRefresh = Obrotro.WI.SnapIn.WIForms.PNAAppRefresh;
 using Errors = Obrotro.WI.SnapIn.WIForms.ErrorLog;
 using Deploy = Obrotro.WI.SnapIn.WIForms.ClientDeploy;
 using Proxy = Obrotro.WI.SnapIn.WIForms.ClientProxy;
-using SSH = Obrotro.WI.SnapIn.WIForms.SecureShell;
 
 namespace Obrotro.WI.SnapIn
 {

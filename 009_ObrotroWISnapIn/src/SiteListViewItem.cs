@@ -109,13 +109,13 @@ namespace Obrotro.WI.SnapIn
         {
             get
             {
-                // Standalone is the default. ADFS is checked last, so it wins even when the auth
+                // Direct is the default. ADFS is checked last, so it wins even when the auth
                 // point is a gateway.
-                AccessMode accessMode = AccessMode.Standalone;
+                AccessMode accessMode = AccessMode.Direct;
 
                 if (Site.Configuration.AuthenticationConfiguration.AuthPoint is AuthPointAG)
                 {
-                    accessMode = AccessMode.ObrotroGateway;
+                    accessMode = AccessMode.AGE;
                 }
 
                 if (AuthPoint.IsADFS(Site.AuthPoint))
@@ -172,14 +172,14 @@ namespace Obrotro.WI.SnapIn
         protected void Action_RepairSite(object sender, SyncActionEventArgs e)
         {
             // Yes/No dialog shows if user really really wants to do this.
-            Forms.GalretiaButtons result = Util.MessageBoxHelper.YesNoBox(
+            Forms.CtxButtons result = Util.MessageBoxHelper.YesNoBox(
                 this,
                 Resources.Strings.MessageBox_LocalSiteTask_RepairSite_Message,
                 Site.CompoundDisplayName);
 
             // Repair runs only on Yes. The site list is refreshed after the progress dialog
             // returns.
-            if (result == Forms.GalretiaButtons.Yes)
+            if (result == Forms.CtxButtons.Yes)
             {
                 RepairForm form =
                     new RepairForm(this.LocalSnapIn.Console, this.Site);
@@ -192,14 +192,14 @@ namespace Obrotro.WI.SnapIn
 
         protected void Action_RemoveSite(object sender, SyncActionEventArgs e)
         {
-            Forms.GalretiaButtons result = Util.MessageBoxHelper.YesNoBox(
+            Forms.CtxButtons result = Util.MessageBoxHelper.YesNoBox(
                 this,
                 Resources.Strings.MessageBox_LocalSiteTask_RemoveSite_Message,
                 Site.CompoundDisplayName);
 
             // Removal runs only on Yes. The list is refreshed afterwards so the removed site drops
             // out.
-            if (result == Forms.GalretiaButtons.Yes)
+            if (result == Forms.CtxButtons.Yes)
             {
                 RemoveForm form =
                     new RemoveForm(this.LocalSnapIn.Console, this.Site);

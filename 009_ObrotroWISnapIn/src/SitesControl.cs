@@ -131,6 +131,13 @@ namespace Obrotro.WI.SnapIn
             // The control was hidden in the constructor and is shown only after the list and
             // selection are ready, which avoids showing a half-built pane.
             Visible = true;
+
+            // Mono reports a selection made before the list's window exists as an empty one and
+            // does not repeat it when the window is made, so the work pane is brought up to date here.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                UpdateWorkPane();
+            }
         }
 
         private Image getImageForSiteType(SiteType siteType)
@@ -141,13 +148,13 @@ namespace Obrotro.WI.SnapIn
             // at the only call site. Any other site type returns null.
             switch (_siteType)
             {
-                case SiteType.CommonProperties:
+                case SiteType.WI:
                     image = Images.CPSSite;
                     break;
                 case SiteType.PNA:
                     image = Images.PNASite;
                     break;
-                case SiteType.DualAccess:
+                case SiteType.DAC:
                     image = Images.DACSite;
                     break;
             }
@@ -244,9 +251,9 @@ namespace Obrotro.WI.SnapIn
             foreach (LocalSite site in WIManagement.GetInstance().Sites)
             {
                 ListViewItem siteListItem = null;
-                // Only CommonProperties and PNA sites get list items. A DualAccess node therefore
-                // always shows an empty list, even though other methods handle DualAccess.
-                if (_siteType == SiteType.CommonProperties && site.Type == SiteType.CommonProperties)
+                // Only WI and PNA sites get list items. A DAC node therefore
+                // always shows an empty list, even though other methods handle DAC.
+                if (_siteType == SiteType.WI && site.Type == SiteType.WI)
                 {
                     siteListItem = new WISiteListViewItem(_view.LocalSnapIn, site);
                 }
@@ -447,7 +454,7 @@ namespace Obrotro.WI.SnapIn
 
             // Application types group
 
-            groupName = (_siteType == SiteType.CommonProperties || _siteType == SiteType.DualAccess) ?
+            groupName = (_siteType == SiteType.WI || _siteType == SiteType.DAC) ?
                 Strings.WIForms_SitesControl_Group_AppTypesAndClientDeployment : Strings.WIForms_SitesControl_Group_AppTypes;
             groups.Add(new ListViewGroup(groupName, HorizontalAlignment.Left));
 
@@ -490,7 +497,7 @@ namespace Obrotro.WI.SnapIn
             name = Strings.WIForms_SitesControl_Prop_AppTypes;
             AddPropertyName(groupIndex, name);
 
-            if (_siteType == SiteType.CommonProperties || _siteType == SiteType.DualAccess)
+            if (_siteType == SiteType.WI || _siteType == SiteType.DAC)
             {
                 name = Strings.WIForms_SitesControl_Prop_Clients;
                 AddPropertyName(groupIndex, name);
@@ -664,7 +671,7 @@ namespace Obrotro.WI.SnapIn
                     case AGAuthenticationMethod.SmartCard:
                         methodStr = Strings.AccessGateway_Authentication_SmartCard;
                         break;
-                    case AGAuthenticationMethod.SmartCardPassThrough:
+                    case AGAuthenticationMethod.SmartCardKerberos:
                         methodStr = Strings.AccessGateway_Authentication_SmartCardPassThrough;
                         break;
                 }
@@ -695,7 +702,7 @@ namespace Obrotro.WI.SnapIn
 
             // The clients row exists only for these site types; this check must match the one in
             // BuildPropertyNames, or the lookup by name fails.
-            if (_siteType == SiteType.CommonProperties || _siteType == SiteType.DualAccess)
+            if (_siteType == SiteType.WI || _siteType == SiteType.DAC)
             {
                 List<string> enabledClients = new List<string>();
                 if (appDeploymentConfig.RemoteEnabled)

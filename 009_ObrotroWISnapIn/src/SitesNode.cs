@@ -26,19 +26,19 @@ namespace Obrotro.WI.SnapIn
             // defaults.
             switch (siteType)
             {
-                case SiteType.Web:
+                case SiteType.WI:
                     DisplayName = Strings.WIForms_SitesNode_XenAppWebSites;
                     // Image indexes point into the snap-in's image list. Normal and selected use
                     // the same image, so the icon does not change on selection.
                     ImageIndex = 0;
                     SelectedImageIndex = 0;
                     break;
-                case SiteType.XenDesktop:
+                case SiteType.DAC:
                     DisplayName = Strings.WIForms_SitesNode_XenDesktopSites;
                     ImageIndex = 3;
                     SelectedImageIndex = 3;
                     break;
-                case SiteType.Services:
+                case SiteType.PNA:
                     DisplayName = Strings.WIForms_SitesNode_XenAppServicesSites;
                     ImageIndex = 1;
                     SelectedImageIndex = 1;

@@ -1,6 +1,5 @@
 using Obrotro.WI.ConfigManagement;
 using Microsoft.ManagementConsole;
-using Microsoft.ManagementConsole.SyncAction;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Obrotro.WI.ConfigModel;
@@ -19,7 +18,7 @@ using Obrotro.WI.SnapIn.WIForms;
 using Obrotro.WI.SnapIn.Forms;
 using Obrotro.WI.ConfigModel.Logging;
 using Obrotro.WI.ConfigModel.UI;
-using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor.PropertyDialog;
+using static Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor.PropertyDialog;
 
 namespace Obrotro.WI.SnapIn
 {
@@ -346,7 +345,14 @@ namespace Obrotro.WI.SnapIn
         {
            // The login URL is handed to the shell, which opens it with the default handler for
            // that address.
-           Process.Start(Site.LoginURL);
+           try
+           {
+               Process.Start(Site.LoginURL);
+           }
+           catch (System.ComponentModel.Win32Exception)
+           {
+               // No browser is registered (for example under Mono without one): nothing opens.
+           }
         }
     }
 }

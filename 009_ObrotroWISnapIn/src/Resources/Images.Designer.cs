@@ -488,19 +488,19 @@ namespace Obrotro.WI.SnapIn.Resources
             {
                 switch(error.ErrorCategory.Id)
                 {
-                case SiteManagerErrorCode.SITE_NOT_FOUND:
+                case SiteManagerErrorCode.NoIISSites:
                     {
                         errorMessage = Resources.Strings.WIForms_LSM_NoIISSites;
                         break;
                     }
 
-                case SiteManagerErrorCode.SITE_CONFIGURATION_BAD:
+                case SiteManagerErrorCode.ConfigurationBad:
                     {
                         errorMessage = Resources.Strings.WIForms_LSM_SiteConfigurationBad;
                         break;
                     }
 
-                case SiteManagerErrorCode.SITE_CONFIGURATION_WRITE_FAILURE:
+                case SiteManagerErrorCode.ConfigurationWriteFailure:
                     {
                         errorMessage = Resources.Strings.WIForms_LSM_SiteConfigurationWriteFailure;
                         break;

@@ -34,8 +34,8 @@ namespace Obrotro.WI.SnapIn.Util
         {
             SiteCreationInfo siteCreationInfo = new SiteCreationInfo();
             siteCreationInfo.AuthPoint = authPoint;
-            // The site type is always Web here, whatever the kind of site being changed.
-            siteCreationInfo.Type = SiteType.Web;
+            // The site type is always WI here, whatever the kind of site being changed.
+            siteCreationInfo.Type = SiteType.WI;
             siteCreationInfo.Path = path;
             siteCreationInfo.WebSite = website;
 
@@ -111,7 +111,7 @@ namespace Obrotro.WI.SnapIn.Util
 
         private static void DisplaySuccessMessage(ProtocolTransitionServiceModificationArgs arguments)
         {
-            if (arguments.NewAuthPoint.AuthenticationMethod == AGAuthenticationMethod.PTS)
+            if (arguments.NewAuthPoint.AuthenticationMethod == AGAuthenticationMethod.SmartCardKerberos)
             {
                 if (IsWindows2003())
                 {

@@ -45,6 +45,23 @@ namespace Obrotro.WI.SnapIn.Util
             }
         }
 
+        /// <summary>
+        /// A list view group read from resources. Mono leaves the item list of a deserialized empty
+        /// group null, which makes ListView.Groups throw; such a group is copied into a new one.
+        /// </summary>
+        public static ListViewGroup ListViewGroup(object resource)
+        {
+            ListViewGroup group = (ListViewGroup)resource;
+            if (group.Items != null)
+            {
+                return group;
+            }
+            ListViewGroup copy = new ListViewGroup(group.Name, group.Header);
+            copy.HeaderAlignment = group.HeaderAlignment;
+            copy.Tag = group.Tag;
+            return copy;
+        }
+
         public static void UpdateEnabledState(Control control, bool enabled)
         {
             // Only the text color changes. The control's Enabled property is not touched.

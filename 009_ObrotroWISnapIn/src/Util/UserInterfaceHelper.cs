@@ -18,9 +18,9 @@ namespace Obrotro.WI.SnapIn.Util
             // Reading the existing style first keeps the other extended styles when the
             // double-buffer bit is ORed in. Reading Handle creates the window handle if it does
             // not exist yet.
-            int style = (int) NativeMethods.SendMessage(listView.Handle, NativeConstants.LVM_GETEXTENDEDLISTVIEWSTYLE, IntPtr.Zero, IntPtr.Zero);            
-            style |= NativeConstants.LVS_EX_DOUBLEBUFFER;
-            NativeMethods.SendMessage(listView.Handle, NativeConstants.LVM_SETEXTENDEDLISTVIEWSTYLE, IntPtr.Zero, (IntPtr)style); 
+            int style = (int) NativeMethods.SendMessage(listView.Handle, NativeMethods.LVM_GETEXTENDEDLISTVIEWSTYLE, IntPtr.Zero, IntPtr.Zero);            
+            style |= NativeMethods.LVS_EX_DOUBLEBUFFER;
+            NativeMethods.SendMessage(listView.Handle, NativeMethods.LVM_SETEXTENDEDLISTVIEWSTYLE, IntPtr.Zero, (IntPtr)style); 
         }
 
         public static void SetWindowTheme(IWin32Window window, string subAppName, string subIdList)

@@ -47,7 +47,7 @@ namespace Obrotro.WI.SnapIn.WIForms
         }
 
         [System.ComponentModel.Category("WIForm")]
-        [Editor(typeof(StringEditor), typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor(typeof(System.ComponentModel.Design.MultilineStringEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [System.ComponentModel.Description("The description for the form. To be displayed at the top of the form")]
         [System.ComponentModel.DefaultValue("Form description is not initialized")]
         [System.ComponentModel.Localizable(true)]

@@ -89,7 +89,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
         /// </summary>
         /// <include file="../Docs/SnapSite.xml" path="SnapSite/AssistiveText/XmlText/*"/>    
         [Browsable(true)]
-        [Editor(typeof(StringEditor),
+        [Editor(typeof(System.ComponentModel.Design.MultilineStringEditor),
             typeof(System.Drawing.Design.UITypeEditor))]
         [Localizable(true)]
         public string XmlText

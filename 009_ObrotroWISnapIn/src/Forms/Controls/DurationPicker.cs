@@ -285,7 +285,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
             // u_Duration
             // 
             resources.ApplyResources(this.u_Duration, "u_Duration");
-            this.u_Duration.CtxAccessibilityName = "";
+            this.u_Duration.GalretiaAccessibilityName = "";
             this.u_Duration.Name = "u_Duration";
             this.u_Duration.ValueChanged += new System.EventHandler(this.u_Units_SelectedValueChanged);
             // 

@@ -54,11 +54,15 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
 			// always let the base do the right thing
 			base.OnCreateControl();
 
-			// enable double buffering on the control
-			UserInterfaceHelper.EnableListViewDoubleBuffering(this);
+			// The list view messages and themes exist only in the Windows controls (not under Mono).
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+			{
+				// enable double buffering on the control
+				UserInterfaceHelper.EnableListViewDoubleBuffering(this);
 
-			// aplpy default vista theme via call unmanaged method
-			UserInterfaceHelper.SetWindowTheme(this, "explorer", null);
+				// aplpy default vista theme via call unmanaged method
+				UserInterfaceHelper.SetWindowTheme(this, "explorer", null);
+			}
 		}
 
     /// <summary>

@@ -112,7 +112,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
 
         public void UpdateExampleEnabledState(bool enabled)
         {
-            u_Example.UpdateEnabledState(enabled);
+            UIControlsHelper.UpdateEnabledState(u_Example, enabled);
         }
 
         protected override void Dispose(bool disposing)

@@ -88,8 +88,8 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
         {
             // True only for the change from smart card pass-through to explicit (DualMode); every
             // other transition leaves the service alone.
-            return (authMethod == Obrotro.WI.ConfigModel.Authentication.AGAuthenticationMethod.SmartCardPassthrough &&
-                    u_agAuthOptionsCtrl.AuthenticationMethod == ConfigModel.Authentication.AGAuthenticationMethod.DualMode);
+            return (authMethod == Obrotro.WI.ConfigModel.Authentication.AGAuthenticationMethod.SmartCardKerberos &&
+                    u_agAuthOptionsCtrl.AuthenticationMethod == ConfigModel.Authentication.AGAuthenticationMethod.Explicit);
         }
         //Only do this work if we have a valid site to manage
         private void DisablePTS(Obrotro.WI.ConfigModel.Authentication.AuthPointAG currentAuthPoint, Obrotro.WI.ConfigModel.Authentication.AGAuthenticationMethod newAuthMethod)

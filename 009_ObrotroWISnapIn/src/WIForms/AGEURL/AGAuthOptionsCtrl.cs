@@ -22,7 +22,7 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
                 }
                 else
                 {
-                    return Obrotro.WI.ConfigModel.Authentication.AGAuthenticationMethod.DualMode;
+                    return Obrotro.WI.ConfigModel.Authentication.AGAuthenticationMethod.Explicit;
                 }
             }
         }
@@ -52,7 +52,7 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
                 (Obrotro.WI.ConfigModel.Authentication.AuthPointAG)configuration.AuthenticationConfiguration.AuthPoint;
 
             // Any stored method other than DualMode, including pass-through, shows as smart card.
-            if (authPoint.AuthenticationMethod == ConfigModel.Authentication.AGAuthenticationMethod.DualMode)
+            if (authPoint.AuthenticationMethod == ConfigModel.Authentication.AGAuthenticationMethod.Explicit)
             {
                 u_explicitRadioBtn.Checked = true;
                 u_PromptPassword.Checked = authPoint.PromptPassword;
@@ -71,7 +71,7 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
         {
             if (u_explicitRadioBtn.Checked)
             {
-                authPoint.AuthenticationMethod = ConfigModel.Authentication.AGAuthenticationMethod.DualMode;
+                authPoint.AuthenticationMethod = ConfigModel.Authentication.AGAuthenticationMethod.Explicit;
                 authPoint.PromptPassword = u_PromptPassword.Checked;
             }
             else

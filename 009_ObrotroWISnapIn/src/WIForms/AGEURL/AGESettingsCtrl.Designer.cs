@@ -29,7 +29,7 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
             // 
             // u_URLTextbox
             // 
-            this.u_URLTextbox.GalretiaAccessibilityName = null;
+            this.u_URLTextbox.CtxAccessibilityName = null;
             this.u_URLTextbox.FullURL = "";
             resources.ApplyResources(this.u_URLTextbox, "u_URLTextbox");
             this.u_URLTextbox.Name = "u_URLTextbox";

@@ -89,7 +89,7 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
         private void MaintainAccessibility()
         {
             // Screen readers announce the label text as the text box name.
-            u_URLTextbox.GalretiaAccessibilityName = Util.UIStringsHelper.TrimAccessibleName(u_URLLabel.Text);
+            u_URLTextbox.CtxAccessibilityName = Util.UIStringsHelper.TrimAccessibleName(u_URLLabel.Text);
         }
 
         #region WinForms Methods/EventHandlers

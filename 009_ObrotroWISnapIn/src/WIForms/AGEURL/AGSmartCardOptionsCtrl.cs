@@ -5,7 +5,6 @@ using Obrotro.WI.ConfigManagement;
 using Obrotro.WI.ConfigModel.Authentication;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Util;
-using Obrotro.WI.SnapIn.Properties;
 using Obrotro.WI.SnapIn.WIForms.AGEURL;
 
 namespace Obrotro.WI.SnapIn.WIForms.AGEURL
@@ -54,9 +53,9 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
                 // Any state other than pass-through checked maps to certificate mapping. So a
                 // control with neither button checked still reports MapDomainUserWithCertificate.
                 if (u_enablePassthrough.Checked)
-                    return AGAuthenticationMethod.PassthroughToAuthenticateAndCacheKerberosTicket;
+                    return AGAuthenticationMethod.SmartCardKerberos;
                 else
-                    return AGAuthenticationMethod.MapDomainUserWithCertificate;    
+                    return AGAuthenticationMethod.SmartCard;    
             }
         }
 
@@ -68,7 +67,7 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
         {
             // Only the pass-through method checks pass-through. Every other stored method,
             // including ones this dialog cannot produce, shows as the PIN prompt.
-            u_enablePassthrough.Checked = (authPoint.AuthenticationMethod == AGAuthenticationMethod.PassthroughToAuthenticateAndCacheKerberosTicket);
+            u_enablePassthrough.Checked = (authPoint.AuthenticationMethod == AGAuthenticationMethod.SmartCardKerberos);
             // Set explicitly rather than left to the button group, so the pair is consistent even
             // if grouping has not run yet.
             u_promptForPIN.Checked = !u_enablePassthrough.Checked;

@@ -7,7 +7,6 @@ using Obrotro.WI.ConfigModel.Authentication;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.WIForms;
-using Obrotro.WI.SnapIn.Properties;
 using System.Threading;
 
 namespace Obrotro.WI.SnapIn.WIForms.AGEURL
@@ -160,8 +159,8 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
             // True only when crossing the pass-through boundary in either direction. For example,
             // stored pass-through with a PIN choice returns true, and stored PIN with a PIN choice
             // returns false.
-            return (authMethod != AGAuthenticationMethod.PassthroughToAuthenticateAndCacheKerberosTicket && u_agSmartCardOptionsCtrl.AuthenticationMethod == AGAuthenticationMethod.PassthroughToAuthenticateAndCacheKerberosTicket) ||
-                   (authMethod == AGAuthenticationMethod.PassthroughToAuthenticateAndCacheKerberosTicket && u_agSmartCardOptionsCtrl.AuthenticationMethod == AGAuthenticationMethod.MapDomainUserWithCertificate);
+            return (authMethod != AGAuthenticationMethod.SmartCardKerberos && u_agSmartCardOptionsCtrl.AuthenticationMethod == AGAuthenticationMethod.SmartCardKerberos) ||
+                   (authMethod == AGAuthenticationMethod.SmartCardKerberos && u_agSmartCardOptionsCtrl.AuthenticationMethod == AGAuthenticationMethod.SmartCard);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Obrotro.WI.SnapIn.WIForms;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.WIForms.LocalSiteTasks;
-using Obrotro.WI.SnapIn.Properties;
 
 namespace Obrotro.WI.SnapIn.WIForms.AGEURL
 {

@@ -179,7 +179,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientConnection
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ClientName));
             this.u_overrideIcaClientname = new System.Windows.Forms.CheckBox();
-            this.u_IcaSettingOnlyMessage = new Obrotro.WI.SnapIn.WIForms.IcaSettingOnlyMessage();
+            this.u_IcaSettingOnlyMessage = new Obrotro.WI.SnapIn.WIForms.ClientConnection.IcaSettingOnlyMessage();
             this.u_tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.u_tableLayoutPanel.SuspendLayout();
             this.SuspendLayout();			

@@ -203,7 +203,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientConnection
             this.u_AllowCustColor = new System.Windows.Forms.CheckBox();
             this.u_AllowCustomAudio = new System.Windows.Forms.CheckBox();
             this.u_AllowCustomPrinting = new System.Windows.Forms.CheckBox();
-            this.u_IcaSettingOnlyMessage = new Obrotro.WI.SnapIn.WIForms.IcaSettingOnlyMessage();
+            this.u_IcaSettingOnlyMessage = new Obrotro.WI.SnapIn.WIForms.ClientConnection.IcaSettingOnlyMessage();
             this.u_FlowPane.SuspendLayout();
             this.SuspendLayout();			
 

@@ -15,13 +15,13 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientConnection
         private KeyboardPassthroughOption m_Option;
 
         public static readonly KeyPassthroughLocation Local =
-                new KeyPassthroughLocation(KeyboardPassthroughOption.Local);
+                new KeyPassthroughLocation(KeyboardPassthroughOption.LOCAL);
 
         public static readonly KeyPassthroughLocation Remote =
-                new KeyPassthroughLocation(KeyboardPassthroughOption.Remote);
+                new KeyPassthroughLocation(KeyboardPassthroughOption.REMOTE);
 
         public static readonly KeyPassthroughLocation Fullscreen =
-                new KeyPassthroughLocation(KeyboardPassthroughOption.Fullscreen);
+                new KeyPassthroughLocation(KeyboardPassthroughOption.FULL_SCREEN_ONLY);
 
 
         private KeyPassthroughLocation(KeyboardPassthroughOption option)
@@ -36,9 +36,9 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientConnection
         {
             switch (option)
             {
-                case KeyboardPassthroughOption.Local:
+                case KeyboardPassthroughOption.LOCAL:
                     return Local;
-                case KeyboardPassthroughOption.Remote:
+                case KeyboardPassthroughOption.REMOTE:
                     return Remote;
                 default:
                     return Fullscreen;
@@ -59,13 +59,13 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientConnection
             string textToShowForOption = "";
             switch (m_Option)
             {
-                case KeyboardPassthroughOption.Local:
+                case KeyboardPassthroughOption.LOCAL:
                     textToShowForOption = Strings.ClientConnect_Local;
                     break;
-                case KeyboardPassthroughOption.Remote:
+                case KeyboardPassthroughOption.REMOTE:
                     textToShowForOption = Strings.ClientConnect_Remote;
                     break;
-                case KeyboardPassthroughOption.Fullscreen:
+                case KeyboardPassthroughOption.FULL_SCREEN_ONLY:
                     textToShowForOption = Strings.ClientConnect_Fullscreen;
                     break;
             }

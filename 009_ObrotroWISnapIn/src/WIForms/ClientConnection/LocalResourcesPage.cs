@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Client;
-using Obrotro.WI.ConfigModel.Client.CustomIca;
-using Obrotro.WI.SnapIn.Config;
 using Obrotro.WI.SnapIn.Forms.Property;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;

@@ -4,12 +4,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Client;
-using Obrotro.WI.SnapIn.Config;
 using Obrotro.WI.SnapIn.Forms.Property;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
 using Obrotro.WI.SnapIn.Util;
-using Obrotro.WI.SnapIn.WIForms.Wizards;
 using Obrotro.WI.SnapIn.Resources;
 namespace Obrotro.WI.SnapIn.WIForms.ClientConnection
 {

@@ -9,13 +9,9 @@ using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
 using Obrotro.WI.SnapIn.Util;
 
 using Obrotro.WI.SnapIn.WIForms.Controls;
-using Obrotro.WI.SnapIn.WIForms.DeliveryServices;
-using Obrotro.WI.SnapIn.WIForms.Wizards;
 using Obrotro.WI.ConfigModel.Client;
-using Obrotro.WI.ConfigModel.Client.CustomIca;
 using Obrotro.WI.SnapIn.Resources;
 
-using GalretiaAccessibilityHelper = Obrotro.WI.SnapIn.Util.AccessibilityHelper;
 
 namespace Obrotro.WI.SnapIn.WIForms.ClientConnection
 {
@@ -114,7 +110,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientConnection
         {
             // Exposes the label text as the picker's accessible name, because the picker has no
             // label of its own.
-            u_TimeoutDuration.GalretiaAccessibilityName = UIStringsHelper.TrimAccessibleName(u_TimeoutLabel.Text);
+            u_TimeoutDuration.CtxAccessibilityName = UIStringsHelper.TrimAccessibleName(u_TimeoutLabel.Text);
         }
         
         /// <summary>
@@ -195,7 +191,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientConnection
             // 
             // u_TimeoutDuration
             // 
-            this.u_TimeoutDuration.GalretiaAccessibilityName = "";
+            this.u_TimeoutDuration.CtxAccessibilityName = "";
             this.u_TimeoutDuration.CurrentUnit = Obrotro.WI.SnapIn.Forms.Controls.DurationPicker.Unit.Minutes;
             this.u_TimeoutDuration.Duration = 0;
             this.u_TimeoutDuration.GreatestUnit = Obrotro.WI.SnapIn.Forms.Controls.DurationPicker.Unit.Days;

@@ -39,7 +39,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientDeploy
 			// 
 			resources.ApplyResources(this, "$this");
 			this.Controls.Add(this.u_bodyPanel);
-			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.Help.HelpTopic.defaultPage);
+			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.defaultPage);
 			this.KeyPreview = true;
 			this.Name = "AppTypeChooser";
 			this.Controls.SetChildIndex(this.u_bottomPanel, 0);

@@ -5,7 +5,6 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientDeploy
     using Obrotro.WI.ConfigModel.Client;
     using Obrotro.WI.SnapIn.Resources;
     using Obrotro.WI.SnapIn.Util;
-    using Obrotro.WI.SnapIn.WIForms.Help;
 
     [UITestsIgnoreMember("u_IcaAppsText", IgnoreCategory.TabOrder)]
     [UITestsIgnoreMember("u_RadeAppsText", IgnoreCategory.TabOrder)]

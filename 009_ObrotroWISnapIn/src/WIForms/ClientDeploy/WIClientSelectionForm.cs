@@ -238,7 +238,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientDeploy
 			this.Controls.Add(this.u_availableClientsList);
 			this.Controls.Add(this.u_ClientsGroupBox);
 			this.Controls.Add(this.u_methodsListLabel);
-			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.Util.HelpTopic.defaultPage);
+			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.defaultPage);
 			this.Name = "WIClientSelectionForm";
 			this.Controls.SetChildIndex(this.u_methodsListLabel, 0);
 			this.Controls.SetChildIndex(this.u_ClientsGroupBox, 0);

@@ -188,7 +188,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientProxy
             resources.ApplyResources(this, "$this");
             this.Controls.Add(this.u_clientSubnet);
             this.Controls.Add(this.u_proxyGroup);
-            this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.Util.HelpTopic.clientSideProxy);
+            this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.clientSideProxy);
             this.Name = "AddMappingForm";
             this.Controls.SetChildIndex(this.u_proxyGroup, 0);
             this.Controls.SetChildIndex(this.u_clientSubnet, 0);

@@ -125,7 +125,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientProxy
 		{
 			ProxySpecification resultSpec;
 			ProxyType pt = lvi.Method.Type;
-			if (pt == ProxyType.ServerProxy || pt == ProxyType.Socks)
+			if (pt == ProxyType.HTTPS || pt == ProxyType.SOCKS)
 			{
 				resultSpec = m_ProxyPolicy.CreateProxySpecification(pt, lvi.ProxyAddress, lvi.ProxyPort);
 			}
@@ -238,7 +238,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientProxy
             this.Controls.Add(this.u_icaOnlySettingsMsg);
             this.Controls.Add(this.u_ButtonSepBar);
             this.Controls.Add(this.u_bodyPanel);
-            this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.Util.HelpTopic.clientSideProxy);
+            this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.clientSideProxy);
             this.Name = "ClientProxyForm";
             this.Controls.SetChildIndex(this.u_bodyPanel, 0);
             this.Controls.SetChildIndex(this.u_bottomPanel, 0);

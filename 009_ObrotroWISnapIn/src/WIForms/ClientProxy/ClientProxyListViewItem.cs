@@ -34,7 +34,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientProxy
             m_IsDefault = isDefault;
 
             // the default rule is to detect the proxy automatically.
-            m_Method = new ProxyMethod(ProxyType.Auto);
+            m_Method = new ProxyMethod(ProxyType.AUTO);
         }
 
         /// <summary>

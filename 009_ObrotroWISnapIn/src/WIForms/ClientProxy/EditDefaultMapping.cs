@@ -5,7 +5,6 @@ using Obrotro.WI.SnapIn.WIForms;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.ConfigModel;
-using Obrotro.WI.ConfigModel.Exceptions;
 using Obrotro.WI.ConfigModel.Routing.Client;
 
 namespace Obrotro.WI.SnapIn.WIForms.ClientProxy

@@ -53,7 +53,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientProxy
             {
                 // Only these two types need an address and port; every display and validation path
                 // branches on this.
-                return ((m_Type == ProxyType.HTTPS) || (m_Type == ProxyType.Socks));
+                return ((m_Type == ProxyType.HTTPS) || (m_Type == ProxyType.SOCKS));
             }
         }
 
@@ -70,17 +70,17 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientProxy
 
             switch (m_Type)
             {
-                case ProxyType.Auto: ret = Resources.Strings.ClientProxy_Auto;
+                case ProxyType.AUTO: ret = Resources.Strings.ClientProxy_Auto;
                     break;
-                case ProxyType.Client: ret = Resources.Strings.ClientProxy_Client;
+                case ProxyType.CLIENT: ret = Resources.Strings.ClientProxy_Client;
                     break;
                 case ProxyType.HTTPS: ret = Resources.Strings.ClientProxy_Https;
                     break;
-                case ProxyType.None: ret = Resources.Strings.ClientProxy_None;
+                case ProxyType.NONE: ret = Resources.Strings.ClientProxy_None;
                     break;
-                case ProxyType.Socks: ret = Resources.Strings.ClientProxy_Socks;
+                case ProxyType.SOCKS: ret = Resources.Strings.ClientProxy_Socks;
                     break;
-                case ProxyType.WpadAuto: ret = Resources.Strings.ClientProxy_WpadAuto;
+                case ProxyType.WPADAUTO: ret = Resources.Strings.ClientProxy_WpadAuto;
                     break;
             }
 
@@ -101,17 +101,17 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientProxy
 
             switch (m_Type)
             {
-                case ProxyType.Auto: desc = Resources.Strings.ClientProxy_Auto_Desc;
+                case ProxyType.AUTO: desc = Resources.Strings.ClientProxy_Auto_Desc;
                     break;
-                case ProxyType.Client: desc = Resources.Strings.ClientProxy_Client_Desc;
+                case ProxyType.CLIENT: desc = Resources.Strings.ClientProxy_Client_Desc;
                     break;
                 case ProxyType.HTTPS: desc = Resources.Strings.ClientProxy_Https_Desc;
                     break;
-                case ProxyType.None: desc = Resources.Strings.ClientProxy_None_Desc;
+                case ProxyType.NONE: desc = Resources.Strings.ClientProxy_None_Desc;
                     break;
-                case ProxyType.Socks: desc = Resources.Strings.ClientProxy_Socks_Desc;
+                case ProxyType.SOCKS: desc = Resources.Strings.ClientProxy_Socks_Desc;
                     break;
-                case ProxyType.WpadAuto: desc = Resources.Strings.ClientProxy_WpadAuto_Desc;
+                case ProxyType.WPADAUTO: desc = Resources.Strings.ClientProxy_WpadAuto_Desc;
                     break;
             }
 

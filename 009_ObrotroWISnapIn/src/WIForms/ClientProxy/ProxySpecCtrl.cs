@@ -64,12 +64,12 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientProxy
         {
             // Clearing makes repeated calls safe without duplicating entries.
             u_proxyValue.Items.Clear();
-            u_proxyValue.Items.Add( new ProxyMethod(ProxyType.Auto) );
-            u_proxyValue.Items.Add( new ProxyMethod(ProxyType.WpadAuto) );
-            u_proxyValue.Items.Add( new ProxyMethod(ProxyType.Client) );
-            u_proxyValue.Items.Add( new ProxyMethod(ProxyType.Socks) );
+            u_proxyValue.Items.Add( new ProxyMethod(ProxyType.AUTO) );
+            u_proxyValue.Items.Add( new ProxyMethod(ProxyType.WPADAUTO) );
+            u_proxyValue.Items.Add( new ProxyMethod(ProxyType.CLIENT) );
+            u_proxyValue.Items.Add( new ProxyMethod(ProxyType.SOCKS) );
             u_proxyValue.Items.Add( new ProxyMethod(ProxyType.HTTPS) );
-            u_proxyValue.Items.Add( new ProxyMethod(ProxyType.None) );
+            u_proxyValue.Items.Add( new ProxyMethod(ProxyType.NONE) );
             // Falls back to the first entry when the rule's type is not in the list.
             u_proxyValue.SelectedIndex = 0;
 
@@ -132,7 +132,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientProxy
             {
 
                 // Non-explicit methods skip all checks and always validate as true.
-                if ((method.Type == ProxyType.Socks) ||
+                if ((method.Type == ProxyType.SOCKS) ||
                     (method.Type == ProxyType.HTTPS))
                 {
                     // the address should be a valid servername.

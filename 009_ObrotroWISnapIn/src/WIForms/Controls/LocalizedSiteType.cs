@@ -46,13 +46,13 @@ namespace Obrotro.WI.SnapIn.WIForms.Controls
             // A site type without a case here shows as an empty string.
             switch (m_SiteType)
             {
-                case SiteType.WebInterface:
+                case SiteType.WI:
                     ret = Strings.WIForms_WISiteTypeDescription;
                     break;
-                case SiteType.DesktopAccess:
+                case SiteType.DAC:
                     ret = Strings.WIForms_DACSiteTypeDescription;
                     break;
-                case SiteType.PNAgent:
+                case SiteType.PNA:
                     ret = Strings.WIForms_PNASiteTypeDescription;
                     break;
             }

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using WIC = Obrotro.WI.SnapIn.WIForms.Controls;
 using WIFC = Obrotro.WI.SnapIn.Forms.Controls;
 using System.Windows.Forms;
-using Obrotro.WI.SnapIn.Diagnostics;
 
 
 namespace Obrotro.WI.SnapIn.WIForms.Controls
@@ -56,7 +55,14 @@ namespace Obrotro.WI.SnapIn.WIForms.Controls
             if (helpTopic != null)
             {
                 String url = s_HelpUrlBase + helpTopic;
-                Process.Start(url);
+                try
+                {
+                    Process.Start(url);
+                }
+                catch (Win32Exception)
+                {
+                    // No browser is registered (for example under Mono without one): nothing opens.
+                }
             }
         }
 

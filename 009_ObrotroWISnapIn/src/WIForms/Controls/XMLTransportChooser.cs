@@ -122,7 +122,7 @@ namespace Obrotro.WI.SnapIn.WIForms.Controls
             get
             {
                 //default is HTTP so that the calling page has a value
-                XMLServiceTransport transport = XMLServiceTransport.Http;
+                XMLServiceTransport transport = XMLServiceTransport.HTTP;
                 // In HTTP only mode the hidden combo is ignored, even if an item is selected.
                 if (!m_httpOnly)
                 {
@@ -199,7 +199,7 @@ namespace Obrotro.WI.SnapIn.WIForms.Controls
         {
             get
             {
-                return (this.TransportType == XMLServiceTransport.SSLRelay);
+                return (this.TransportType == XMLServiceTransport.SSL_RELAY);
             }
         }
 

@@ -17,7 +17,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
     UITestsIgnoreMember("u_ListView", IgnoreCategory.AccessibleName),
     UITestsIgnoreMember("u_noCustomisationsLabel", IgnoreCategory.TabOrder)
     ]
-    public class ContentForm : Obrotro.WI.SnapIn.Forms.BasicForm
+    public class ContentForm : Obrotro.WI.SnapIn.WIForms.BasicForm
     {
         #region Local vars
 
@@ -407,7 +407,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
         /// </summary>
         private void UpdateControlStates(AERUDManagedListView managedListView)
         {
-            this.u_compactMsg.Visible = UIConfig.SiteLayout == Obrotro.WI.ConfigModel.UI.LayoutType.Compact;
+            this.u_compactMsg.Visible = UIConfig.SiteLayout == Obrotro.WI.ConfigModel.UI.LayoutType.COMPACT;
 
             managedListView.ManagedList.Sort();
 

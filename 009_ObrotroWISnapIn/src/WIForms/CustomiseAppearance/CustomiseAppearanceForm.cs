@@ -110,7 +110,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
             u_screenCombo.Items.Add(Screen.Messages);
 
             // Any layout other than Compact is shown as Normal.
-            u_layoutCombo.SelectedItem = LayoutType == LayoutType.Compact ? UILayout.Compact : UILayout.Normal;
+            u_layoutCombo.SelectedItem = LayoutType == LayoutType.COMPACT ? UILayout.Compact : UILayout.Normal;
 
             UpdateControlStates();
         }

@@ -24,10 +24,10 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
             UILayout res;
             switch (layout)
             {
-                case LayoutType.Compact:
+                case LayoutType.COMPACT:
                     res = UILayout.Compact;
                     break;
-                case LayoutType.Normal:
+                case LayoutType.NORMAL:
                     res = UILayout.Normal;
                     break;
                 default:
@@ -45,13 +45,13 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
             string name = "";
             switch (m_layout)
             {
-                case LayoutType.Normal:
+                case LayoutType.NORMAL:
                     name = Obrotro.WI.SnapIn.Resources.Strings.CustomiseAppearance_Normal;
                     break;
-                case LayoutType.Compact:
+                case LayoutType.COMPACT:
                     name = Obrotro.WI.SnapIn.Resources.Strings.CustomiseAppearance_Compact;
                     break;
-                case LayoutType.Auto:
+                case LayoutType.AUTO:
                     name = Obrotro.WI.SnapIn.Resources.Strings.CustomiseAppearance_Auto;
                     break;
             }
@@ -66,13 +66,13 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
             string name = "";
             switch (m_layout)
             {
-                case LayoutType.Normal:
+                case LayoutType.NORMAL:
                     name = Obrotro.WI.SnapIn.Resources.Strings.CustomiseAppearance_Normal_Desc;
                     break;
-                case LayoutType.Compact:
+                case LayoutType.COMPACT:
                     name = Obrotro.WI.SnapIn.Resources.Strings.CustomiseAppearance_Compact_Desc;
                     break;
-                case LayoutType.Auto:
+                case LayoutType.AUTO:
                     name = Obrotro.WI.SnapIn.Resources.Strings.CustomiseAppearance_Auto_Desc;
                     break;
             }
@@ -84,8 +84,8 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
 			get { return m_layout; }
         }
 
-        public static readonly UILayout Normal = new UILayout(LayoutType.Normal);
-        public static readonly UILayout Compact = new UILayout(LayoutType.Compact);
-        public static readonly UILayout Auto = new UILayout(LayoutType.Auto);
+        public static readonly UILayout Normal = new UILayout(LayoutType.NORMAL);
+        public static readonly UILayout Compact = new UILayout(LayoutType.COMPACT);
+        public static readonly UILayout Auto = new UILayout(LayoutType.AUTO);
 	}
 }

@@ -27,19 +27,19 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
 			ViewStyles result;
 			switch (viewStyle)
 			{
-				case Obrotro.WI.ConfigModel.UI.ViewStyleType.Icons:
+				case Obrotro.WI.ConfigModel.UI.ViewStyleType.ICONS:
 					result = Icons;
 					break;
-				case Obrotro.WI.ConfigModel.UI.ViewStyleType.Details:
+				case Obrotro.WI.ConfigModel.UI.ViewStyleType.DETAILS:
 					result = Details;
 					break;
-				case Obrotro.WI.ConfigModel.UI.ViewStyleType.List:
+				case Obrotro.WI.ConfigModel.UI.ViewStyleType.LIST:
 					result = List;
 					break;
-				case Obrotro.WI.ConfigModel.UI.ViewStyleType.Tree:
+				case Obrotro.WI.ConfigModel.UI.ViewStyleType.TREE:
 				result = Tree;
                     break;
-                case Obrotro.WI.ConfigModel.UI.ViewStyleType.Groups:
+                case Obrotro.WI.ConfigModel.UI.ViewStyleType.GROUPS:
                     result = Groups;
                     break;
 				default:
@@ -58,19 +58,19 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
             string name = "";
             switch (m_viewStyle)
             {
-                case ViewStyleType.Icons:
+                case ViewStyleType.ICONS:
                     name = Obrotro.WI.SnapIn.Resources.Strings.CustomiseAppearance_Icons;
                     break;
-                case ViewStyleType.Details:
+                case ViewStyleType.DETAILS:
                     name = Obrotro.WI.SnapIn.Resources.Strings.CustomiseAppearance_Details;
                     break;
-                case ViewStyleType.List:
+                case ViewStyleType.LIST:
                     name = Obrotro.WI.SnapIn.Resources.Strings.CustomiseAppearance_List;
                     break;
-                case ViewStyleType.Tree:
+                case ViewStyleType.TREE:
                     name = Obrotro.WI.SnapIn.Resources.Strings.CustomiseAppearance_Tree;
                     break;
-                case ViewStyleType.Groups:
+                case ViewStyleType.GROUPS:
                     name = Obrotro.WI.SnapIn.Resources.Strings.CustomiseAppearance_Groups;
                     break;
             }
@@ -82,10 +82,10 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
 			get { return m_viewStyle; }
         }
 
-        public static readonly ViewStyles Icons = new ViewStyles(Obrotro.WI.ConfigModel.UI.ViewStyleType.Icons);
-        public static readonly ViewStyles Details = new ViewStyles(Obrotro.WI.ConfigModel.UI.ViewStyleType.Details);
-        public static readonly ViewStyles List = new ViewStyles(Obrotro.WI.ConfigModel.UI.ViewStyleType.List);
-        public static readonly ViewStyles Tree = new ViewStyles(Obrotro.WI.ConfigModel.UI.ViewStyleType.Tree);
-        public static readonly ViewStyles Groups = new ViewStyles(Obrotro.WI.ConfigModel.UI.ViewStyleType.Groups);
+        public static readonly ViewStyles Icons = new ViewStyles(Obrotro.WI.ConfigModel.UI.ViewStyleType.ICONS);
+        public static readonly ViewStyles Details = new ViewStyles(Obrotro.WI.ConfigModel.UI.ViewStyleType.DETAILS);
+        public static readonly ViewStyles List = new ViewStyles(Obrotro.WI.ConfigModel.UI.ViewStyleType.LIST);
+        public static readonly ViewStyles Tree = new ViewStyles(Obrotro.WI.ConfigModel.UI.ViewStyleType.TREE);
+        public static readonly ViewStyles Groups = new ViewStyles(Obrotro.WI.ConfigModel.UI.ViewStyleType.GROUPS);
 	}
 }

@@ -193,7 +193,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ErrorLog
             // u_logLimitValue
             // 
             resources.ApplyResources(this.u_logLimitValue, "u_logLimitValue");
-            this.u_logLimitValue.CtxAccessibilityName = "";
+            this.u_logLimitValue.GalretiaAccessibilityName = "";
             this.u_logLimitValue.Maximum = new decimal(new int[] {
             9999,
             0,

@@ -190,7 +190,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ErrorLog
             // 
             resources.ApplyResources(this, "$this");
             this.Controls.Add(this.u_bodyPanel);
-            u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.HelpTopic.defaultPage);
+            u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.defaultPage);
             this.Name = "WIErrorLogForm";
             this.Load += new System.EventHandler(this.WIErrorLogForm_Load);
             this.Controls.SetChildIndex(this.u_bottomPanel, 0);

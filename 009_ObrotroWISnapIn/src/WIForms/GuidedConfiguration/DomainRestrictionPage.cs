@@ -198,9 +198,9 @@ namespace Obrotro.WI.SnapIn.WIForms.GuidedConfiguration
                 udp.DisplayDomains = domains;
                 // One domain gives true, so the field is hidden. Two or more give false.
                 udp.DomainFieldHidden = (domains.Count == 1);
-                // Overwrites any earlier policy with exactly these two flags.
+                // Overwrites any earlier policy: users give a user name and pick the domain.
                 udp.CredentialFormatPolicy = 
-                    CredentialFormat.DomainSelector | CredentialFormat.DomainHidden;
+                    CredentialFormat.DOMAIN_USERNAME;
             }
         }
 

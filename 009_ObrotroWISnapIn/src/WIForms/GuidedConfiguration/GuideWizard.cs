@@ -5,13 +5,11 @@ using System.Windows.Forms;
 using Obrotro.WI.ConfigManagement;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Authentication;
-using Obrotro.WI.ConfigModel.Resources;
 using Obrotro.WI.SnapIn;
 using Obrotro.WI.SnapIn.Forms;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
 using Obrotro.WI.SnapIn.Forms.Wizard;
 using Obrotro.WI.SnapIn.Resources;
-using Obrotro.WI.SnapIn.SnapIn;
 using Obrotro.WI.SnapIn.Util;
 
 using UITests.Support;
@@ -120,9 +118,9 @@ namespace Obrotro.WI.SnapIn.WIForms.GuidedConfiguration
 
             AddPage(AllPagesList[PageKey.PrimaryFarm]);
 
-            // Authentication and domain pages appear only for PN and ZD sites using AuthPointWI.
-            // Site layout appears for any PN or ZD site.
-            if (m_Site.Type == SiteType.PN || m_Site.Type == SiteType.ZD)
+            // Authentication and domain pages appear only for WI and DAC sites using AuthPointWI.
+            // Site layout appears for any WI or DAC site.
+            if (m_Site.Type == SiteType.WI || m_Site.Type == SiteType.DAC)
             {
                 if (m_Site.AuthPoint is AuthPointWI)
                 {

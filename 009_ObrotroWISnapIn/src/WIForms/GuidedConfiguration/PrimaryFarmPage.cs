@@ -351,7 +351,7 @@ namespace Obrotro.WI.SnapIn.WIForms.GuidedConfiguration
                 box.AddEntry(Strings.WIForms_CreateSiteSummary_XMLTransport, transport.ToString());
                 // The relay port is listed only for SSL Relay, since other transports do not use
                 // it.
-                if (u_xmlTransportChooser.TransportType == XMLServiceTransport.SSLRelay)
+                if (u_xmlTransportChooser.TransportType == XMLServiceTransport.SSL_RELAY)
                 {
                     box.AddEntry(Strings.WIForms_CreateSiteSummary_XMLSSLRelayPort, u_xmlTransportChooser.SSLRelayPort.ToString());
                 }

@@ -39,11 +39,11 @@ namespace Obrotro.WI.SnapIn.WIForms.GuidedConfiguration
         /// </summary>
         private void UpdateControlStates()
         {
-            if (u_fullMinimalLayout.SelectedOption == ConfigModel.UI.LayoutMode.FULL)
+            if (u_fullMinimalLayout.SelectedOption == ConfigModel.UI.LayoutMode.Advanced)
             {
                 u_previewThumbnail.Image = Resources.Images.FullLogin;
             }
-            else if (u_fullMinimalLayout.SelectedOption == ConfigModel.UI.LayoutMode.MINIMAL)
+            else if (u_fullMinimalLayout.SelectedOption == ConfigModel.UI.LayoutMode.Simple)
             {
                 u_previewThumbnail.Image = Resources.Images.FullSimpleLogin;
             }
@@ -61,11 +61,11 @@ namespace Obrotro.WI.SnapIn.WIForms.GuidedConfiguration
             // Stays empty when the option is neither FULL nor MINIMAL, so the summary entry then
             // has a blank value.
             string choice = string.Empty;
-            if (u_fullMinimalLayout.SelectedOption == ConfigModel.UI.LayoutMode.FULL)
+            if (u_fullMinimalLayout.SelectedOption == ConfigModel.UI.LayoutMode.Advanced)
             {
                 choice = Strings.WIForms_CreateSiteSummary_FullSiteLayout;
             }
-            else if (u_fullMinimalLayout.SelectedOption == ConfigModel.UI.LayoutMode.MINIMAL)
+            else if (u_fullMinimalLayout.SelectedOption == ConfigModel.UI.LayoutMode.Simple)
             {
                 choice = Strings.WIForms_CreateSiteSummary_MinimalSiteLayout;
             }
@@ -111,7 +111,7 @@ namespace Obrotro.WI.SnapIn.WIForms.GuidedConfiguration
             // 
             resources.ApplyResources(this.u_fullMinimalLayout, "u_fullMinimalLayout");
             this.u_fullMinimalLayout.Name = "u_fullMinimalLayout";
-            this.u_fullMinimalLayout.SelectedOption = Obrotro.WI.ConfigModel.UI.LayoutMode.MINIMAL;
+            this.u_fullMinimalLayout.SelectedOption = Obrotro.WI.ConfigModel.UI.LayoutMode.Simple;
             this.u_fullMinimalLayout.SelectedOptionChanged += new System.EventHandler(this.u_fullMinimalLayout_SelectedOptionChanged);
             // 
             // SiteLayoutPage

@@ -5,7 +5,6 @@ using Obrotro.WI.ConfigManagement;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.SnapIn.Forms;
 using Obrotro.WI.SnapIn.Resources;
-using Obrotro.WI.SnapIn.SnapIn;
 using Obrotro.WI.SnapIn.Util;
 
 using Microsoft.ManagementConsole.Advanced;
@@ -99,10 +98,10 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks
                 u_iisPathTextBox.Text = m_LocalSite.SitePath;
 
                 // Update the default web page.
-                bool isDefaultPageVisible = m_LocalSite.Type == SiteType.PN || m_LocalSite.Type == SiteType.ZD;
+                bool isDefaultPageVisible = m_LocalSite.Type == SiteType.WI || m_LocalSite.Type == SiteType.DAC;
                 u_defaultPageCheckBox.Visible = isDefaultPageVisible;
 
-                // A hidden checkbox is forced unchecked, so only PN and ZD sites can pass the
+                // A hidden checkbox is forced unchecked, so only WI and DAC sites can pass the
                 // default-page flag.
                 u_defaultPageCheckBox.Checked = (isDefaultPageVisible) ? m_LocalSite.IsDefaultSite : false;
 

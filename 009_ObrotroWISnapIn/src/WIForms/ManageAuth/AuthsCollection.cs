@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Obrotro.MetaFrame.Common.Management.AdminDataService;
 using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Authentication;

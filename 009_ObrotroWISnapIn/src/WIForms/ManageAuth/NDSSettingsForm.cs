@@ -45,8 +45,8 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth
         {
             InitializeComponent();
             
-			u_searchContextList.UseShortcutKeySet = ManagedListView.ShortcutKeySet.Search;
-			u_ldapServersList.UseShortcutKeySet = ManagedListView.ShortcutKeySet.Resources;
+			u_searchContextList.UseShortcutKeySet = ShortcutKeySet.Search;
+			u_ldapServersList.UseShortcutKeySet = ShortcutKeySet.Resources;
         }
 
 		/// <summary>

@@ -63,7 +63,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth
             bool populate = true;
             CredentialFormat selectedFormat = GetSelectedCredentialFormat();
 
-            if (selectedFormat == CredentialFormat.UsePassthrough)
+            if (selectedFormat == CredentialFormat.DOMAIN_USERNAME)
             {
                 populate = false;
             }
@@ -83,7 +83,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth
             bool update = true;
             CredentialFormat selectedFormat = GetSelectedCredentialFormat();
 
-            if (selectedFormat == CredentialFormat.UsePassthrough)
+            if (selectedFormat == CredentialFormat.DOMAIN_USERNAME)
             {
                 update = false;
             }
@@ -104,7 +104,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth
             bool enable = true;
             CredentialFormat selectedFormat = GetSelectedCredentialFormat();
 
-            if (selectedFormat == CredentialFormat.UsePassthrough)
+            if (selectedFormat == CredentialFormat.DOMAIN_USERNAME)
             {
                 enable = false;
             }
@@ -135,7 +135,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth
             bool validate = true;
             CredentialFormat selectedFormat = GetSelectedCredentialFormat();
 
-            if (selectedFormat == CredentialFormat.UsePassthrough)
+            if (selectedFormat == CredentialFormat.DOMAIN_USERNAME)
             {
                 validate = false;
             }
@@ -250,7 +250,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth
             // 
             resources.ApplyResources(this, "$this");
             this.Controls.Add(this.u_bodyPanel);
-            this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.HelpTopic.defaultPage);
+            this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.defaultPage);
             this.Name = "PNADomainUPNForm";
             this.Controls.SetChildIndex(this.u_bottomPanel, 0);
             this.Controls.SetChildIndex(this.u_bodyPanel, 0);

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.SnapIn.Forms;
-using Obrotro.WI.SnapIn.MgmtService;
 using Obrotro.WI.SnapIn.Resources;
-using Obrotro.WIWebConfig.Task;
 using Obrotro.WI.ConfigModel.Authentication;
 
 namespace Obrotro.WI.SnapIn.WIForms.ManageAuth

@@ -115,14 +115,14 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth
         // domain list; any other value keeps both.
         switch (GetSelectedCredentialFormat())
         {
-            case CredentialFormat.Domain_and_UPN:
+            case CredentialFormat.ALL:
                 break;
 
-            case CredentialFormat.Domain_or_UPN:
+            case CredentialFormat.DOMAIN_USERNAME:
                 bUPNSuite = false;
                 break;
 
-            case CredentialFormat.UPN_only:
+            case CredentialFormat.UPN:
                 bDomainList = false;
                 break;
         }
@@ -152,14 +152,14 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth
 
         switch (GetSelectedCredentialFormat())
         {
-            case CredentialFormat.Domain_and_UPN:
+            case CredentialFormat.ALL:
                 break;
 
-            case CredentialFormat.Domain_or_UPN:
+            case CredentialFormat.DOMAIN_USERNAME:
                 bUPNSuite = false;
                 break;
 
-            case CredentialFormat.UPN_only:
+            case CredentialFormat.UPN:
                 bDomainList = false;
                 break;
         }
@@ -187,14 +187,14 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth
 
         switch (GetSelectedCredentialFormat())
         {
-            case CredentialFormat.Domain_and_UPN:
+            case CredentialFormat.ALL:
                 break;
 
-            case CredentialFormat.Domain_or_UPN:
+            case CredentialFormat.DOMAIN_USERNAME:
                 bSuffix = false;
                 break;
 
-            case CredentialFormat.UPN_only:
+            case CredentialFormat.UPN:
                 bDomains = false;              
                 break;
         }
@@ -216,14 +216,14 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth
 
         switch (GetSelectedCredentialFormat())
         {
-            case CredentialFormat.Domain_and_UPN:
+            case CredentialFormat.ALL:
                 break;
 
-            case CredentialFormat.Domain_or_UPN:
+            case CredentialFormat.DOMAIN_USERNAME:
                 bSuffix = false;
                 break;
 
-            case CredentialFormat.UPN_only:
+            case CredentialFormat.UPN:
                 bDomains = false;              
                 break;
         }

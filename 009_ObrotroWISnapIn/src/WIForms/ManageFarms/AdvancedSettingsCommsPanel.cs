@@ -121,7 +121,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 			//We do this because otherwise JAWS ignores the "Label" and uses the max/min value as the name
 			//NOTE: TrimAccessibleName removes characters like ":" or "->" from the string to make it a better name. When localizing
 			//	it is better to doubble-check that the returned string is proper
-			u_timeoutValue.GalretiaAccessibilityName = UIStringsHelper.TrimAccessibleName(u_timeoutLabel.Text);
+			u_timeoutValue.CtxAccessibilityName = UIStringsHelper.TrimAccessibleName(u_timeoutLabel.Text);
 			// An IntegerUpDown uses the standard AccessibleName, while the DurationPicker above
 			// has its own property for this.
 			u_attemptsValue.AccessibleName = UIStringsHelper.TrimAccessibleName(u_RetriesLabel.Text);
@@ -192,7 +192,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 			// 
 			// u_timeoutValue
 			// 
-			this.u_timeoutValue.GalretiaAccessibilityName = "";
+			this.u_timeoutValue.CtxAccessibilityName = "";
 			this.u_timeoutValue.CurrentUnit = Obrotro.WI.SnapIn.Forms.Controls.DurationPicker.Unit.Seconds;
 			this.u_timeoutValue.Duration = 0;
 			this.u_timeoutValue.GreatestUnit = Obrotro.WI.SnapIn.Forms.Controls.DurationPicker.Unit.Hours;

@@ -208,8 +208,8 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
             //We do this because otherwise JAWS ignores the "Label" and uses the max/min value as the name
             //NOTE: TrimAccessibleName removes characters like ":" or "->" from the string to make it a better name. When localizing
             //	it is better to doubble-check that the returned string is proper
-            u_ttlValue.GalretiaAccessibilityName = UIStringsHelper.TrimAccessibleName(u_ttlLabel.Text);
-            u_RadeTtlValue.GalretiaAccessibilityName = UIStringsHelper.TrimAccessibleName(u_RadeLabel.Text);
+            u_ttlValue.CtxAccessibilityName = UIStringsHelper.TrimAccessibleName(u_ttlLabel.Text);
+            u_RadeTtlValue.CtxAccessibilityName = UIStringsHelper.TrimAccessibleName(u_RadeLabel.Text);
         }
 
         private bool ValidateInput()
@@ -228,10 +228,10 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
             // prompt appears.
             if (!u_useTickets.Checked && m_Populated)
             {
-                // GalretiaButtons is the result type returned by MessageBoxHelper.YesNoBox.
-                GalretiaButtons result = 
+                // CtxButtons is the result type returned by MessageBoxHelper.YesNoBox.
+                CtxButtons result = 
                     MessageBoxHelper.YesNoBox(Strings.MessageBox_ManageFarms_ConfirmDisableTicketing_Message);
-                u_useTickets.Checked = !(result == GalretiaButtons.Yes);
+                u_useTickets.Checked = !(result == CtxButtons.Yes);
             }
 
 			UpdateControlStates();
@@ -297,7 +297,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 			// 
 			// u_ttlValue
 			// 
-			this.u_ttlValue.GalretiaAccessibilityName = "";
+			this.u_ttlValue.CtxAccessibilityName = "";
 			this.u_ttlValue.CurrentUnit = Obrotro.WI.SnapIn.Forms.Controls.DurationPicker.Unit.Seconds;
 			this.u_ttlValue.Duration = 0;
 			this.u_ttlValue.GreatestUnit = Obrotro.WI.SnapIn.Forms.Controls.DurationPicker.Unit.Years;
@@ -333,7 +333,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 			// 
 			// u_RadeTtlValue
 			// 
-			this.u_RadeTtlValue.GalretiaAccessibilityName = "";
+			this.u_RadeTtlValue.CtxAccessibilityName = "";
 			this.u_RadeTtlValue.CurrentUnit = Obrotro.WI.SnapIn.Forms.Controls.DurationPicker.Unit.Seconds;
 			this.u_RadeTtlValue.Duration = 0;
 			this.u_RadeTtlValue.GreatestUnit = Obrotro.WI.SnapIn.Forms.Controls.DurationPicker.Unit.Years;
@@ -386,7 +386,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 			// 
 			resources.ApplyResources(this, "$this");
 			this.Controls.Add(this.u_flowLayoutPanel);
-			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.Util.HelpTopic.manageFarms);
+			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.manageFarms);
 			this.Name = "ConfigureTicketingForm";
 			this.Controls.SetChildIndex(this.u_bottomPanel, 0);
 			this.Controls.SetChildIndex(this.u_flowLayoutPanel, 0);

@@ -69,7 +69,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 			// EditServerForm
 			// 
 			resources.ApplyResources(this, "$this");
-			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.Util.HelpTopic.manageFarms);
+			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.manageFarms);
 			this.Name = "EditServerForm";
 			this.ResumeLayout(false);
 			this.PerformLayout();

@@ -281,7 +281,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 			string sslPortText = "";
 			// The relay port is shown only for the transport that uses it; other transports leave
 			// the column blank.
-			if (this.XMLTransport == XMLServiceTransport.HTTPORSOAP)
+			if (this.XMLTransport == XMLServiceTransport.SSL_RELAY)
 			{
 				sslPortText = this.SSLRelayPort.ToString();
 			}

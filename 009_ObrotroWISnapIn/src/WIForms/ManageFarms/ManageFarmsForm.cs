@@ -6,7 +6,6 @@ using Obrotro.WI.ConfigModel.Authentication;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.Forms;
 using Obrotro.WI.SnapIn.WIForms.Controls;
-using Obrotro.WI.SnapIn.WIForms.FileTypeAssociation;
 
 namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 {
@@ -116,7 +115,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 			// 
 			resources.ApplyResources(this, "$this");
 			this.Controls.Add(this.u_flowLayoutPanel);
-			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.Resources.Help.HelpTopic.manageFarms);
+			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.manageFarms);
 			this.Name = "ManageFarmsForm";
 			this.Controls.SetChildIndex(this.u_bottomPanel, 0);
 			this.Controls.SetChildIndex(this.u_flowLayoutPanel, 0);

@@ -182,7 +182,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 			// 
 			resources.ApplyResources(this, "$this");
 			this.Controls.Add(this.u_flowLayoutPanel);
-			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.Resources.Help.HelpTopic.advancedFarmSettings);
+			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.advancedFarmSettings);
 			this.Name = "PNAAdvancedSettingsForm";
 			this.Controls.SetChildIndex(this.u_bottomPanel, 0);
 			this.Controls.SetChildIndex(this.u_flowLayoutPanel, 0);

@@ -6,7 +6,6 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 
 	using Obrotro.WI.ConfigModel;
 
-	using Obrotro.WI.SnapIn.Logging;
 	using Obrotro.WI.SnapIn.Util;
 	using Obrotro.WI.SnapIn.Resources;
 	using Obrotro.WI.SnapIn.Forms.Controls.ManagedList;

@@ -245,9 +245,9 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
         /// The three instances are the only values of this type, since the constructor is private,
         /// so they can be compared by reference.
         /// </summary>
-        public static readonly XMLTransportType Http = new XMLTransportType(XMLServiceTransport.Http);
-        public static readonly XMLTransportType Https = new XMLTransportType(XMLServiceTransport.Https);
-        public static readonly XMLTransportType SslRelay = new XMLTransportType(XMLServiceTransport.SslRelay);
+        public static readonly XMLTransportType Http = new XMLTransportType(XMLServiceTransport.HTTP);
+        public static readonly XMLTransportType Https = new XMLTransportType(XMLServiceTransport.HTTPS);
+        public static readonly XMLTransportType SslRelay = new XMLTransportType(XMLServiceTransport.SSL_RELAY);
         
         private XMLServiceTransport m_TransportType;
 
@@ -268,13 +268,13 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 
             switch (type)
             {
-                case XMLServiceTransport.Http:
+                case XMLServiceTransport.HTTP:
                     xmlType = XMLTransportType.Http;
                     break;
-                case XMLServiceTransport.Https:
+                case XMLServiceTransport.HTTPS:
                     xmlType = XMLTransportType.Https;
                     break;
-                case XMLServiceTransport.SslRelay:
+                case XMLServiceTransport.SSL_RELAY:
                     xmlType = XMLTransportType.SslRelay;
                     break;
             }
@@ -289,13 +289,13 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 
             switch (m_TransportType)
             {
-                case XMLServiceTransport.Http:
+                case XMLServiceTransport.HTTP:
                     result = Strings.WIForms_ManageFarms_XMLServiceTransport_HTTP;
                     break;
-                case XMLServiceTransport.Https:
+                case XMLServiceTransport.HTTPS:
                     result = Strings.WIForms_ManageFarms_XMLServiceTransport_HTTPS;
                     break;
-                case XMLServiceTransport.SslRelay:
+                case XMLServiceTransport.SSL_RELAY:
                     result = Strings.WIForms_ManageFarms_XMLServiceTransport_SSLRELAY;
                     break;
             }

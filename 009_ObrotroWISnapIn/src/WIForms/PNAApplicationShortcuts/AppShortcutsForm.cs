@@ -4,14 +4,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Obrotro.WI.SnapIn.Logging;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.Resources;
 
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.PNAClient;
 using Obrotro.WI.ConfigModel.PNAClient.UI;
-using Obrotro.WI.ConfigModel.PNAClient.Resources;
 
 using Obrotro.WI.SnapIn.Forms.Property;
 using Obrotro.WI.SnapIn.Forms.Controls;

@@ -9,16 +9,13 @@ namespace Obrotro.WI.SnapIn.WIForms.PNAApplicationShortcuts
 	using Obrotro.WI.ConfigModel;	
 	using Obrotro.WI.ConfigModel.PNAClient;
 	using Obrotro.WI.ConfigModel.PNAClient.UI;
-	using Obrotro.WI.ConfigModel.PNAClient.Resources;
 
 	using Obrotro.WI.SnapIn.Util;
-	using Obrotro.WI.SnapIn.Logging;
 	using Obrotro.WI.SnapIn.Resources;
 
 	using Obrotro.WI.SnapIn.Forms.Controls;
 	using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
 	using Obrotro.WI.SnapIn.Forms.Controls.ManagedList;
-	using Obrotro.WI.SnapIn.Forms.Image;
 	using Obrotro.WI.SnapIn.Forms.Property;
 
 	using Microsoft.ManagementConsole;
@@ -141,17 +138,17 @@ namespace Obrotro.WI.SnapIn.WIForms.PNAApplicationShortcuts
             {
                 // The app option maps to DesktopAndFolder and the both option to AdminFolderOnly;
                 // PopulateFromData uses the same mapping in reverse, so change the two together.
-                desktopIntegration.Desktop = DesktopIntegrationOptions.DesktopAndFolder;
+                desktopIntegration.Desktop = DesktopIntegrationOptions.REPLACE;
             }
             else if (u_UseBoth.Checked)
             {
-                desktopIntegration.Desktop = DesktopIntegrationOptions.AdminFolderOnly;
+                desktopIntegration.Desktop = DesktopIntegrationOptions.ADD;
             }
             else
             {
                 // Any state other than the app or both options, including the admin option, maps
                 // to Off.
-                desktopIntegration.Desktop = DesktopIntegrationOptions.Off;
+                desktopIntegration.Desktop = DesktopIntegrationOptions.IGNORE;
             }
 
             //PNA Shortcut Display Folder
@@ -363,9 +360,9 @@ namespace Obrotro.WI.SnapIn.WIForms.PNAApplicationShortcuts
             // integration radio buttons
             DesktopIntegrationOptions option = desktopIntegration.Desktop;
             // An option value outside these three leaves none of the radio buttons checked.
-            u_UseAdmin.Checked = (option == DesktopIntegrationOptions.Off);
-            u_UseApp.Checked = (option == DesktopIntegrationOptions.DesktopAndFolder);
-            u_UseBoth.Checked = (option == DesktopIntegrationOptions.AdminFolderOnly);
+            u_UseAdmin.Checked = (option == DesktopIntegrationOptions.IGNORE);
+            u_UseApp.Checked = (option == DesktopIntegrationOptions.REPLACE);
+            u_UseBoth.Checked = (option == DesktopIntegrationOptions.ADD);
 
             // folder display radio buttons
             UserSettableBoolean display = desktop.Enabled;

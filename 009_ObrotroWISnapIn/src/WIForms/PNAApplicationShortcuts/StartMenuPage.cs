@@ -100,15 +100,15 @@ namespace Obrotro.WI.SnapIn.WIForms.PNAApplicationShortcuts
             // DIConfig
             if (u_UseApp.Checked)
             {
-                di.StartMenu = Config.UI.DesktopIntegrationOptions.Integrated;
+                di.StartMenu = Config.UI.DesktopIntegrationOptions.REPLACE;
             }
             else if (u_UseBoth.Checked)
             {
-                di.StartMenu = Config.UI.DesktopIntegrationOptions.Both;
+                di.StartMenu = Config.UI.DesktopIntegrationOptions.ADD;
             }
             else
             {
-                di.StartMenu = Config.UI.DesktopIntegrationOptions.Shortcut;
+                di.StartMenu = Config.UI.DesktopIntegrationOptions.IGNORE;
             }
 
             // ShortcutDisplayConfig
@@ -141,9 +141,9 @@ namespace Obrotro.WI.SnapIn.WIForms.PNAApplicationShortcuts
             Config.UI.DesktopIntegrationOptions menu = di.StartMenu;
             // Each option button is set from its own enum comparison; a value matching none leaves
             // none of the three checked.
-            u_UseAdmin.Checked = menu == Config.UI.DesktopIntegrationOptions.Shortcut;
-            u_UseApp.Checked = menu == Config.UI.DesktopIntegrationOptions.Integrated;
-            u_UseBoth.Checked = menu == Config.UI.DesktopIntegrationOptions.Both;
+            u_UseAdmin.Checked = menu == Config.UI.DesktopIntegrationOptions.IGNORE;
+            u_UseApp.Checked = menu == Config.UI.DesktopIntegrationOptions.REPLACE;
+            u_UseBoth.Checked = menu == Config.UI.DesktopIntegrationOptions.ADD;
 
             // ShortcutDisplayConfig
             Config.UserSettableBoolean enabled = sm.Enabled;
@@ -340,7 +340,7 @@ namespace Obrotro.WI.SnapIn.WIForms.PNAApplicationShortcuts
             this.Name = "StartMenuPage";
             resources.ApplyResources(this, "$this");
             this.PagePriority = 10;
-            this.ParentSize = PropertyEditor.EditorSize.Normal;
+            this.ParentSize = Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor.EditorSize.Normal;
             this.u_SettingsPanel.ResumeLayout(false);
             this.u_ControlGroup.ResumeLayout(false);
             this.u_LocationGroup.ResumeLayout(false);

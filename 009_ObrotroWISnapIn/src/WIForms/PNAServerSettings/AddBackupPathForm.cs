@@ -2,7 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Obrotro.WI.ConfigServices.PNAService;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.SnapIn.Util;
 

@@ -1,7 +1,6 @@
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Obrotro.WI.ConfigServices.PNAService;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.SnapIn.Util;
 

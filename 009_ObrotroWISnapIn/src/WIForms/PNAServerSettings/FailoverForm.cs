@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Obrotro.WI.ConfigServices.PNAService;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Forms.Controls.ManagedList;

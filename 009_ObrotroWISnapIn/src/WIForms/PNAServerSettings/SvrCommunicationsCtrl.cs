@@ -4,6 +4,7 @@ namespace Obrotro.WI.SnapIn.WIForms.PNAServerSettings
     using System.Windows.Forms;
 
     using Obrotro.WI.ConfigModel;
+    using PNAClient = Obrotro.WI.ConfigModel.PNAClient;
     using Obrotro.WI.SnapIn.Forms.Controls;
 
     /// <summary>

@@ -278,7 +278,7 @@ namespace Obrotro.WI.SnapIn.WIForms.PNASessionDisplayOptions
 			// u_Percent
 			// 
 			resources.ApplyResources(this.u_Percent, "u_Percent");
-			this.u_Percent.CtxAccessibilityName = "";
+			this.u_Percent.GalretiaAccessibilityName = "";
 			this.u_Percent.Name = "u_Percent";
 			this.u_Percent.Value = new decimal(new int[] {
             1,
@@ -289,7 +289,7 @@ namespace Obrotro.WI.SnapIn.WIForms.PNASessionDisplayOptions
 			// u_Height
 			// 
 			resources.ApplyResources(this.u_Height, "u_Height");
-			this.u_Height.CtxAccessibilityName = "";
+			this.u_Height.GalretiaAccessibilityName = "";
 			this.u_Height.Name = "u_Height";
 			this.u_Height.Value = new decimal(new int[] {
             1,
@@ -300,7 +300,7 @@ namespace Obrotro.WI.SnapIn.WIForms.PNASessionDisplayOptions
 			// u_Width
 			// 
 			resources.ApplyResources(this.u_Width, "u_Width");
-			this.u_Width.CtxAccessibilityName = "";
+			this.u_Width.GalretiaAccessibilityName = "";
 			this.u_Width.Minimum = new decimal(new int[] {
             1,
             0,

@@ -2,14 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Obrotro.WI.SnapIn.Resources;
-using Obrotro.WI.SnapIn.Utilities;
 using Obrotro.WI.SnapIn.Util;
-using Obrotro.WI.SnapIn.Icons;
-using ConfigClientStrings = Obrotro.WI.ConfigModel.PNAClient.Strings;
-using DomainConstants = Obrotro.WI.SnapIn.Constants.DomainConstants;
-using Constants = Obrotro.WI.SnapIn.Forms.Constants;
-using ConfigConstants = Obrotro.WI.SnapIn.Constants.ConfigConstants;
-using WIConstants = Obrotro.WI.ConfigModel.PNAClient.Constants;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.PNAClient.UI;
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.UI;
-using Obrotro.WI.SnapIn.Diagnostics;
 using Obrotro.WI.ConfigModel.PNAClient.UI;
 using Obrotro.WI.ConfigModel.PNAClient;
 
@@ -73,11 +72,11 @@ namespace Obrotro.WI.SnapIn.WIForms.WorkspaceCtrl
         private void PopulateReconnectStatus(ReconnectOption configAtLogin, ReconnectOption configAfterLogin)
         {
             // NEVER unchecks reconnect; every other value checks it.
-            u_atLogin.Checked = (configAtLogin != ReconnectOption.NEVER);        // reconnect
+            u_atLogin.Checked = (configAtLogin != ReconnectOption.NONE);        // reconnect
             if (u_atLogin.Checked)
             {
-                u_atLoginAll.Checked = (configAtLogin == ReconnectOption.ALL);           // all
-                u_atLoginDisconnect.Checked = (configAtLogin == ReconnectOption.WAIT);   // disconnect
+                u_atLoginAll.Checked = (configAtLogin == ReconnectOption.DISCONNECTED_AND_ACTIVE);           // all
+                u_atLoginDisconnect.Checked = (configAtLogin == ReconnectOption.DISCONNECTED);   // disconnect
 
             }
             else
@@ -87,11 +86,11 @@ namespace Obrotro.WI.SnapIn.WIForms.WorkspaceCtrl
                 u_atLoginAll.Checked = true;       // set atLoginAll as default when reconnect is off
             }
 
-            u_afterLogin.Checked = (configAfterLogin != ReconnectOption.NEVER);    // reconnect
+            u_afterLogin.Checked = (configAfterLogin != ReconnectOption.NONE);    // reconnect
             if (u_afterLogin.Checked)
             {
-                u_afterLoginAll.Checked = (configAfterLogin == ReconnectOption.ALL);     // all
-                u_afterLoginDisconnect.Checked = (configAfterLogin == ReconnectOption.WAIT); // disconnect
+                u_afterLoginAll.Checked = (configAfterLogin == ReconnectOption.DISCONNECTED_AND_ACTIVE);     // all
+                u_afterLoginDisconnect.Checked = (configAfterLogin == ReconnectOption.DISCONNECTED); // disconnect
             }
             else
             {
@@ -142,11 +141,11 @@ namespace Obrotro.WI.SnapIn.WIForms.WorkspaceCtrl
 
             if (enableReconnect)
             {
-                status = enableAllSessions ? ReconnectOption.ALL : ReconnectOption.WAIT;
+                status = enableAllSessions ? ReconnectOption.DISCONNECTED_AND_ACTIVE : ReconnectOption.DISCONNECTED;
             }
             else
             {
-                status = ReconnectOption.NEVER;
+                status = ReconnectOption.NONE;
             }
             return status;
         }

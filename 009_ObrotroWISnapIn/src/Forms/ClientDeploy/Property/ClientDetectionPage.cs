@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using Obrotro.WI.SnapIn.Localization;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.WIForms.ClientDeploy.Controls;
 using Obrotro.WI.SnapIn.Forms;

@@ -1596,7 +1596,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor
             this.u_helpButton = new System.Windows.Forms.Button();
             this.u_descriptionPanel = new System.Windows.Forms.Panel();
 			this.u_descriptionLabel = new AssistiveText();
-			this.u_titleLabel = new Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor.TLabel();
+			this.u_titleLabel = new Obrotro.WI.SnapIn.Forms.Controls.TLabel();
             this.u_headerIcon = new System.Windows.Forms.PictureBox();
             this.u_stripePictureBox = new System.Windows.Forms.PictureBox();
             this.u_logoPictureBox = new System.Windows.Forms.PictureBox();

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Resources;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Client;
-using Obrotro.WI.ConfigModel.Exceptions;
 using Obrotro.WI.SnapIn.Util;
 using UITests.Support;
 

@@ -3,26 +3,14 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Obrotro.WI.SnapIn.Localization;
 using Obrotro.WI.SnapIn.Forms;
-using Obrotro.WI.SnapIn.Forms.Sites;
-using Obrotro.WI.SnapIn.Forms.Util;
-using Obrotro.WI.SnapIn.LicenseCheckout;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
-using Obrotro.WI.SnapIn.Sessions;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Client;
-using Obrotro.WI.ConfigModel.Client.ServiceComms;
-using Obrotro.WI.ConfigModel.Common;
-using Obrotro.WI.ConfigModel.ClientSecurity;
-using Obrotro.WI.ConfigModel.Util;
-using Obrotro.WI.SnapIn.Forms.Security;
-using Obrotro.WI.SnapIn.Forms.Versioned;
 using Obrotro.WI.SnapIn.WIForms.Controls;
-using WIResources = Obrotro.WI.Resources;
 using Obrotro.WI.SnapIn.WIForms.ClientDeploy.Controls;
 
 namespace Obrotro.WI.SnapIn.WIForms.ClientDeploy.Controls

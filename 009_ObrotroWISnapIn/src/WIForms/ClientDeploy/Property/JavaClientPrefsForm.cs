@@ -1,5 +1,4 @@
 using System;
-using Obrotro.WI.SnapIn.Localization;
 using System.Windows.Forms;
 using System.ComponentModel;
 
@@ -10,8 +9,6 @@ using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.SnapIn.WIForms.ClientDeploy.Controls;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Client;
-using Obrotro.WI.ConfigModel.Common;
-using Obrotro.WI.ConfigModel.Util;
 
 
 namespace Obrotro.WI.SnapIn.WIForms.ClientDeploy.Property

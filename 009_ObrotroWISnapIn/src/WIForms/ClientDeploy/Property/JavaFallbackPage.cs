@@ -2,13 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Obrotro.WI.SnapIn.Localization;
 using Obrotro.WI.SnapIn.Resources;
-using Obrotro.WI.SnapIn.Forms.Util;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
 using Obrotro.WI.ConfigModel;
-using Obrotro.WI.ConfigModel.Common;
 using System.Web;
 using Obrotro.WI.ConfigModel.Client;
 using Obrotro.WI.SnapIn.Util;
@@ -83,11 +80,11 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientDeploy.Property
 				case JavaFallbackMode.None:
 					u_noFallback.Checked = true;
 					break;
-				case JavaFallbackMode.NativeFirst:
+				case JavaFallbackMode.Manual:
 					u_NativeFirstFallback.Checked = true;
 					u_fallbackNote.Visible = true;
 					break;
-				case JavaFallbackMode.Silent:
+				case JavaFallbackMode.Auto:
 					u_SilentFallback.Checked = true;
 					u_fallbackNote.Visible = true;
 					break;
@@ -217,11 +214,11 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientDeploy.Property
 			JavaFallbackMode newFallback = JavaFallbackMode.None;
 			if (u_NativeFirstFallback.Checked)
 			{
-				newFallback = JavaFallbackMode.NativeFirst;
+				newFallback = JavaFallbackMode.Manual;
 			}
 			else if(u_SilentFallback.Checked)
 			{
-				newFallback = JavaFallbackMode.Silent;
+				newFallback = JavaFallbackMode.Auto;
 			}
 
 			RemoteClientConfig.JavaFallback = newFallback;

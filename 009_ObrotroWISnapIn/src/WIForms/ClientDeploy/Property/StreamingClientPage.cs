@@ -3,11 +3,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Web;
 
-using Obrotro.WI.SnapIn.Localization;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
-using Obrotro.WI.ConfigModel.Common;
 using Obrotro.WI.ConfigModel.Client;
 using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.SnapIn.WIForms.ClientDeploy.Controls;

@@ -5,7 +5,6 @@ using Obrotro.WI.SnapIn.Forms;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.SnapIn.Forms.Controls;
-using Obrotro.WI.SnapIn.Forms.Util;
 using Obrotro.WI.SnapIn.Forms.Property;
 using Obrotro.WI.SnapIn.Forms.ClientDeploy.Property;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
@@ -13,9 +12,6 @@ using Obrotro.WI.SnapIn.WIForms.ClientDeploy.Controls;
 using Obrotro.WI.SnapIn.WIForms.ClientDeploy.Property;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Client;
-using Obrotro.WI.SnapIn.Localization;
-using Obrotro.WI.WIAdmin.SnapIn.Resource;
-using WIResources = Obrotro.WI.Resources;
 using Obrotro.WI.SnapIn.WIForms.Controls;
 
 namespace Obrotro.WI.SnapIn.WIForms.ClientDeploy.Property

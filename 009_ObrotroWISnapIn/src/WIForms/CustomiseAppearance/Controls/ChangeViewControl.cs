@@ -204,9 +204,9 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Controls
                 {
                     // If no view style has been selected then we need to offer at least one view style
                     // Hence default to the icons view whenever this case is encountered
-                    wiUIConfig.DefaultViewStyle = ViewStyleType.Icons;
+                    wiUIConfig.DefaultViewStyle = ViewStyleType.ICONS;
                     ArrayList viewStyleArray = new ArrayList(1);
-                    viewStyleArray.Add(ViewStyleType.Icons);
+                    viewStyleArray.Add(ViewStyleType.ICONS);
                     wiUIConfig.ViewStyles = viewStyleArray;
                 }
                 else
@@ -224,9 +224,9 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Controls
                 {
                     // If no view style has been selected then we need to offer at least one view style
                     // Hence default to the list view whenever this case is encountered
-                    wiUIConfig.DefaultCompactViewStyle = ViewStyleType.List;
+                    wiUIConfig.DefaultCompactViewStyle = ViewStyleType.LIST;
                     ArrayList viewStyleArray = new ArrayList(1);
-                    viewStyleArray.Add(ViewStyleType.List);
+                    viewStyleArray.Add(ViewStyleType.LIST);
                     wiUIConfig.CompactViewStyles = viewStyleArray;
                 }
                 else

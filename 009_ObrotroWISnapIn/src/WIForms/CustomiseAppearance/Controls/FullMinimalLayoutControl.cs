@@ -24,18 +24,18 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Controls
             {
                 // Anything other than Full reads back as Minimal, including when neither button is
                 // checked.
-                return u_FullLayout.Checked ? LayoutMode.Full : LayoutMode.Minimal;
+                return u_FullLayout.Checked ? LayoutMode.Advanced : LayoutMode.Simple;
             }
             set
             {
                 // Values other than Full and Minimal are ignored and leave both buttons as they
                 // are.
-                if (value == LayoutMode.Full)
+                if (value == LayoutMode.Advanced)
                 {
                     this.u_FullLayout.Checked = true;
                     this.u_MinimalLayout.Checked = false;
                 }
-                else if (value == LayoutMode.Minimal)
+                else if (value == LayoutMode.Simple)
                 {
                     this.u_FullLayout.Checked = false;
                     this.u_MinimalLayout.Checked = true;

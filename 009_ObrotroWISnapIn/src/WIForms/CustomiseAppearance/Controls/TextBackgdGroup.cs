@@ -4,17 +4,13 @@ using System.Windows.Forms;
 using System.Drawing;
 using UITests.Support;
 
-using Obrotro.WI.SnapIn.ComponentModel;
 using Obrotro.WI.SnapIn.Forms;
 using Obrotro.WI.SnapIn.Forms.Controls;
-using Obrotro.WI.SnapIn.Forms.Controls.PropertyGridEx;
 using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.SnapIn.Util;
 using Microsoft.ManagementConsole;
-using Obrotro.WI.SnapIn.DataStore;
 using Color = System.Drawing.Color;
 
-using Obrotro.WI.SnapIn.WIModel.CustomiseAppearance;
 
 namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Controls
 {

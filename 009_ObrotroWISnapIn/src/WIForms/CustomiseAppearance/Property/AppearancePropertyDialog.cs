@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.SnapIn.Forms.Property;
-using Obrotro.WI.SnapIn.Forms.Property.Behaviours;
 using Obrotro.WI.SnapIn.Util;
 
 using System.Collections.Generic;

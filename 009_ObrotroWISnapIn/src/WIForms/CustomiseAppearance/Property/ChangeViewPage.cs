@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
-using Obrotro.WI.ConfigModel.Types;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.UI;
 using Obrotro.WI.SnapIn.Forms.Property;
-using Obrotro.WI.SnapIn.Forms.Property.Behaviours;
 using Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Controls;
 
 namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
@@ -59,19 +57,19 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
 				// sets.
 				switch (wiUIConfig.SiteLayout) 
 				{
-					case LayoutType.Full:
+					case LayoutType.NORMAL:
 						if (u_fullGraphicsControl.NoViewStyleChecked)
 						{
 							message = Resources.Strings.MessageBox_NormalViewStyles_NoViewStyleSelected_Message;
 						}
 						break;
-					case LayoutType.Minimal:
+					case LayoutType.COMPACT:
 						if (u_lowGraphicsControl.NoViewStyleChecked)
 						{
 							message = Resources.Strings.MessageBox_CompactViewStyles_NoViewStyleSelected_Message;
 						}
 						break;
-					case LayoutType.Autofit:
+					case LayoutType.AUTO:
 						if (u_fullGraphicsControl.NoViewStyleChecked || u_lowGraphicsControl.NoViewStyleChecked)
 						{
 							message = Resources.Strings.MessageBox_AutofitViewStyles_NoViewStyleSelected_Message;

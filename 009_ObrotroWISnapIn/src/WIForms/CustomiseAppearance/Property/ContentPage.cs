@@ -9,7 +9,6 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
     using UITests.Support;
     using Obrotro.WI.ConfigModel;
     using Obrotro.WI.ConfigModel.UI;
-    using Obrotro.WI.SnapIn.Forms.Common.Constants;
     /// <summary>
     /// Summary description for ContentPage.
     /// </summary>
@@ -88,7 +87,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
 
         private BrandingConfiguration brandingConfig
         {
-            get { return m_configTransaction.Configuration.BrandingConfiguration; }
+            get { return ((WIConfiguration)m_configTransaction.Configuration).BrandingConfiguration; }
         }
 
         protected override void PageDataChanged(object sender, EventArgs e)

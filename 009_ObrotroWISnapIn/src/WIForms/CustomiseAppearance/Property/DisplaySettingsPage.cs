@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Obrotro.WI.ConfigModel;
-using Obrotro.WI.ConfigModel.Types;
 using Obrotro.WI.SnapIn.Forms.Property;
-using Obrotro.WI.SnapIn.Forms.Property.Behaviours;
 using Obrotro.WI.ConfigModel.UI;
 using Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Controls;
 

@@ -70,7 +70,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
         {
             // The info message is shown in automatic layout mode; UpdateControlStates also hides
             // it while the header is switched off.
-            u_infoMessage.Visible = LayoutMode == LayoutMode.Auto;
+            u_infoMessage.Visible = LayoutType == LayoutType.AUTO;
         }
 
 
@@ -86,7 +86,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
             if (u_displayHeader.Checked)
             {
                 // The full header image is checked for every layout except CompactTop.
-                if (LayoutType != LayoutType.CompactTop)
+                if (LayoutType != LayoutType.COMPACT)
                 {
                     // Validate the header image URL if and only if we're showing it
                     String headerImageURL = u_headerImageVal.Text.Trim();
@@ -101,7 +101,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
 
                 // The compact header image is checked for every layout except MultiTab, so layouts
                 // other than these two get both images checked.
-                if (isValid && LayoutType != LayoutType.MultiTab) // If we're showing the compact header, validate it
+                if (isValid && LayoutType != LayoutType.NORMAL) // If we're showing the compact header, validate it
                 {
                     String compactHeaderImageURL = u_compactHeaderImageVal.Text.Trim();
                     if (!Validator.IsFileNameInURL(compactHeaderImageURL) ||
@@ -212,7 +212,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
             u_backgroundGroup.Enabled = u_displayHeader.Checked;
 
             // Kept in step with PageActivate, but the message also hides while the header is off.
-            u_infoMessage.Visible = u_displayHeader.Checked && (LayoutMode == LayoutMode.Auto);
+            u_infoMessage.Visible = u_displayHeader.Checked && (LayoutType == LayoutType.AUTO);
 
             u_linkLocationValue.Enabled = u_linkCheckbox.Checked;
 
@@ -224,14 +224,14 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
 
         private BrandingConfiguration BrandingConfig 
         { 
-            get { return m_configTransaction.Configuration.BrandingConfiguration; }
+            get { return ((WIConfiguration)m_configTransaction.Configuration).BrandingConfiguration; }
         }
 
         private LayoutType LayoutType
         {
             get
             {
-                UIConfiguration uiConfig = m_configTransaction.Configuration.UIConfiguration;
+                UIConfiguration uiConfig = ((WIConfiguration)m_configTransaction.Configuration).UIConfiguration;
                 // Raw setting values are cast straight to the enums, so an unknown value still
                 // passes through as an unnamed enum value.
                 return (LayoutType)uiConfig.SiteLayout;
@@ -242,7 +242,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
         {
             get
             {
-                WIUIConfiguration uiConfig = m_configTransaction.Configuration.UIConfiguration;
+                WIUIConfiguration uiConfig = ((WIConfiguration)m_configTransaction.Configuration).UIConfiguration;
                 return (LayoutMode)uiConfig.SiteLayoutMode;
             }
         }

@@ -130,7 +130,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
 
         private BrandingConfiguration BrandingConfig
         {
-            get { return m_configTransaction.Configuration.BrandingConfiguration; }
+            get { return ((WIConfiguration)m_configTransaction.Configuration).BrandingConfiguration; }
         }
 
         protected override void PageDataChanged(object sender, EventArgs e)

@@ -11,7 +11,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
     /// Property page for the site layout choice and whether users may change layout; edits are
     /// written straight into the configuration held by the transaction.
     /// </summary>
-    public class OverallPage : Obrotro.WI.SnapIn.Forms.Controls.BasicPropertyPage
+    public class OverallPage : Obrotro.WI.SnapIn.WIForms.BasicPropertyPage
     {
         private const string c_PageID = "WISnapIn:CUSTOMISEAPPEARANCE.PROPERTY.OVERALLPAGE";
         private ITransaction m_configTransaction = null;

@@ -3,11 +3,8 @@ using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.UI;
-using Obrotro.WI.ConfigModel.Types;
 using Obrotro.WI.ConfigManagement;
-using Obrotro.WI.ConfigManagement.ConfigData;
 using Obrotro.WI.SnapIn.Forms.Property;
-using Obrotro.WI.SnapIn.Forms.Property.Behaviours;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Controls;
 using UITests.Support;
@@ -56,11 +53,11 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
 		{
 			// Only the two full modes have a thumbnail; any other mode keeps the image already
 			// shown.
-			if (u_fullMinimalLayout.SelectedOption == LayoutMode.FullAdvanced) 
+			if (u_fullMinimalLayout.SelectedOption == LayoutMode.Advanced) 
 			{
 				u_previewThumbnail.Image = Resources.Images.FullAdvancedLoginSmall;
 			}
-			else if (u_fullMinimalLayout.SelectedOption == LayoutMode.FullSimple)
+			else if (u_fullMinimalLayout.SelectedOption == LayoutMode.Simple)
 			{
 				u_previewThumbnail.Image = Resources.Images.FullSimpleLoginSmall;
 			}
@@ -114,7 +111,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
 			// 
 			resources.ApplyResources(this.u_fullMinimalLayout, "u_fullMinimalLayout");
 			this.u_fullMinimalLayout.Name = "u_fullMinimalLayout";
-			this.u_fullMinimalLayout.SelectedOption = LayoutMode.FullSimple;
+			this.u_fullMinimalLayout.SelectedOption = LayoutMode.Simple;
 			this.u_fullMinimalLayout.SelectedOptionChanged += new EventHandler(this.PageDataChanged);
 			// 
 			// SiteLayoutModePage

@@ -16,7 +16,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
     /// Property page for single or multiple tabs and the order of the tabs; reordering is only
     /// enabled when multiple tabs is chosen.
     /// </summary>
-    public class TabSettingsPage : Obrotro.WI.SnapIn.Forms.Controls.BasicPropertyPage
+    public class TabSettingsPage : Obrotro.WI.SnapIn.WIForms.BasicPropertyPage
     {
         private const string c_PageID = "WISnapIn:CUSTOMISEAPPEARANCE.PROPERTY.TABSETTINGSPAGE";
 
@@ -96,8 +96,8 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
 
             // Both buttons are set explicitly, so a layout that is neither Single nor Multi leaves
             // both unchecked, and the list then stays disabled.
-            u_singleRB.Checked = (TabLayout == TabLayout.Single);
-            u_multiRB.Checked = (TabLayout == TabLayout.Multi);
+            u_singleRB.Checked = (TabLayout == TabLayout.StandardSingle);
+            u_multiRB.Checked = (TabLayout == TabLayout.StandardMulti);
 
             u_aerudManagedList.ManagedList.Items.Clear();
             foreach (StandardTab tab in list)
@@ -129,7 +129,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
             {
                 case StandardTab.AllResources:
                     return Strings.CustomiseAppearance_TabAllResources;
-                case StandardTab.Apps:
+                case StandardTab.Applications:
                     return Strings.CustomiseAppearance_TabApps;
                 case StandardTab.Desktops:
                     return Strings.CustomiseAppearance_TabDesktops;
@@ -161,7 +161,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
 
             // Multi is stored whenever Single is not checked, including when neither button is
             // checked.
-            wiUiConfig.TabLayout = u_singleRB.Checked ? TabLayout.Single : TabLayout.Multi;
+            wiUiConfig.TabLayout = u_singleRB.Checked ? TabLayout.StandardSingle : TabLayout.StandardMulti;
             wiUiConfig.TabOrder = GetTabOrderFromList();
         }
 

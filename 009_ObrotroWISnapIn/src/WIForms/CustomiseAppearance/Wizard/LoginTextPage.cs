@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
-using Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.PageEditors;
 
 
 namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Wizard

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
-using Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.Detec;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Authentication;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
-using Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.Detec;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.WIForms.Controls;
 using Obrotro.WI.ConfigModel.Authentication;
@@ -119,7 +118,7 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
             m_WizBase.EnableButton(EditorButton.Next, true);
             // Keeps the page sequence matched to the method: the smart-card page sits directly
             // after this page only while smart-card sign-in is selected.
-            if (u_agAuthOptionsCtrl.AuthenticationMethod == AGAuthenticationMethod.Username_SmartCard)
+            if (u_agAuthOptionsCtrl.AuthenticationMethod == AGAuthenticationMethod.SmartCard)
             {
                 // The check stops the same page being inserted twice when the method is picked
                 // again or this page is reactivated.
@@ -128,7 +127,7 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
                     m_WizBase.InsertPage(m_WizBase.NextPage(this, true), m_agSmartCardOptionsPage);
                 }
             }
-            else if (u_agAuthOptionsCtrl.AuthenticationMethod == AGAuthenticationMethod.Username_Password && m_WizBase.ContainsPage(m_agSmartCardOptionsPage))
+            else if (u_agAuthOptionsCtrl.AuthenticationMethod == AGAuthenticationMethod.Explicit && m_WizBase.ContainsPage(m_agSmartCardOptionsPage))
             {
                 m_WizBase.RemovePage(m_agSmartCardOptionsPage);
                 

@@ -9,7 +9,6 @@ using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
-using Obrotro.WI.SnapIn.Forms.Framework;
 
 namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
 {

@@ -76,15 +76,15 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
         {
             if (u_siteTypeWIRadio.Checked)
             {
-                m_WizInfo.Type = ConfigModel.SiteType.WIForIIS;
+                m_WizInfo.Type = ConfigModel.SiteType.WI;
             }
             else if (u_siteTypeDACRadio.Checked)
             {
-                m_WizInfo.Type = ConfigModel.SiteType.DANForIIS;
+                m_WizInfo.Type = ConfigModel.SiteType.DAC;
             }
             else if (u_siteTypePNARadio.Checked)
             {
-                m_WizInfo.Type = ConfigModel.SiteType.PNAForIIS;
+                m_WizInfo.Type = ConfigModel.SiteType.PNA;
             }
         }
 

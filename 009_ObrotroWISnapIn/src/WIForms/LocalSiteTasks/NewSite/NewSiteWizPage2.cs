@@ -207,7 +207,7 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
 				GenerateSitePath();
 
 			// If we are a regular site or an auth site then we need to add the "make default" option to the page
-			u_defaultPageCheckBox.Visible = (m_WizInfo.Type == SiteType.XenApp || m_WizInfo.Type == SiteType.XenDesktop) ? true : false;
+			u_defaultPageCheckBox.Visible = (m_WizInfo.Type == SiteType.WI || m_WizInfo.Type == SiteType.DAC) ? true : false;
 
 			// Runs on every activation so the Next button and stored site name match the boxes.
 			UpdateControlStates();
@@ -233,11 +233,11 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
 			
 			// Any other site type leaves the default path null, and Substring on it would then
 			// throw.
-			if (m_WizInfo.Type == SiteType.XenApp)
+			if (m_WizInfo.Type == SiteType.WI)
 				defaultsitepath = Obrotro.WI.SnapIn.Util.Validator.NormaliseSitePath("/Obrotro/XenApp/");
-			else if (m_WizInfo.Type == SiteType.XenDesktop)
+			else if (m_WizInfo.Type == SiteType.DAC)
 				defaultsitepath = Obrotro.WI.SnapIn.Util.Validator.NormaliseSitePath("/Obrotro/XenDesktop/");
-			else if (m_WizInfo.Type == SiteType.PNAgent)			
+			else if (m_WizInfo.Type == SiteType.PNA)			
 				defaultsitepath = Obrotro.WI.SnapIn.Util.Validator.NormaliseSitePath("/Obrotro/PNAgent/");
 
 			string sitepath = defaultsitepath;

@@ -81,7 +81,7 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
 			u_SummaryBox.AddEntry(Strings.WIForms_CreateSiteSummary_ExampleSiteURL, m_WizInfo.LoginURL);
 
 			// Authentication details are listed only for XenApp and XenDesktop sites.
-			if (m_WizInfo.Type == SiteType.XenApp || m_WizInfo.Type == SiteType.XenDesktop)
+			if (m_WizInfo.Type == SiteType.WI || m_WizInfo.Type == SiteType.DAC)
 				AddAuthenticationDetails();
 		}
 
@@ -129,15 +129,15 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
 				string authMethod = string.Empty;
 				switch (ag.AuthenticationMethod)
 				{
-					case AGAuthenticationMethod.ExplicitAgEnabled:
+					case AGAuthenticationMethod.Explicit:
 						authMethod = Strings.AccessGateway_Authentication_Explicit;
 						break;
 
-					case AGAuthenticationMethod.SmartCardAgEnabled:
+					case AGAuthenticationMethod.SmartCard:
 						authMethod = Strings.AccessGateway_Authentication_SmartCard;
 						break;
 
-					case AGAuthenticationMethod.SmartCardPassThrough:
+					case AGAuthenticationMethod.SmartCardKerberos:
 						authMethod = Strings.AccessGateway_Authentication_SmartCardPassThrough;
 						break;
 					
@@ -146,7 +146,7 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
 				u_SummaryBox.AddSubHeading(Strings.WIForms_CreateSiteSummary_AGAuthMethod, authMethod);
 
 				// conditionally add
-				if (ag.AuthenticationMethod == AGAuthenticationMethod.ExplicitAgEnabled)
+				if (ag.AuthenticationMethod == AGAuthenticationMethod.Explicit)
 				{
 					u_SummaryBox.AddSubHeading(Strings.WIForms_CreateSiteSummary_AGPromptPassword, promptPassword);
 				}

@@ -137,12 +137,12 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
         private void DoWork()
         {
             LocalSiteManagerError errortype = null;
-            // This is passed by reference, so we only need to make sure invoke returns it
+            // This is an out argument; the call fills it with the site manager's warnings
             string warnings  = null;
             try
             {
                 // Create
-                WIManagement.GetInstance().CreateNewSite(m_WizInfo, ref warnings);
+                WIManagement.GetInstance().CreateNewSite(m_WizInfo, out warnings);
             }
             catch (LocalSiteManagerException lsmex)
             {
@@ -268,7 +268,7 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
             // other auth points yield null from the cast and never need one.
             return PTSUtil.IsWindows2003() && 
                    null != agAuthPoint &&
-                   (agAuthPoint.AuthenticationMethod == Obrotro.WI.ConfigModel.Authentication.AGAuthenticationMethod.RSA);
+                   (agAuthPoint.AuthenticationMethod == Obrotro.WI.ConfigModel.Authentication.AGAuthenticationMethod.SmartCardKerberos);
         }
 
 

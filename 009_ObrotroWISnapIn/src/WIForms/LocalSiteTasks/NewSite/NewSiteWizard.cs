@@ -65,10 +65,10 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
 
             AddPage(AllPagesList[PageKey.IISHosting]);
 
-            // Only WIForIIS and DANForIIS sites ask for the authentication location; the same rule
+            // Only WI and DAC sites ask for the authentication location; the same rule
             // is applied again in AuthLocation_PageVisibleChange.
-            if (siteType == ConfigModel.SiteType.WIForIIS ||
-                siteType == ConfigModel.SiteType.DANForIIS)
+            if (siteType == ConfigModel.SiteType.WI ||
+                siteType == ConfigModel.SiteType.DAC)
             {
                 AddPage(AllPagesList[PageKey.AuthLocation]);
             }
@@ -177,8 +177,8 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
         private void AuthLocation_PageVisibleChange()
         {
             bool visible = 
-                NewSiteWizardInfo.Type == ConfigModel.SiteType.WIForIIS ||
-                NewSiteWizardInfo.Type == ConfigModel.SiteType.DANForIIS;
+                NewSiteWizardInfo.Type == ConfigModel.SiteType.WI ||
+                NewSiteWizardInfo.Type == ConfigModel.SiteType.DAC;
             UpdateOptionalPage(PageKey.AuthLocation, visible);
             UpdateOptionalPage(PageKey.AccessGatewaySSO, visible);
         }

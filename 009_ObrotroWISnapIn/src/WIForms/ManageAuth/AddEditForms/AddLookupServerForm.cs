@@ -89,7 +89,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.AddEditForms
 			// 
 			// u_urlValue
 			// 
-			this.u_urlValue.GalretiaAccessibilityName = null;
+			this.u_urlValue.CtxAccessibilityName = null;
 			this.u_urlValue.FullURL = "";
 			resources.ApplyResources(this.u_urlValue, "u_urlValue");
 			this.u_urlValue.Name = "u_urlValue";
@@ -110,9 +110,9 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.AddEditForms
 
 		private void MaintainAccessibility()
 		{
-			// The URL control takes its accessible name through GalretiaAccessibilityName rather
+			// The URL control takes its accessible name through CtxAccessibilityName rather
 			// than AccessibleName.
-			this.u_urlValue.GalretiaAccessibilityName = UIStringsHelper.TrimAccessibleName(this.u_urlLabel.Text);
+			this.u_urlValue.CtxAccessibilityName = UIStringsHelper.TrimAccessibleName(this.u_urlLabel.Text);
 		}
 
 		private void PopulateFromData()

@@ -46,8 +46,8 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
             }
 
             ExplicitUDPAuth udp = authentication.ExplicitUDP;
-            if (udp.CredentialFormatPolicy == CredentialFormat.DomainUserName) u_domainUsernameValue.Checked = true;
-            else if (udp.CredentialFormatPolicy == CredentialFormat.UserPrincipalName) u_UPNvalue.Checked = true;
+            if (udp.CredentialFormatPolicy == CredentialFormat.DOMAIN_USERNAME) u_domainUsernameValue.Checked = true;
+            else if (udp.CredentialFormatPolicy == CredentialFormat.UPN) u_UPNvalue.Checked = true;
             else u_bothValue.Checked = true;
         }
 
@@ -92,9 +92,9 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
             ExplicitUDPAuth udp = authentication.ExplicitUDP;
             // DomainBackSlashUserName is the default, standing for the "both" button; it is
             // overwritten only when one of the two specific buttons is checked.
-            udp.CredentialFormatPolicy = CredentialFormat.DomainBackSlashUserName;
-            if (u_domainUsernameValue.Checked) udp.CredentialFormatPolicy = CredentialFormat.DomainUserName;
-            else if (u_UPNvalue.Checked) udp.CredentialFormatPolicy = CredentialFormat.UserPrincipalName;
+            udp.CredentialFormatPolicy = CredentialFormat.ALL;
+            if (u_domainUsernameValue.Checked) udp.CredentialFormatPolicy = CredentialFormat.DOMAIN_USERNAME;
+            else if (u_UPNvalue.Checked) udp.CredentialFormatPolicy = CredentialFormat.UPN;
         }
 
         /// <summary>
@@ -106,20 +106,20 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
             {
                 // Mirrors UpdateConfiguration: "both" maps to DomainBackSlashUserName, and
                 // UserPrincipalName is the fallback when neither of the other buttons is checked.
-                CredentialFormat credentialFormatPolicy = CredentialFormat.DomainUserName;
+                CredentialFormat credentialFormatPolicy = CredentialFormat.DOMAIN_USERNAME;
                 if (u_bothValue.Checked)
                 {
-                    credentialFormatPolicy = CredentialFormat.DomainBackSlashUserName;
+                    credentialFormatPolicy = CredentialFormat.ALL;
                 }
 
                 else if (u_domainUsernameValue.Checked)
                 {
-                    credentialFormatPolicy = CredentialFormat.DomainUserName;
+                    credentialFormatPolicy = CredentialFormat.DOMAIN_USERNAME;
                 }
 
                 else
                 {
-                    credentialFormatPolicy = CredentialFormat.UserPrincipalName;
+                    credentialFormatPolicy = CredentialFormat.UPN;
                 }
 
                 return credentialFormatPolicy;

@@ -22,7 +22,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
         {
             Logon logon = transaction.ClientConfiguration.LogonConfig;
 
-            u_useNT.Checked  = logon.SingleSignOn.CredentialType == SSOnCredentialType.NTCredential;
+            u_useNT.Checked  = logon.SingleSignOn.CredentialType == SSOnCredentialType.NT;
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
             Logon logon = transaction.ClientConfiguration.LogonConfig;
 
             logon.SingleSignOn.CredentialType = 
-                u_useNT.Checked ? SSOnCredentialType.NTCredential : SSOnCredentialType.ADCredential;
+                u_useNT.Checked ? SSOnCredentialType.NT : SSOnCredentialType.DEFAULT;
         }
 
         public PNAPassthruCredentialType()

@@ -33,8 +33,8 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
             if (u_roaming.Checked)
             {
                 SmartcardRemovalOptions removalOption = config.OnRemove;
-                u_disconnect.Checked = removalOption == SmartcardRemovalOptions.Disconnect;
-                u_logoff.Checked = removalOption == SmartcardRemovalOptions.Logout;
+                u_disconnect.Checked = removalOption == SmartcardRemovalOptions.DISCONNECT;
+                u_logoff.Checked = removalOption == SmartcardRemovalOptions.LOGOFF;
             }
 
             UpdateControlStates();
@@ -51,11 +51,11 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
             {
                 if (u_disconnect.Checked)
                 {
-                    config.OnRemove = SmartcardRemovalOptions.Disconnect;
+                    config.OnRemove = SmartcardRemovalOptions.DISCONNECT;
                 }
                 else
                 {
-                    config.OnRemove = SmartcardRemovalOptions.Logout;
+                    config.OnRemove = SmartcardRemovalOptions.LOGOFF;
                 }
             }
         }

@@ -1,6 +1,5 @@
 using Obrotro.WI.ConfigModel.Authentication;
 using Obrotro.WI.ConfigModel.Routing.Server;
-using Obrotro.WI.SnapIn.Forms.Controls.ManagedContainer;
 using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.SnapIn.WIForms.ManageAuth.AddEditForms;
 using Obrotro.WI.SnapIn.Util;
@@ -10,7 +9,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Web.UI.WebControls;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Forms.Controls.ManagedList;
 using System.Windows.Forms.Design;

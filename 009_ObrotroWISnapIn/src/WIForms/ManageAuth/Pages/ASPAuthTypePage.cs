@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Obrotro.Console;
 
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Authentication;
@@ -121,8 +120,8 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
             u_SettingsDesc.Visible = showSecName;
             u_SettingsButton.Enabled = showSecName;
             
-            bool showSsoControl = (SelectedCredentialFormat == CredentialFormat.WindowsDomain 
-                || SelectedCredentialFormat == CredentialFormat.WindowsAll);
+            bool showSsoControl = (SelectedCredentialFormat == CredentialFormat.DOMAIN_USERNAME 
+                || SelectedCredentialFormat == CredentialFormat.ALL);
             // The link is shown only for PNA configurations, and only when the format allows
             // domain logon (WindowsDomain or WindowsAll).
             u_tLinkLabel.Visible = (m_configTransaction.Configuration is PNAConfiguration)
@@ -171,14 +170,14 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
                 // the settings text and disables the button.
                 switch (SelectedCredentialFormat)
                 {
-                    case CredentialFormat.WindowsAll:
-                    case CredentialFormat.WindowsUPN:
+                    case CredentialFormat.ALL:
+                    case CredentialFormat.UPN:
                         desc = Resources.Strings.ManageAuth_SettingsDesc_WindowsUPN;
                         break;
-                    case CredentialFormat.WindowsDomain:
+                    case CredentialFormat.DOMAIN_USERNAME:
                         desc = String.Empty;
                         break;
-                    case CredentialFormat.NoCredentialFormat:
+                    case CredentialFormat.UNDEFINED:
                         desc = Resources.Strings.ManageAuth_SettingsDesc_WindowsNoCredentialFormat;
                         break;
                 }
@@ -201,12 +200,12 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
                 // WindowsAll and WindowsUPN share another.
                 switch (SelectedCredentialFormat)
                 {
-                    case CredentialFormat.WindowsAll:
-                    case CredentialFormat.WindowsUPN:
+                    case CredentialFormat.ALL:
+                    case CredentialFormat.UPN:
                         desc = Resources.Strings.ManageAuth_SettingsDesc_WindowsUPN_CredentialPassthru;
                         break;
-                    case CredentialFormat.NoCredentialFormat:
-                    case CredentialFormat.WindowsDomain:
+                    case CredentialFormat.UNDEFINED:
+                    case CredentialFormat.DOMAIN_USERNAME:
                         desc = Resources.Strings.ManageAuth_SettingsDesc_CredentialPassthru;
                         break;
                 }
@@ -229,13 +228,13 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
                 // no-credential-format description, so this path never returns an empty string.
                 switch (SelectedCredentialFormat)
                 {
-                    case CredentialFormat.WindowsAll:
+                    case CredentialFormat.ALL:
                         desc = Resources.Strings.ManageAuth_SettingsDesc_WindowsAll;
                         break;
-                    case CredentialFormat.WindowsDomain:
+                    case CredentialFormat.DOMAIN_USERNAME:
                         desc = Resources.Strings.ManageAuth_SettingsDesc_WindowsDomain;
                         break;
-                    case CredentialFormat.WindowsUPN:
+                    case CredentialFormat.UPN:
                         desc = Resources.Strings.ManageAuth_SettingsDesc_WindowsUPN;
                         break;
                     default:

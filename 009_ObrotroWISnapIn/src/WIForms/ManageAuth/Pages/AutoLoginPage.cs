@@ -12,7 +12,6 @@ using Obrotro.WI.SnapIn.WIForms.ManageAuth.AddEditForms;
 using Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls;
 
 using Obrotro.WI.ConfigModel;
-using Obrotro.WI.DataModel;
 using Obrotro.WI.ConfigModel.Authentication;
 using Obrotro.WI.ConfigModel.Routing.Server;
 
@@ -21,9 +20,6 @@ using System.Web;
 using System.Net.Sockets;
 using Microsoft.Win32;
 
-using Obrotro.WI.SnapIn.WIForms.FarmAccess;
-using Obrotro.WI.SnapIn.Configuration;
-using Obrotro.WI.SnapIn.Configuration.Site.Presentation;
 
 namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Web;
-using System.Web.UI.WebControls;
 using System.Windows.Forms;
 
 // Managment console
@@ -11,11 +10,8 @@ using Microsoft.ManagementConsole;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Authentication;
 using Obrotro.WI.ConfigModel.Routing.Server;
-using Obrotro.WI.DataModel;
 
-using Obrotro.WI.SnapIn.Localization;
 using Obrotro.WI.SnapIn.Resources;
-using Obrotro.WI.SnapIn.Configuration;
 using Obrotro.WI.SnapIn.Forms.Property;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
@@ -142,10 +138,10 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
             // default of checked.
             u_restrictDomains.Checked = auth.DomainsRestricted;
             u_domainList.PopulateFromData(auth);
-            // The link and its warning appear only for Express or PN sites where explicit
+            // The link and its warning appear only for DAC or WI sites where explicit
             // authentication is enabled. The warning always follows the link's visibility.
-            u_tLinkLabel.Visible = (m_configTransaction.Configuration.Type == SiteType.Express ||
-                                   m_configTransaction.Configuration.Type == SiteType.PN)
+            u_tLinkLabel.Visible = (m_configTransaction.Configuration.Type == SiteType.DAC ||
+                                   m_configTransaction.Configuration.Type == SiteType.WI)
                                    && auth.Enabled;  
             u_restrictionWarning.Visible = u_tLinkLabel.Visible;
             UpdateControlStates();

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.SnapIn.Forms.Property;
-using ConfigCommon = Obrotro.WI.ConfigModel.Common;
 using Obrotro.WI.ConfigModel.PNAClient.Authentication;
 
 namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages

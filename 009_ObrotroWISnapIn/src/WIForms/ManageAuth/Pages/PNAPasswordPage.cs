@@ -77,12 +77,12 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
       {
          get
          {
-            AllowChangePassword change = AllowChangePassword.ExpiredOnly;
+            AllowChangePassword change = AllowChangePassword.EXPIRED_ONLY;
             // An unchecked box maps to ExpiredOnly, not Never, so this page can never write Never
             // back to the client settings.
             if (u_ChangePassword.Checked)
             {
-               change = AllowChangePassword.Always;
+               change = AllowChangePassword.ALWAYS;
             }
             return change;
          }
@@ -98,14 +98,14 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
          {
             // Direct is the result when no radio button is checked. DirectWithFallback is tested
             // last, so it wins if more than one is somehow checked.
-            ChangePasswordMethod method = ChangePasswordMethod.Direct;
+            ChangePasswordMethod method = ChangePasswordMethod.DIRECT_ONLY;
             if (u_Proxy.Checked)
             {
-               method = ChangePasswordMethod.Proxy;
+               method = ChangePasswordMethod.PROXY;
             }
             if (u_DirectWithFallback.Checked)
             {
-               method = ChangePasswordMethod.DirectWithFallback;
+               method = ChangePasswordMethod.DIRECT_WITH_FALLBACK;
             }
             return method;
          }
@@ -173,19 +173,19 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
          // The checkbox is read from the server-side UDP policy, but the save path writes the
          // client ChangePassword setting. Any policy other than Always loads as unchecked.
          u_ChangePassword.Checked = explicitUdpAuth.PasswordChangePolicy ==
-            AllowChangePassword.Always;
+            AllowChangePassword.ALWAYS;
 
          ChangePasswordMethod method =
             m_configTransaction.ClientConfiguration.ChangePassword.ChangePasswordMethod;
 
          // Each assignment raises CheckedChanged and so UpdateControlStates; at that point the
          // later buttons still hold their old state.
-         u_Direct.Checked = (method == ChangePasswordMethod.Direct);
+         u_Direct.Checked = (method == ChangePasswordMethod.DIRECT_ONLY);
 
-         u_Proxy.Checked = (method == ChangePasswordMethod.Proxy);
+         u_Proxy.Checked = (method == ChangePasswordMethod.PROXY);
 
          u_DirectWithFallback.Checked =
-            (method == ChangePasswordMethod.DirectWithFallback);
+            (method == ChangePasswordMethod.DIRECT_WITH_FALLBACK);
 
          // This runs last so the enabled states, and any forced switch to Proxy, reflect the fully
          // loaded values.

@@ -217,13 +217,13 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
          // Grey the controls for authentication method != normal
          bool enable =
             SelectedNormal &&
-            SelectedChangePassword == AllowChangePassword.Never &&
-            !(SelectedCredentialFormat == CredentialFormat.RadiusWithTokenAndPin);
+            SelectedChangePassword == AllowChangePassword.NEVER &&
+            !(SelectedCredentialFormat == CredentialFormat.UNDEFINED);
          // Unlock ignores the change password policy, so it can stay enabled while reset is greyed
          // out.
          bool unlockEnabled =
             SelectedNormal
-            && !(SelectedCredentialFormat == CredentialFormat.RadiusWithTokenAndPin);
+            && !(SelectedCredentialFormat == CredentialFormat.UNDEFINED);
 
          u_PwdReset.Enabled = enable;
          u_Unlock.Enabled = unlockEnabled;

@@ -3,14 +3,10 @@ using System.Windows.Forms;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Authentication;
 using Obrotro.WI.SnapIn.Forms;
-using Obrotro.WI.SnapIn.Forms.GraphicStyles;
 using Obrotro.WI.SnapIn.Forms.Property;
 using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls;
-using Obrotro.WI.SnapIn.WIForms.ManageMfaProvider;
-using Obrotro.WIWebConfig.Data;
-using Obrotro.WIWebConfig.Task;
 
 namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
 {

@@ -260,10 +260,10 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
         {
             get
             {
-                AllowChangePassword result = AllowChangePassword.Never;
+                AllowChangePassword result = AllowChangePassword.NEVER;
                 if (u_ChangePassword.Checked)
                 {
-                    result = u_Expiry.Checked ? AllowChangePassword.IfPasswordHasExpired : AllowChangePassword.AtAnyTime;
+                    result = u_Expiry.Checked ? AllowChangePassword.EXPIRED_ONLY : AllowChangePassword.ALWAYS;
                 }
                 return result;
             }
@@ -298,9 +298,9 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
             // If no reminder radio is checked, the result is Custom, because only NoReminder and
             // PresentationServer are tested.
             if (u_NoReminder.Checked) {
-                warning = ShowPasswordExpiryWarning.None;
+                warning = ShowPasswordExpiryWarning.NEVER;
             } else {
-                warning = u_PresentationServer.Checked ? ShowPasswordExpiryWarning.OnDesktop : ShowPasswordExpiryWarning.Custom;
+                warning = u_PresentationServer.Checked ? ShowPasswordExpiryWarning.WINDOWS : ShowPasswordExpiryWarning.CUSTOM;
             }
 
             explicitConfig.PasswordExpiryWarning = warning;
@@ -319,17 +319,17 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
             ExplicitUDPAuth explicitConfig = m_configTransaction.Configuration.AuthenticationConfiguration.ExplicitUDP;
 
             AllowChangePassword initialChange = explicitConfig.PasswordChangePolicy;
-            u_ChangePassword.Checked = (initialChange != AllowChangePassword.Never);
+            u_ChangePassword.Checked = (initialChange != AllowChangePassword.NEVER);
             // Never also selects Expiry. That way, if the checkbox is turned on later, the radio
             // group starts on the expiry-only choice and not on no selection.
-            u_Expiry.Checked = (initialChange == AllowChangePassword.IfPasswordHasExpired
-                || initialChange == AllowChangePassword.Never);
-            u_Always.Checked = (initialChange == AllowChangePassword.AtAnyTime);
+            u_Expiry.Checked = (initialChange == AllowChangePassword.EXPIRED_ONLY
+                || initialChange == AllowChangePassword.NEVER);
+            u_Always.Checked = (initialChange == AllowChangePassword.ALWAYS);
 
             ShowPasswordExpiryWarning warning = explicitConfig.PasswordExpiryWarning;
-            u_NoReminder.Checked = (warning == ShowPasswordExpiryWarning.None);
-            u_Custom.Checked = (warning == ShowPasswordExpiryWarning.Custom);
-            u_PresentationServer.Checked = (warning == ShowPasswordExpiryWarning.OnDesktop);
+            u_NoReminder.Checked = (warning == ShowPasswordExpiryWarning.NEVER);
+            u_Custom.Checked = (warning == ShowPasswordExpiryWarning.CUSTOM);
+            u_PresentationServer.Checked = (warning == ShowPasswordExpiryWarning.WINDOWS);
 
             // Both units are set to days before the limits and duration are assigned, so the
             // picker cannot show values smaller than a day and saving rounds back cleanly.

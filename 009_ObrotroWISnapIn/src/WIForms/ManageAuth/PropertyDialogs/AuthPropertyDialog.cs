@@ -106,7 +106,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.PropertyDialogs
             // 
             resources.ApplyResources(this, "$this");
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.HelpTopic.defaultPage);
+            this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.defaultPage);
             this.Name = "AuthPropertyDialog";
             u_topPanel.ResumeLayout(false);
             u_navPanel.ResumeLayout(false);

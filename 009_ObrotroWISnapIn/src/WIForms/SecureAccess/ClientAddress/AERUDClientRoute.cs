@@ -2,26 +2,14 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Obrotro.WI.SnapIn.Resources;
-using Obrotro.WI.SnapIn.Leaves;
-using Obrotro.WI.SnapIn.Nodes;
-using Obrotro.WI.SnapIn.Icons;
 using Obrotro.WI.SnapIn.Forms;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Forms.Controls.ManagedList;
-using Obrotro.WI.SnapIn.Exceptions;
-using Obrotro.WI.SnapIn.Deployment;
-using Obrotro.WI.SnapIn.Deployment.SiteActions;
-using Obrotro.WI.SnapIn.Db;
-using Obrotro.WI.SnapIn.Db.Exceptions;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.ConfigModel.Routing;
-using Obrotro.WI.ConfigModel.Server;
 using Obrotro.WI.ConfigModel.PNAClient;
-using Obrotro.WI.ConfigModel.UpgradeConfig;
 using Obrotro.WI.ConfigModel.Routing.Server;
-using DomainConstants = Obrotro.WI.SnapIn.Constants.DomainConstants;
-using WIConstants = Obrotro.WI.SnapIn.Constants.ConfigConstants;
 
 namespace Obrotro.WI.SnapIn.WIForms.SecureAccess.ClientAddress
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.Forms.Controls.ManagedList;
-using Obrotro.WI.SnapIn.WIForms.SecureAccess.Net;
 using Obrotro.WI.SnapIn.Forms;
 
 namespace Obrotro.WI.SnapIn.WIForms.SecureAccess.ClientAddress

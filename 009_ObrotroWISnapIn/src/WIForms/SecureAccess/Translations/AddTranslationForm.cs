@@ -271,7 +271,7 @@ namespace Obrotro.WI.SnapIn.WIForms.SecureAccess.Translations
 			this.Controls.Add(this.u_ExtPortLabel);
 			this.Controls.Add(this.u_IntPort);
 			this.Controls.Add(this.u_ExtAddressLabel);
-			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.HelpTopic.alternateAddress);
+			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.alternateAddress);
 			this.Name = "AddTranslationForm";
 			this.Controls.SetChildIndex(this.u_ExtAddressLabel, 0);
 			this.Controls.SetChildIndex(this.u_bottomPanel, 0);

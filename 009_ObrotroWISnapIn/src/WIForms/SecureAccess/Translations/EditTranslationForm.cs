@@ -85,7 +85,7 @@ namespace Obrotro.WI.SnapIn.WIForms.SecureAccess.Translations
 			// $this
 			// 
 			resources.ApplyResources(this, "$this");
-			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.HelpTopic.alternateAddress);
+			this.u_helpExtender.SetHelpTopic(this, Obrotro.WI.SnapIn.WIForms.HelpTopic.alternateAddress);
 			this.Name = "EditTranslationForm";
 			this.ResumeLayout(false);
 			this.PerformLayout();

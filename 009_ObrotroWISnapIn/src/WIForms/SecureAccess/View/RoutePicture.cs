@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Obrotro.WI.ConfigModel.Objects;
 using Obrotro.WI.ConfigModel.Routing.Server;
 using Obrotro.WI.SnapIn.Resources;
 using Obrotro.WI.SnapIn.Forms.Controls;

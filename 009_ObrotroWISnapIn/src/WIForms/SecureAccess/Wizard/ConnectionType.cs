@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Obrotro.WI.ConfigModel.WebInterface;
 using Obrotro.WI.SnapIn.Forms.Controls;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
 using Obrotro.WI.SnapIn.Util;

@@ -4,21 +4,15 @@ using System.Drawing;
 using Microsoft.ManagementConsole;
 using System.ComponentModel;
 
-using Obrotro.WI.SnapIn.Diagnostics;
 using Obrotro.WI.ConfigModel;
-using Obrotro.WI.ConfigModel.Adapters;
 using Obrotro.WI.ConfigModel.PNAClient;
 using Obrotro.WI.ConfigModel.PNAClient.UI;
-using Obrotro.WI.ConfigModel.PNAClient.Network;
 using Obrotro.WI.SnapIn.Forms;
 using Obrotro.WI.SnapIn.Forms.Controls;
-using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor.Controls;
 using Obrotro.WI.SnapIn.WIForms.SecureAccess.ClientAddress;
 using Obrotro.WI.ConfigModel.Routing.Server;
 using Obrotro.WI.SnapIn.WIForms.SecureAccess.SGSettings;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
-using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor.DataAdapters;
-using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor.PropertyDialog;
 using Obrotro.WI.SnapIn.Util;
 using Obrotro.WI.SnapIn.WIForms.Controls;
 
