@@ -56,7 +56,7 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
             // InvalidCastException here.
             Obrotro.WI.ConfigModel.Authentication.AuthPointAG authPoint = (Obrotro.WI.ConfigModel.Authentication.AuthPointAG)conf.AuthenticationConfiguration.AuthPoint;
 
-            // Check if we need to disable PTS since we're switching to Dual-Mode
+            // Check if we need to disable PTS since we're switching to explicit
             if(PTSDisableIsNeeded(authPoint.AuthenticationMethod))
             {
                 DisablePTS(authPoint, u_agAuthOptionsCtrl.AuthenticationMethod);
@@ -83,10 +83,10 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
 
         #region Private Methods
 
-        // PTS Disable is required if we are switching from smart card pass-through to Dual-Mode
+        // PTS Disable is required if we are switching from smart card pass-through to explicit
         private bool PTSDisableIsNeeded(Obrotro.WI.ConfigModel.Authentication.AGAuthenticationMethod authMethod)
         {
-            // True only for the change from smart card pass-through to explicit (DualMode); every
+            // True only for the change from smart card pass-through to explicit; every
             // other transition leaves the service alone.
             return (authMethod == Obrotro.WI.ConfigModel.Authentication.AGAuthenticationMethod.SmartCardKerberos &&
                     u_agAuthOptionsCtrl.AuthenticationMethod == ConfigModel.Authentication.AGAuthenticationMethod.Explicit);

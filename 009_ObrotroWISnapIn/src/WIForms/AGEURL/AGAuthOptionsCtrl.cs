@@ -15,7 +15,7 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
             get
             {
                 // Only two methods are reported: any state other than smart card checked reads as
-                // DualMode, so pass-through is never returned from the UI.
+                // Explicit, so pass-through is never returned from the UI.
                 if (u_smartCardRadioBtn.Checked)
                 {
                     return Obrotro.WI.ConfigModel.Authentication.AGAuthenticationMethod.SmartCard;
@@ -51,7 +51,7 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
             Obrotro.WI.ConfigModel.Authentication.AuthPointAG authPoint = 
                 (Obrotro.WI.ConfigModel.Authentication.AuthPointAG)configuration.AuthenticationConfiguration.AuthPoint;
 
-            // Any stored method other than DualMode, including pass-through, shows as smart card.
+            // Any stored method other than Explicit, including pass-through, shows as smart card.
             if (authPoint.AuthenticationMethod == ConfigModel.Authentication.AGAuthenticationMethod.Explicit)
             {
                 u_explicitRadioBtn.Checked = true;
@@ -76,6 +76,12 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
             }
             else
             {
+                // Coming from explicit, smart card starts without pass-through; the smart card
+                // settings dialog chooses between the two.
+                if (authPoint.AuthenticationMethod == ConfigModel.Authentication.AGAuthenticationMethod.Explicit)
+                {
+                    authPoint.AuthenticationMethod = ConfigModel.Authentication.AGAuthenticationMethod.SmartCard;
+                }
                 authPoint.PromptPassword = false;
             }
         }

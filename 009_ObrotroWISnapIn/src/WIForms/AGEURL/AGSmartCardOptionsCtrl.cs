@@ -51,7 +51,7 @@ namespace Obrotro.WI.SnapIn.WIForms.AGEURL
             get
             {
                 // Any state other than pass-through checked maps to certificate mapping. So a
-                // control with neither button checked still reports MapDomainUserWithCertificate.
+                // control with neither button checked still reports SmartCard.
                 if (u_enablePassthrough.Checked)
                     return AGAuthenticationMethod.SmartCardKerberos;
                 else

@@ -540,7 +540,9 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
         {
             if (e.ManagedList.SelectedItems.Count == 0) return;
 
-            LocaleBase selectedLocale = LocaleFromDisplayName(e.ManagedList.SelectedItems[0].Text);
+            // The row is kept: a modal dialog disables this form, and the list clears its selection when disabled.
+            ListViewItem selectedItem = e.ManagedList.SelectedItems[0];
+            LocaleBase selectedLocale = LocaleFromDisplayName(selectedItem.Text);
             // Throws if the row's text cannot be mapped back to a key in m_customisations.
             CustomTextStore customText = m_customisations[selectedLocale];
             EditCustomTextWizard dialog = new EditCustomTextWizard(selectedLocale, customText, m_customisations.Keys);
@@ -556,7 +558,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
                     u_defaultLangCombo.Items.Remove(selectedLocale.ToString());
                     m_customisations.Remove(selectedLocale);
                     selectedLocale = dialog.Language;
-                    u_customisedLanguagesList.ManagedList.SelectedItems[0].Text = selectedLocale.ToString();
+                    selectedItem.Text = selectedLocale.ToString();
                     u_defaultLangCombo.Items.Add(selectedLocale.ToString());
                 }
 

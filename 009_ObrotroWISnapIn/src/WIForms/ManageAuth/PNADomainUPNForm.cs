@@ -52,7 +52,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth
         #region Private Methods
 
         /// <summary>
-        /// Under the UsePassthrough credential policy the suffix control is skipped here, in
+        /// Under the DOMAIN_USERNAME credential policy the suffix control is skipped here, in
         /// UpdateConfiguration and in ValidateInput, while the passthrough control is always
         /// handled.
         /// </summary>

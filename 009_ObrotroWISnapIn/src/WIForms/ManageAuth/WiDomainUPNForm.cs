@@ -111,7 +111,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth
         bool bDomainList = true;
         bool bUPNSuite = true;
 
-        // Domain_and_UPN keeps both sections, Domain_or_UPN drops the suffixes, UPN_only drops the
+        // ALL keeps both sections, DOMAIN_USERNAME drops the suffixes, UPN drops the
         // domain list; any other value keeps both.
         switch (GetSelectedCredentialFormat())
         {

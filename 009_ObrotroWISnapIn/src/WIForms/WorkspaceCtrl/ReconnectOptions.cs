@@ -71,7 +71,7 @@ namespace Obrotro.WI.SnapIn.WIForms.WorkspaceCtrl
 
         private void PopulateReconnectStatus(ReconnectOption configAtLogin, ReconnectOption configAfterLogin)
         {
-            // NEVER unchecks reconnect; every other value checks it.
+            // NONE unchecks reconnect; every other value checks it.
             u_atLogin.Checked = (configAtLogin != ReconnectOption.NONE);        // reconnect
             if (u_atLogin.Checked)
             {
@@ -81,7 +81,7 @@ namespace Obrotro.WI.SnapIn.WIForms.WorkspaceCtrl
             }
             else
             {
-                // While reconnect is off, the radio choice is ignored and NEVER is written. This
+                // While reconnect is off, the radio choice is ignored and NONE is written. This
                 // default only decides what is offered if reconnect is turned back on.
                 u_atLoginAll.Checked = true;       // set atLoginAll as default when reconnect is off
             }
@@ -132,7 +132,7 @@ namespace Obrotro.WI.SnapIn.WIForms.WorkspaceCtrl
         }
 
         /// <summary>
-        /// Off gives NEVER; on with All gives ALL; on without All gives WAIT. The disconnect radio
+        /// Off gives NONE; on with All gives DISCONNECTED_AND_ACTIVE; on without All gives DISCONNECTED. The disconnect radio
         /// is never read, because its state follows from All being unchecked.
         /// </summary>
         private ReconnectOption ReconnectStatus(bool enableReconnect, bool enableAllSessions)

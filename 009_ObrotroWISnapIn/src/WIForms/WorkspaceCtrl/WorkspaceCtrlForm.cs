@@ -19,10 +19,11 @@ namespace Obrotro.WI.SnapIn.WIForms.WorkspaceCtrl
         public WorkspaceCtrlForm(string siteName, WIConfiguration config)
         {
             m_Config = config;
+            // Sized from the options' own size, before docking fits them to the form.
+            ClientSize = new Size(u_reconnectOptions.Width + 24, u_reconnectOptions.Height + u_bottomPanel.Height + 40);
             u_reconnectOptions.Dock = DockStyle.Fill;
             Controls.Add(u_reconnectOptions);
             Controls.SetChildIndex(u_reconnectOptions, 0);
-            ClientSize = new Size(u_reconnectOptions.Width + 24, u_reconnectOptions.Height + u_bottomPanel.Height + 64);
             FormDescription = Strings.Task_WI_WorkspaceCtrl_Desc;
             FormTitle = UIStringsHelper.CreateWindowTitle(Strings.Task_WI_WorkspaceCtrl_Name, siteName);
             u_reconnectOptions.PopulateFromData(config);

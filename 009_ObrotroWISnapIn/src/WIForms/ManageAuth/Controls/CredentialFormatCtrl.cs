@@ -26,7 +26,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
 
         /// <summary>
         /// Sets exactly one radio button from the stored policy; any value other than
-        /// DomainUserName or UserPrincipalName, including DomainBackSlashUserName, selects the
+        /// DOMAIN_USERNAME or UPN, including ALL, selects the
         /// "both" option.
         /// </summary>
         internal void PopulateFromData(ITransaction configTransaction)
@@ -90,7 +90,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
 
 
             ExplicitUDPAuth udp = authentication.ExplicitUDP;
-            // DomainBackSlashUserName is the default, standing for the "both" button; it is
+            // ALL is the default, standing for the "both" button; it is
             // overwritten only when one of the two specific buttons is checked.
             udp.CredentialFormatPolicy = CredentialFormat.ALL;
             if (u_domainUsernameValue.Checked) udp.CredentialFormatPolicy = CredentialFormat.DOMAIN_USERNAME;
@@ -104,8 +104,8 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
         {
             get
             {
-                // Mirrors UpdateConfiguration: "both" maps to DomainBackSlashUserName, and
-                // UserPrincipalName is the fallback when neither of the other buttons is checked.
+                // Mirrors UpdateConfiguration: "both" maps to ALL, and
+                // UPN is the fallback when neither of the other buttons is checked.
                 CredentialFormat credentialFormatPolicy = CredentialFormat.DOMAIN_USERNAME;
                 if (u_bothValue.Checked)
                 {

@@ -16,7 +16,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
         private System.Windows.Forms.CheckBox u_useNT;
 
         /// <summary>
-        /// Only NTCredential checks the box; any other stored type shows it unchecked.
+        /// Only NT checks the box; any other stored type shows it unchecked.
         /// </summary>
         internal void PopulateFromData(IPNATransaction transaction)
         {
@@ -26,8 +26,8 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
         }
 
         /// <summary>
-        /// An unchecked box always writes ADCredential, so a stored type other than NT or AD
-        /// becomes AD after a load and save.
+        /// An unchecked box always writes DEFAULT, so a stored type other than NT or DEFAULT
+        /// becomes DEFAULT after a load and save.
         /// </summary>
         internal void UpdateConfiguration(IPNATransaction transaction)
         {

@@ -25,7 +25,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
 
         /// <summary>
         /// The removal option is read only when roaming is enabled; otherwise the radio buttons
-        /// keep their current state, which is Logout when the control is first built.
+        /// keep their current state, which is LOGOFF when the control is first built.
         /// </summary>
         internal void PopulateFromData(SmartcardPromptLogon config)
         {

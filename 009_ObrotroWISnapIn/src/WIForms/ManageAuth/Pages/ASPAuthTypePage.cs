@@ -123,7 +123,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
             bool showSsoControl = (SelectedCredentialFormat == CredentialFormat.DOMAIN_USERNAME 
                 || SelectedCredentialFormat == CredentialFormat.ALL);
             // The link is shown only for PNA configurations, and only when the format allows
-            // domain logon (WindowsDomain or WindowsAll).
+            // domain logon (DOMAIN_USERNAME or ALL).
             u_tLinkLabel.Visible = (m_configTransaction.Configuration is PNAConfiguration)
                 ? showSsoControl
                 : false;
@@ -196,8 +196,8 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
 
             if (IsNormalLoginType)
             {
-                // Under pass-through, NoCredentialFormat and WindowsDomain share one description.
-                // WindowsAll and WindowsUPN share another.
+                // Under pass-through, UNDEFINED and DOMAIN_USERNAME share one description.
+                // ALL and UPN share another.
                 switch (SelectedCredentialFormat)
                 {
                     case CredentialFormat.ALL:

@@ -78,7 +78,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
          get
          {
             AllowChangePassword change = AllowChangePassword.EXPIRED_ONLY;
-            // An unchecked box maps to ExpiredOnly, not Never, so this page can never write Never
+            // An unchecked box maps to EXPIRED_ONLY, not NEVER, so this page can never write NEVER
             // back to the client settings.
             if (u_ChangePassword.Checked)
             {
@@ -96,7 +96,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
       {
          get
          {
-            // Direct is the result when no radio button is checked. DirectWithFallback is tested
+            // Direct is the result when no radio button is checked. DIRECT_WITH_FALLBACK is tested
             // last, so it wins if more than one is somehow checked.
             ChangePasswordMethod method = ChangePasswordMethod.DIRECT_ONLY;
             if (u_Proxy.Checked)

@@ -254,7 +254,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
 
         /// <summary>
         /// Unchecked always means Never, whatever radio button is selected. When checked, the
-        /// Expiry radio gives IfPasswordHasExpired and anything else gives AtAnyTime.
+        /// Expiry radio gives EXPIRED_ONLY and anything else gives ALWAYS.
         /// </summary>
         AllowChangePassword ChangePassword
         {
@@ -380,8 +380,8 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
             else
             {
                 u_Always.Enabled = false;
-                // Expiry is forced on whenever Always cannot be used, so a saved AtAnyTime policy
-                // is quietly turned into IfPasswordHasExpired.
+                // Expiry is forced on whenever Always cannot be used, so a saved ALWAYS policy
+                // is quietly turned into EXPIRED_ONLY.
                 u_Expiry.Checked = true;
             }
 
