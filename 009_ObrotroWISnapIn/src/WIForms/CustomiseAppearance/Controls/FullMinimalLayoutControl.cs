@@ -22,13 +22,13 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Controls
         {
             get
             {
-                // Anything other than Full reads back as Minimal, including when neither button is
+                // Anything other than Full reads back as Simple, including when neither button is
                 // checked.
                 return u_FullLayout.Checked ? LayoutMode.Advanced : LayoutMode.Simple;
             }
             set
             {
-                // Values other than Full and Minimal are ignored and leave both buttons as they
+                // Values other than Advanced and Simple are ignored and leave both buttons as they
                 // are.
                 if (value == LayoutMode.Advanced)
                 {

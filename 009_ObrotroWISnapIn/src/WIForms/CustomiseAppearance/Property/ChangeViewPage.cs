@@ -53,7 +53,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
 			}
 			else
 			{
-				// Otherwise only the set used by the fixed layout is checked; Autofit uses both
+				// Otherwise only the set used by the fixed layout is checked; AUTO uses both
 				// sets.
 				switch (wiUIConfig.SiteLayout) 
 				{

@@ -85,7 +85,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
             // Validate all the text boxes
             if (u_displayHeader.Checked)
             {
-                // The full header image is checked for every layout except CompactTop.
+                // The full header image is checked for every layout except COMPACT.
                 if (LayoutType != LayoutType.COMPACT)
                 {
                     // Validate the header image URL if and only if we're showing it
@@ -99,8 +99,8 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Property
                 }
 
 
-                // The compact header image is checked for every layout except MultiTab, so layouts
-                // other than these two get both images checked.
+                // The compact header image is checked for every layout except NORMAL, so AUTO gets
+                // both images checked.
                 if (isValid && LayoutType != LayoutType.NORMAL) // If we're showing the compact header, validate it
                 {
                     String compactHeaderImageURL = u_compactHeaderImageVal.Text.Trim();
