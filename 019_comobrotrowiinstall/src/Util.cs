@@ -118,7 +118,9 @@ public class Util {
     public static bool isValidFilePath(System.String pathStr) {
         // Only the characters in INVALID_FILE_PATH_CHARS are rejected. ':' and '\' pass, so drive
         // letters and backslashes are allowed.
-        return pathStr.IndexOfAny(INVALID_FILE_PATH_CHARS.ToCharArray()) == -1 ? true : false;
+        // Where paths are separated by '/' (Mono on Unix), '/' belongs in a path.
+        System.String invalidChars = System.IO.Path.DirectorySeparatorChar == '/' ? INVALID_FILE_PATH_CHARS.Replace("/", "") : INVALID_FILE_PATH_CHARS;
+        return pathStr.IndexOfAny(invalidChars.ToCharArray()) == -1 ? true : false;
     }
 
     /// <summary>

@@ -194,6 +194,11 @@ namespace com.obrotro.wi.install
 
         private static void hideSelfExtractorDialog(SetupActionEnvironment setupActEnv)
         {
+            // The self-extractor's dialog is a Windows window, which Mono's user32 cannot reach
+            if (System.Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return;
+            }
             SelfExtractorDialog dialog = setupActEnv.getSelfExtractorDialog();
             if (dialog != null)
             {
@@ -241,6 +246,12 @@ namespace com.obrotro.wi.install
 
 		private static void checkForMMC()
 		{
+			// MMC's version object is a COM class, which only Windows has; elsewhere the console
+			// runs in the MMC stand-in.
+			if (System.Environment.OSVersion.Platform != PlatformID.Win32NT)
+			{
+				return;
+			}
 			VersionNumber mmc = CSUtil.GetMMCVersion();
 			// A null version means MMC could not be found, and it is treated the same as a version
 			// that is too old.
@@ -627,6 +638,11 @@ namespace com.obrotro.wi.install
 
 		private static void lockdownCommonFiles(String commonFilesPath)
 		{
+			// Windows access control lists, which Mono cannot set
+			if (System.Environment.OSVersion.Platform != PlatformID.Win32NT)
+			{
+				return;
+			}
 			DirectorySecurity.secureFilesInProgramFiles(commonFilesPath);
 			DirectorySecurity.secureFilesAuthWebSite(commonFilesPath+"\\"+"Clients");
 			DirectorySecurity.secureFilesAuthWebSite(commonFilesPath+"\\languages");

@@ -5,10 +5,8 @@ using com.obrotro.wi.install.file;
 using com.obrotro.wi.install.iis;
 using com.obrotro.wi.install.registry;
 using com.obrotro.wi.install.logging;
-using com.obrotro.wi.install.urlacl;
 using com.obrotro.wi.install.cli;
 using com.obrotro.wi.install.protocoltransition;
-using com.obrotro.wi.install.signingservice;
 using com.obrotro.wi.install.gui;
 
 namespace com.obrotro.wi.install

@@ -1,7 +1,8 @@
 // Stand-in for IIS (a host that is not available here): one small XML file holds what IIS keeps in its
 // metabase and applicationHost.config, and the local groups of the WinNT provider. Its place is given by
 // the variable IIS_STORE (default: <local application data>/iis-standin/store.xml). The store is seeded
-// with one web site, id 1, "Default Web Site", http on port 80, with ASP.NET 2.0 registered.
+// with one web site, id 1, "Default Web Site", http on port 80, with ASP.NET 2.0 registered, and the
+// built-in local group "Performance Monitor Users".
 using System;
 using System.IO;
 using System.Linq;
@@ -76,7 +77,9 @@ namespace IisStandIn
                 {
                     components.SetValue("ASPNET", 1, RegistryValueKind.DWord);
                     components.SetValue("Metabase", 1, RegistryValueKind.DWord);
+                    components.Flush();
                 }
+                inetStp.Flush();
             }
         }
 
@@ -123,7 +126,9 @@ namespace IisStandIn
                     new XElement("add", new XAttribute("name", "PageHandlerFactory-ISAPI-2.0-64"), new XAttribute("path", "*.aspx"),
                         new XAttribute("verb", "GET,HEAD,POST,DEBUG"), new XAttribute("modules", "IsapiModule"),
                         new XAttribute("scriptProcessor", isapi64), new XAttribute("preCondition", "classicMode,runtimeVersionv2.0,bitness64"))));
-            return new XDocument(new XElement("iis", metabase, config, new XElement("groups")));
+            // Windows' built-in local groups that the site manager adds accounts to.
+            XElement groups = new XElement("groups", new XElement("group", new XAttribute("name", "Performance Monitor Users")));
+            return new XDocument(new XElement("iis", metabase, config, groups));
         }
 
         internal static XElement Key(string path, string cls, params object[] props)

@@ -70,17 +70,19 @@ namespace java.io
         public string getAbsolutePath() { return SysIO.Path.GetFullPath(path); }
         public File getAbsoluteFile() { return new File(getAbsolutePath()); }
         public string getCanonicalPath() { return IOException.Wrap(() => SysIO.Path.GetFullPath(path)); }
-        public bool exists() { return SysIO.File.Exists(path) || SysIO.Directory.Exists(path); }
-        public bool isDirectory() { return SysIO.Directory.Exists(path); }
-        public bool isFile() { return SysIO.File.Exists(path); }
+        /// <summary>The full path: Mono maps a relative path with '\\' (MONO_IOMAP) only in its full form.</summary>
+        private string Local { get { return SysIO.Path.GetFullPath(path); } }
+        public bool exists() { return SysIO.File.Exists(Local) || SysIO.Directory.Exists(Local); }
+        public bool isDirectory() { return SysIO.Directory.Exists(Local); }
+        public bool isFile() { return SysIO.File.Exists(Local); }
         public bool canRead() { return exists(); }
-        public long length() { return isFile() ? new SysIO.FileInfo(path).Length : 0L; }
+        public long length() { return isFile() ? new SysIO.FileInfo(Local).Length : 0L; }
         public bool delete()
         {
             try
             {
-                if (SysIO.File.Exists(path)) { SysIO.File.Delete(path); return true; }
-                if (SysIO.Directory.Exists(path) && SysIO.Directory.GetFileSystemEntries(path).Length == 0) { SysIO.Directory.Delete(path); return true; }
+                if (SysIO.File.Exists(Local)) { SysIO.File.Delete(Local); return true; }
+                if (SysIO.Directory.Exists(Local) && SysIO.Directory.GetFileSystemEntries(Local).Length == 0) { SysIO.Directory.Delete(Local); return true; }
             }
             catch (global::System.Exception) { }
             return false;
@@ -88,12 +90,12 @@ namespace java.io
         public bool mkdirs()
         {
             if (isDirectory()) return false;
-            try { SysIO.Directory.CreateDirectory(path); return true; } catch (global::System.Exception) { return false; }
+            try { SysIO.Directory.CreateDirectory(Local); return true; } catch (global::System.Exception) { return false; }
         }
         public string[] list()
         {
             if (!isDirectory()) return null;
-            string[] entries = SysIO.Directory.GetFileSystemEntries(path);
+            string[] entries = SysIO.Directory.GetFileSystemEntries(Local);
             for (int i = 0; i < entries.Length; i++) entries[i] = new File(entries[i]).getName();
             return entries;
         }

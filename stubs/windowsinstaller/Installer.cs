@@ -1,8 +1,9 @@
 // Stand-in for Windows Installer's automation object (a host that is not available here). The products
 // that it knows are registry keys HKLM\SOFTWARE\WindowsInstallerStandIn\Products\<product code>, holding the
 // product's attributes as values (InstalledProductName, VersionString, LocalPackage, UpgradeCode, ...)
-// and a Components subkey whose values map component codes to their installed paths. Asking about a
-// product, attribute or component that is not there throws a COMException, as the real object does.
+// and a Components subkey whose values map component codes to their installed paths; the msiexec
+// stand-in (stubs/msiexec) writes them when it installs a package. Asking about a product, attribute or
+// component that is not there throws a COMException, as the real object does.
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

@@ -35,19 +35,50 @@ namespace SiteMgr.Tests
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Dir, "registry"));
             Environment.SetEnvironmentVariable(IisStandIn.IisStore.StoreVariable, Path.Combine(Dir, "iis", "store.xml"));
             IisStandIn.IisStore.Install();
+            SeedSite();
+            // The shipped common files, copied so that a run may add to them (-e).
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "commonfiles");
+            foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+            {
+                string copy = CommonFiles + file.Substring(shipped.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Obrotro\Web Interface\5.3.0"))
+            {
+                key.SetValue("Site Tool Path", Tool);
+                key.SetValue("Site Tool Class", "com.obrotro.wi.install.SiteMgr");
+                key.SetValue("Common Files Location", CommonFiles);
+                key.Flush();
+            }
+        }
+
+        public static string CommonFiles { get { return Path.Combine(Dir, "commonfiles"); } }
+
+        /// <summary>The WI site at 1:/Sites/Web, the default site.</summary>
+        public static void SeedSite()
+        {
             RegisteredSite.createSite(new IISLocation("1:/Sites/Web"), "WI");
             new RegisteredSite(new IISLocation("1:/Sites/Web")).setDefaultSite(true);
             string conf = Path.Combine(SitePath, "conf");
             Directory.CreateDirectory(conf);
             IISObject.get("IIsWebVirtualDir", new IISLocation("1:/Sites/Web")).setPropertyValue("Path", SitePath);
             File.WriteAllText(Path.Combine(conf, "bootstrap.conf"), "SiteName=Web\r\nConfigurationLocation=WebInterface.conf\r\nAuthenticationPoint=WebInterface\r\n");
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Obrotro\Web Interface\5.3.0"))
-            {
-                key.SetValue("Site Tool Path", Tool);
-                key.SetValue("Site Tool Class", "com.obrotro.wi.install.SiteMgr");
-                key.SetValue("Common Files Location", Dir);
-                key.Flush();
-            }
+            File.WriteAllText(Path.Combine(conf, "WebInterface.conf"), "AuthenticationPoint=WebInterface\r\n");
+        }
+
+        /// <summary>The site's file in the web root, e.g. Site("T/WI", "conf", "bootstrap.conf").</summary>
+        public static string Site(params string[] parts)
+        {
+            return Path.Combine(IisStandIn.IisStore.WwwRoot, Path.Combine(parts));
+        }
+
+        /// <summary>Runs the tool and fails with its error output unless it ends with 0.</summary>
+        public static string Ok(string args)
+        {
+            var r = Run(args);
+            Assert.True(r.Item1 == 0, args + ": " + r.Item1 + " " + r.Item3);
+            return r.Item2;
         }
 
         public static void Ready() { }
@@ -85,7 +116,7 @@ namespace SiteMgr.Tests
             Assert.Equal("WI", fields[1]);
             Assert.Equal(("http://" + System.Net.Dns.GetHostName() + "/Sites/Web").ToLowerInvariant(), fields[2].ToLowerInvariant());
             Assert.Equal("5.3.0.34", fields[3]);
-            Assert.Equal(Machine.SitePath, fields[4]);
+            Assert.Equal(Machine.SitePath, fields[4].Replace('\\', '/'));
             Assert.Equal("Default", fields[5]);
         }
 

@@ -38,6 +38,15 @@ namespace com.obrotro.wi.install.gui
             // the interface is read, not when the object was created.
             get
             {
+                // Mono has no user32 to ask for the foreground window: no owner is given there.
+                try
+                {
+                    GetForegroundWindow();
+                }
+                catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
+                {
+                    return null;
+                }
                 return m_foregroundWindow;
             }
         }

@@ -353,7 +353,25 @@ namespace com.obrotro.wi.install.protocoltransition
 
             // Opens the web.config of the given virtual path in the given IIS site, e.g. path
             // "/Summit2008" in site "1".
-            config = WebConfigurationManager.OpenWebConfiguration(webAppPath, iisSiteName); 
+            config = Type.GetType("Mono.Runtime") != null ? OpenWebConfigFile(iisSiteName, webAppPath) : WebConfigurationManager.OpenWebConfiguration(webAppPath, iisSiteName); 
+        }
+
+        /// <summary>
+        /// Mono has no IIS to find the application's web.config: it is opened as a file, in the
+        /// application's folder that IIS (the stand-in) holds.
+        /// </summary>
+        private static Configuration OpenWebConfigFile(string iisSiteName, string webAppPath)
+        {
+            java.util.Iterator servers = com.obrotro.wi.install.iis.IISWebServer.getAllWebServers().iterator();
+            com.obrotro.wi.install.iis.IISWebServer server;
+            do
+            {
+                server = (com.obrotro.wi.install.iis.IISWebServer)servers.next();
+            } while (server.getDescription() != iisSiteName);
+            string folder = com.obrotro.wi.install.iis.IISUtil.getWebappFSPath(com.obrotro.wi.install.iis.IISLocation.getIISLocation(server.getId(), webAppPath));
+            ExeConfigurationFileMap map = new ExeConfigurationFileMap();
+            map.ExeConfigFilename = System.IO.Path.GetFullPath(folder.Replace('\\', '/') + "/web.config");
+            return ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
         }
 
 

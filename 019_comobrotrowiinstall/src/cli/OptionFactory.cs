@@ -59,6 +59,11 @@ namespace com.obrotro.wi.install.cli
 			// would throw here.
 			arg = arg.Trim();
 			
+			// Where paths start with '/' (Mono on Unix), an argument such as "/tmp/x.log" is a path,
+			// not a flag.
+			if (System.IO.Path.DirectorySeparatorChar == '/' && arg.StartsWith("/") && arg.IndexOfAny(new char[] { '/', '\\' }, 1) != -1)
+				return null;
+			
 			// Go through each prefix to see if we have a flag
 			for (int i = 0; i < flagPrefixes.Length; i++)
 			{

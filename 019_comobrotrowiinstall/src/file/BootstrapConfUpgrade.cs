@@ -8,7 +8,7 @@ namespace com.obrotro.wi.install.file
 
 	/// <summary> <P>This class upgrades old boostrap configuration and template files</P>. 
 	/// </summary>
-	public class BootstrapConfUpgrade
+	public partial class BootstrapConfUpgrade
 	{
 
 		private BootstrapConfUpgrade()

@@ -82,7 +82,7 @@ namespace com.obrotro.wi.install.file
         /// <summary>
         /// This is also indexed by the ID_ constants, one entry per location type.
         /// </summary>
-        private static System.String[] protocols = {VAL_HTTP, VAL_SERVER_PATH, VAL_HTTPS, VAL_SERVER_PATH};
+        private static System.String[] protocols = {VAL_HTTP, VAL_HTTPS, VAL_HTTP};
 
 		private PNAConfUpgrade()
 		{

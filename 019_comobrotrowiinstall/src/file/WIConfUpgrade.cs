@@ -9,7 +9,20 @@ namespace com.obrotro.wi.install.@file
     /// </summary>
     public class WIConfUpgrade
     {
-        private static readonly java.util.Map newClientConfigKey;
+        private static readonly java.util.Map newClientConfigKey = new com.obrotro.wi.install.cli.CaseInsensitiveHashMap();
+
+        /// <summary>
+        /// The key of the client entry that each old per-platform client key becomes.
+        /// </summary>
+        static WIConfUpgrade()
+        {
+            newClientConfigKey.put(WIConfiguration.PROP_WIN32_CLIENT, WIConfiguration.PROP_CLIENT_ICA_WIN32);
+            newClientConfigKey.put(WIConfiguration.PROP_SOLARIS_UNIX_CLIENT, WIConfiguration.PROP_CLIENT_ICA_SOLARIS_SPARC);
+            newClientConfigKey.put(WIConfiguration.PROP_LINUX_CLIENT, WIConfiguration.PROP_CLIENT_ICA_LinuxX86);
+            newClientConfigKey.put(WIConfiguration.PROP_IBM_AIX_CLIENT, WIConfiguration.PROP_CLIENT_ICA_IbmAix);
+            newClientConfigKey.put(WIConfiguration.PROP_HPUX_UNIX_CLIENT, WIConfiguration.PROP_CLIENT_ICA_HpUxUnix);
+            newClientConfigKey.put(WIConfiguration.PROP_MAC_CLIENT, WIConfiguration.PROP_CLIENT_ICA_Mac);
+        }
 
         private WIConfUpgrade()
         {

@@ -27,5 +27,28 @@ public partial class IISUtil
             return null;
         }
     }
+
+    /// <summary>Switches IIS on a 64-bit system to 32-bit applications, and registers and allows
+    /// the 32-bit ASP.NET 2.0 in it.</summary>
+    /// <throws>  SiteLibException if IIS cannot be changed or aspnet_regiis fails </throws>
+    public static void switchIISto32bitMode()
+    {
+        setEnable32bitAppOnWin64(true);
+        Util.run(System.Environment.ExpandEnvironmentVariables(V2_0_X32_REGIIS), "-i -enable", CMD_EXEC_TIMEOUT);
+    }
+
+    /// <summary>Registers the 32-bit ASP.NET 2.0 with IIS.</summary>
+    /// <throws>  SiteLibException if aspnet_regiis fails </throws>
+    public static void installASPNET2x32()
+    {
+        Util.run(System.Environment.ExpandEnvironmentVariables(V2_0_X32_REGIIS), "-i", CMD_EXEC_TIMEOUT);
+    }
+
+    /// <summary>Allows the 32-bit ASP.NET 2.0 in the web service extension restriction list.</summary>
+    /// <throws>  SiteLibException if aspnet_regiis fails </throws>
+    public static void enableASPNET2x32()
+    {
+        Util.run(System.Environment.ExpandEnvironmentVariables(V2_0_X32_REGIIS), "-ir -enable", CMD_EXEC_TIMEOUT);
+    }
 }
 }

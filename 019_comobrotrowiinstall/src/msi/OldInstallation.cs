@@ -19,7 +19,10 @@ namespace com.obrotro.wi.install.msi
 		private String tempLocation;
 		private String productName;
 
-		private static readonly String[] WI_COMPONENTS_TO_WIPE;
+		/// <summary>
+		/// The common files components of an old installation: its site files and its site tool.
+		/// </summary>
+		private static readonly String[] WI_COMPONENTS_TO_WIPE = { "{911F7A03-F3B1-4EF5-BAD6-170E5A2DB9E8}", "{2337EE14-FC0F-D3E8-74E6-5171CFBEF8FA}" };
 
 		public OldInstallation()
 		{}

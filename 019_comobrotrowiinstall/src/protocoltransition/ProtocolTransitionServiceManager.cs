@@ -12,7 +12,7 @@ namespace com.obrotro.wi.install.protocoltransition {
         
         private const string PTS_LOCAL_GROUP_NAME = "ObrotroPTServiceUsers";
         
-        private static readonly System.Security.Principal.SecurityIdentifier PERFORMANCE_MONITOR_USERS_SID;
+        private static readonly System.Security.Principal.SecurityIdentifier PERFORMANCE_MONITOR_USERS_SID = new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.BuiltinPerformanceMonitoringUsersSid, null);
         
         private const string KEY_PTS_LOCAL_GROUP_DESC = "PTSLocalGroupDescription";
         
@@ -148,6 +148,10 @@ namespace com.obrotro.wi.install.protocoltransition {
         }
         
         private static void addKeyPermissions(com.obrotro.wi.install.iis.Certificate cert, com.obrotro.wi.install.LocalGroupInfo ptsLocalGroup) {
+            // Mono keeps no access rules on keys: there are none to change there.
+            if (System.Type.GetType("Mono.Runtime") != null) {
+                return;
+            }
             try {
                 System.Security.AccessControl.CryptoKeySecurity permissionInfo = cert.getKeyPermissions();
                 System.Security.Principal.IdentityReference groupIdentityRef = ptsLocalGroup.GetIdentity();
@@ -168,6 +172,10 @@ namespace com.obrotro.wi.install.protocoltransition {
         }
         
         private static void removeKeyPermissions(com.obrotro.wi.install.iis.Certificate cert, com.obrotro.wi.install.LocalGroupInfo ptsLocalGroup) {
+            // Mono keeps no access rules on keys: there are none to change there.
+            if (System.Type.GetType("Mono.Runtime") != null) {
+                return;
+            }
             try {
                 System.Security.AccessControl.CryptoKeySecurity permissionInfo = cert.getKeyPermissions();
                 System.Security.Principal.IdentityReference groupIdentityRef = ptsLocalGroup.GetIdentity();

@@ -48,6 +48,23 @@ namespace com.obrotro.wi.install.registry
 				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(keyName))
 				{
 					key.SetValue(valueName, value);
+					// Written at once, so that another process (the console, setup) reads it.
+					key.Flush();
+				}
+			}
+			catch (Exception e)
+			{
+				throw new RegistryAccessException(e, keyName);
+			}
+		}
+
+		public static void setValue(String keyName, String valueName, int value)
+		{
+			try
+			{
+				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(keyName))
+				{
+					key.SetValue(valueName, value, RegistryValueKind.DWord);
 				}
 			}
 			catch (Exception e)
@@ -66,7 +83,10 @@ namespace com.obrotro.wi.install.registry
 				using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyName, true))
 				{
 					if (key != null)
+					{
 						key.DeleteValue(valueName, false);
+						key.Flush();
+					}
 				}
 			}
 			catch (Exception e)
@@ -77,6 +97,9 @@ namespace com.obrotro.wi.install.registry
 
 		public static void deleteSubKeyTree(String keyName, String subKeyName)
 		{
+			// Mono's registry splits key names at '/' and cannot open one that starts with it.
+			if (Type.GetType("Mono.Runtime") != null)
+				subKeyName = subKeyName.TrimStart('/');
 			try
 			{
 				using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyName, true))
@@ -114,6 +137,21 @@ namespace com.obrotro.wi.install.registry
 			try
 			{
 				return getValue(LM_VERSION_SUBKEY, COMMON_FILES_LOCATION_VALNAME);
+			}
+			catch (RegistryAccessException)
+			{
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// The folder of the common files installed by that version of the product, or null.
+		/// </summary>
+		public static String getCommonFilesLocation(com.obrotro.wi.util.VersionNumber version)
+		{
+			try
+			{
+				return getValue(LM_WI_KEY + "\\" + version, COMMON_FILES_LOCATION_VALNAME);
 			}
 			catch (RegistryAccessException)
 			{

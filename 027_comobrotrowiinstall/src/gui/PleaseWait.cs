@@ -112,8 +112,12 @@ namespace com.obrotro.wi.install.gui {
 			this.setupActEnv = setupActEnv;
 			
             // Creating the handle in the constructor lets other threads use InvokeRequired and
-            // BeginInvoke before the form is shown.
-            CreateHandle();
+            // BeginInvoke before the form is shown. Mono's windows must be made on the thread
+            // that shows them, the manager thread, so there they are made when it shows them.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                CreateHandle();
+            }
 
 			this.Text = setupActEnv.getLocalizedString("WindowTitle");
 			label1.Text = setupActEnv.getLocalizedString(messageKey);

@@ -101,6 +101,18 @@ namespace com.obrotro.wi.install.msi {
             return transformPath;
         }
         
-		private static readonly java.util.Map TRANSFORM_CULTURES = null;
+		/// <summary>
+		/// The transform of each supported culture but English, the package's own language.
+		/// </summary>
+		private static readonly java.util.Map TRANSFORM_CULTURES = new java.util.HashMap();
+		
+		static FirstTimeWebInterfaceInstallerWrapper()
+		{
+			System.String[] cultures = new System.String[]{"de", "es", "fr", "it", "ja", "ko", "pt", "zh"};
+			for (int i = 0; i < cultures.Length; i++)
+			{
+				TRANSFORM_CULTURES.put(cultures[i], cultures[i]);
+			}
+		}
 	}
 }

@@ -67,7 +67,8 @@ namespace Obrotro.DeliveryServices.Security.Tokens.Configuration
 			}
 			set
 			{
-				this[RELYING_PARTIES_COLLECTION_NAME] = value;
+				// Null empties the collection (Mono cannot save an element property set to null).
+				this[RELYING_PARTIES_COLLECTION_NAME] = value ?? new RelyingPartyCollection();
 			}
 		}
 
@@ -80,7 +81,7 @@ namespace Obrotro.DeliveryServices.Security.Tokens.Configuration
 			}
 			set
 			{
-				this[TRUSTED_ISSUERS_COLLECTION_NAME] = value;
+				this[TRUSTED_ISSUERS_COLLECTION_NAME] = value ?? new TrustedIssuersCollection();
 			}
 		}
 
