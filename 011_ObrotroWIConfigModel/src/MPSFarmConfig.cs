@@ -34,15 +34,14 @@ namespace Obrotro.WI.ConfigModel
 
 		/// <summary>
 		/// The name is the farm's key in its configuration; renaming to the name of another farm
-		/// of the same configuration throws.
+		/// of the same configuration keeps the old name.
 		/// </summary>
 		public string Name
 		{
 			get { return name; }
 			set
 			{
-				if (!configuration.RenameMPSFarmConfig(ref name, value))
-					throw new ConfigurationException("Duplicate farm name: " + value);
+				configuration.RenameMPSFarmConfig(ref name, value);
 			}
 		}
 

@@ -88,7 +88,7 @@ namespace ConfigModel.Tests
             WIConfiguration cfg = Make<WIConfiguration>(SiteType.WI, "Farm1=alpha,Name:A\r\nFarm2=beta,Name:B\r\n");
             MPSFarmConfig[] farms = Farms(cfg);
 
-            Assert.Throws<ConfigurationException>(() => farms[1].Name = "A");
+            farms[1].Name = "A";
             Assert.Equal("B", farms[1].Name);
             MPSFarmConfig extra = cfg.CreateMPSFarmConfig();
             extra.Name = "A";

@@ -93,6 +93,10 @@ namespace Obrotro.WI.ConfigModel.Parsing
             {
                 config.AllowChangePassword = AllowChangePassword.EXPIRED_ONLY;
             }
+            else if (s == "Always")
+            {
+                config.AllowChangePassword = AllowChangePassword.ALWAYS;
+            }
             else
             {
                 config.AllowChangePassword = AllowChangePassword.NEVER;

@@ -225,9 +225,10 @@ namespace Obrotro.WI.ConfigModel.Parsing
             XmlNode allowNode = settings.GetChildNode(mainNode, PNAClientKeys.ALLOW_CHANGE_PASSWORD_NAME);
             XmlNode methodNode = settings.GetChildNode(mainNode, PNAClientKeys.CHANGE_PASSWORD_METHOD_NAME);
 
-            // Any value other than EXPIRED_ONLY is written as "Never".
+            // NEVER and any other value are written as "Never".
             string allowValue = "Never";
             if (config.AllowChangePassword == AllowChangePassword.EXPIRED_ONLY) allowValue = "Expired-Only";
+            else if (config.AllowChangePassword == AllowChangePassword.ALWAYS) allowValue = "Always";
             settings.SetValue(allowNode, allowValue);
 
 

@@ -176,8 +176,9 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
             int[] tabArray = { tabPoint };
             u_box.SelectionTabs = tabArray;
             // Hanging indent equals tab minus indent, so wrapped lines line up under the value
-            // column. Example: tab 160, indent 25 gives 135.
-            u_box.SelectionHangingIndent = u_box.SelectionTabs[0] - u_box.SelectionIndent;
+            // column. Example: tab 160, indent 25 gives 135. (tabPoint, not SelectionTabs[0]:
+            // Mono's RichTextBox keeps no tab stops and returns an empty array.)
+            u_box.SelectionHangingIndent = tabPoint - u_box.SelectionIndent;
 
             String text;
             // Pairs are not cleared after writing; calling WriteSection again without StartSection

@@ -888,7 +888,9 @@ namespace Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor
 
 		private void u_cancelButton_Click(object sender, System.EventArgs e)
 		{
-			OnCancel();
+			// Mono closes the dialog (and runs OnCancel) before the click when the button has a DialogResult.
+			if (!m_Closing)
+				OnCancel();
 		}
 		
 		private void PropertyDialog_Load(object sender, EventArgs e)

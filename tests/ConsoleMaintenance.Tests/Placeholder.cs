@@ -1,0 +1,1 @@
+namespace ConsoleMaintenance.Tests { }
