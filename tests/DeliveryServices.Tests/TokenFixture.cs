@@ -27,7 +27,20 @@ namespace DeliveryServices.Tests
         public TokenFixture()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
-            var caKey = new RSACryptoServiceProvider(2048);
+            try
+            {
+                Install();
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
+        }
+
+        void Install()
+        {
+            RSA caKey = NewKey();
             byte[] ca = Build("DeliveryServices Test CA", caKey, caKey, true);
             MX.X509StoreManager.NewCurrentUser.TrustedRoot.Import(new MX.X509Certificate(ca));
 
@@ -35,7 +48,7 @@ namespace DeliveryServices.Tests
             // section that the token manager reads.
             foreach (CertificateElement element in ((CertificateManagerSection)ConfigurationManager.GetSection(CERTIFICATES)).Certificates)
             {
-                var key = new RSACryptoServiceProvider(2048);
+                RSA key = NewKey();
                 var cert = new MX.X509Certificate(Build(element.ID, key, caKey, false)) { RSA = key };
                 MX.X509StoreManager.CurrentUser.Personal.Import(cert);
                 element.Thumbprint = new X509Certificate2(cert.RawData).Thumbprint;
@@ -44,6 +57,25 @@ namespace DeliveryServices.Tests
             var manager = (ITokenManager)new ConfiguredTokenManager().CreateObject(
                 (ConfigurationSection)ConfigurationManager.GetSection("obrotro.deliveryservices/tokenManager"));
             Services = manager.Services;
+        }
+
+        /// <summary>
+        /// Mono writes the private key to its certificate backend (BoringSSL) with each part padded by
+        /// leading zeros; BoringSSL refuses a zero byte that the DER form would drop, and the certificate then
+        /// comes out of the store without its private key (about one key in a hundred). Such keys are
+        /// skipped, so every run gets usable ones.
+        /// </summary>
+        static RSA NewKey()
+        {
+            while (true)
+            {
+                var key = new RSACryptoServiceProvider(2048);
+                RSAParameters p = key.ExportParameters(true);
+                if (Array.TrueForAll(new[] { p.D, p.P, p.Q, p.DP, p.DQ, p.InverseQ }, v => v[0] != 0))
+                {
+                    return key;
+                }
+            }
         }
 
         static byte[] Build(string name, RSA key, RSA issuerKey, bool authority)
@@ -68,7 +100,10 @@ namespace DeliveryServices.Tests
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfigHome);
-            Directory.Delete(configHome, true);
+            if (Directory.Exists(configHome))
+            {
+                Directory.Delete(configHome, true);
+            }
         }
     }
 }
