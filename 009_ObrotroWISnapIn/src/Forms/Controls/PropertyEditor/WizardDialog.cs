@@ -873,6 +873,14 @@ namespace Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor
         #endregion
 
         #region Event handling methods
+        /// <summary>
+        /// The Help button asks for help as F1 does: the wizard's help handlers show the topic.
+        /// </summary>
+        private void u_helpButton_Click(object sender, EventArgs e)
+        {
+            OnHelpRequested(new HelpEventArgs(MousePosition));
+        }
+
         private void WizardBase_HelpRequested(object sender, System.Windows.Forms.HelpEventArgs helpEvent)
 		{
             OnHelp(helpEvent);
@@ -1525,10 +1533,16 @@ namespace Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor
         private void WizardDialog_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Closing by the title-bar X or Alt+F4 goes through the Cancel path and its
-            // confirmation. Cancel does nothing while the cancel button is disabled, and this
-            // handler never sets e.Cancel.
+            // confirmation. Cancel does nothing while the cancel button is disabled.
             if (!m_Closing)
             {
+                // Mono closes as soon as the cancel button sets its DialogResult, before its Click
+                // event: that close is left to the Click handler, which asks once.
+                if (DialogResult == DialogResult.Cancel && u_cancelButton.Enabled)
+                {
+                    e.Cancel = true;
+                    return;
+                }
                 Cancel();
             }
         }
@@ -1708,6 +1722,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor
             // 
             resources.ApplyResources(this.u_helpButton, "u_helpButton");
             this.u_helpButton.Name = "u_helpButton";
+            this.u_helpButton.Click += new System.EventHandler(this.u_helpButton_Click);
             // 
             // u_descriptionPanel
             // 
