@@ -364,7 +364,9 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
 
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
-			base.OnMouseMove (e);
+			// Mono's LinkLabel has no text layout before its text is first set and fails on a mouse move.
+			if (Text.Length > 0 || Type.GetType("Mono.Runtime") == null)
+				base.OnMouseMove (e);
 
 			//If you want to have an untruncated tooltip
 			//when the user mouseover the label
@@ -450,6 +452,8 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
 			base.OnPaint(e);
 
 			Graphics graphics = e.Graphics;
+			// Mono's LinkLabel leaves the clip on its own text layout; the label paints the whole area.
+			graphics.SetClip(e.ClipRectangle);
 
 			if (m_performedTextTruncation == false)
 			{

@@ -163,7 +163,8 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
             String loginURL = m_WizInfo.LoginURL.TrimEnd(new char[] {'/'});
             foreach (LocalSite site in WIManagement.GetInstance().Sites)
             {
-                if (site.LoginURL == loginURL)
+                // IIS paths ignore case (and Mono's registry keeps the site manager's paths in lower case).
+                if (string.Equals(site.LoginURL, loginURL, StringComparison.OrdinalIgnoreCase))
                 {
                     newSite = site;
                     break;
@@ -218,6 +219,8 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
                 u_ProgressLabel.Text = Strings.WIForms_NewSiteCreateError;
                 // Change the finish button to OK
                 m_WizBase.SetFinishText(Strings.WIForms_NewSite_AcceptButton_Finish);
+                // The configure box stays hidden: Finish ends here, without guided configuration.
+                m_WizInfo.ConfigureNow = false;
 
                 // With no error but no site found, the failure text stays empty and only the
                 // generic failure icon and message appear.
