@@ -46,7 +46,7 @@ namespace com.obrotro.wi.install
 		public static readonly SiteLibErrorCode MSI_INSTALLATION_FAILED_SILENT = new SiteLibErrorCodeS("MSIInstallationFailed", 39);
 		public static readonly SiteLibErrorCode CANCELLED = new SiteLibErrorCode("Cancelled", 40);
 		public static readonly SiteLibErrorCode INSUFFICIENT_INSTALL_PRIVILEGES = new SiteLibErrorCode("InsufficientInstallPrivileges", 41);
-		public static readonly SiteLibErrorCode SETUP_DISPLAY_HELP_AND_QUIT = new SiteLibErrorCodeS("SetupHelpOption", 0);
+		public static readonly SiteLibErrorCode SETUP_DISPLAY_HELP_AND_QUIT = new SiteLibErrorCodeS("SetupHelpOption", 19);
 		public static readonly SiteLibErrorCode ASPDOTNET_NOT_INSTALLED = new SiteLibErrorCode("AspDotNetNotInstalled", 252);
 		public static readonly SiteLibErrorCode INSUFFICIENT_PRIVILEGES = new SiteLibErrorCode("InsufficientPrivileges", 253);
 		public static readonly SiteLibErrorCode IIS_NOT_INSTALLED = new SiteLibErrorCode("IISNotInstalled", 254);

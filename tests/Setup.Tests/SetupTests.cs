@@ -205,7 +205,7 @@ namespace Setup.Tests
         public void TheHelpOptionShowsSetupsHelpAndEndsSetup()
         {
             var env = new SetupActionEnvironment(new SetupOptionFactory());
-            Option help = new SetupOptionFactory().getOption(new[] { "-h" }, 0, env);
+            ErrorReporter.setErrorReporter(new SetupErrorReporter());
             string shown = null;
             using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
             {
@@ -218,7 +218,8 @@ namespace Setup.Tests
                     }
                 };
                 timer.Start();
-                Assert.Equal(0, Assert.Throws<SiteLibException>(() => help.actOn(env)).getErrorCode());
+                // Setup.main installs only when parsing gives 0
+                Assert.Equal(19, SiteLibTool.parseOptions(new[] { "-h" }, env));
             }
             Assert.Contains("Setup, version 5.3.0.34", shown);
             Assert.Contains("-noui", shown);
