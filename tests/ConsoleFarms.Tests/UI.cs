@@ -120,6 +120,17 @@ namespace ConsoleFarms.Tests
             Find<Button>(root, name).PerformClick();
         }
 
+        /// <summary>Types digits over the selected text of a number box, key by key, and tabs out of it.</summary>
+        public static void Type(NumericUpDown box, string digits)
+        {
+            TextBox edit = box.Controls.OfType<TextBox>().Single();
+            edit.Focus();
+            edit.SelectAll();
+            foreach (char digit in digits)
+                edit.SelectedText = digit.ToString();
+            box.FindForm().SelectNextControl(box, true, true, true, true);
+        }
+
         public static void Ok(Form form) { Click(form, "u_okButton"); }
 
         public static void Cancel(Form form) { Click(form, "u_cancelButton"); }

@@ -73,8 +73,9 @@ namespace ConsoleFarms.Tests
                 UI.Expect<AdvancedSettingsForm>(adv =>
                 {
                     UI.Find<CheckBox>(adv, "u_socPoolingCheckbox").Checked = false;
-                    UI.Find<NumericUpDown>(adv, "u_attemptsValue").Value = 5;
-                    UI.Find<DurationPicker>(adv, "u_timeoutValue").Duration = 120;
+                    UI.Type(UI.Find<NumericUpDown>(adv, "u_attemptsValue"), "5");
+                    // 2 in the minutes that the default of 60 seconds shows
+                    UI.Type(UI.Find<NumericUpDown>(UI.Find<DurationPicker>(adv, "u_timeoutValue"), "u_Duration"), "2");
                     UI.Ok(adv);
                 });
                 UI.Click(form, "u_advancedButton");

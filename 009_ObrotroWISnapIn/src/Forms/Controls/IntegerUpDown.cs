@@ -147,6 +147,12 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
 			if (!Updating) 
 			{
 				base.UpdateEditText();
+				if (Type.GetType("Mono.Runtime") != null)
+				{
+					// Mono keeps ChangingText set when the text stays the same, and would then
+					// take the next typed text for its own; Windows clears it after each set.
+					ChangingText = false;
+				}
 			}
 		}
 
