@@ -420,6 +420,11 @@ namespace Obrotro.WI.SnapIn
             }
             else if (!remoteAppsEnabled && _workPaneTabControl.TabPages.Contains(tabPageSecureClientAccess))
             {
+                // Mono's TabControl keeps the index of a removed selected page, which is then out of range.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    _workPaneTabControl.SelectedIndex = 0;
+                }
                 _workPaneTabControl.TabPages.Remove(tabPageSecureClientAccess);
             }
 

@@ -81,12 +81,7 @@ namespace ConfigModel.Tests
         /// </summary>
         public static LocalSite[] List(string dir, string type)
         {
-            ClearRegistry();
-            RegistryKey key = Registry.LocalMachine.CreateSubKey(SiteMgrKey);
-            key.SetValue("Site Tool Path", typeof(MockSiteMgr).Assembly.Location);
-            key.SetValue("Site Tool Class", "MockSiteMgr");
-            key.Close();
-            MockSiteMgr.Listing = "1:/Sites/Test\t" + type + "\tYes\t5.3\t" + dir + "\tDefault\r\n";
+            Register(dir, type);
             try
             {
                 return new LocalSiteManager().GetWISites();
@@ -95,6 +90,17 @@ namespace ConfigModel.Tests
             {
                 ClearRegistry();
             }
+        }
+
+        /// <summary>Registers the mock site manager, which then lists one site of the given type in the folder.</summary>
+        public static void Register(string dir, string type)
+        {
+            ClearRegistry();
+            RegistryKey key = Registry.LocalMachine.CreateSubKey(SiteMgrKey);
+            key.SetValue("Site Tool Path", typeof(MockSiteMgr).Assembly.Location);
+            key.SetValue("Site Tool Class", "MockSiteMgr");
+            key.Close();
+            MockSiteMgr.Listing = "1:/Sites/Test\t" + type + "\tYes\t5.3\t" + dir + "\tDefault\r\n";
         }
 
         public static string Conf(string dir, string name)

@@ -249,5 +249,34 @@ namespace ConsoleAppearance.Tests
             Assert.Contains("LoginTitle_de=Willkommen\r\n", conf);
             Assert.Contains("DefaultCustomTextLocale=de\r\n", conf);
         }
+
+        [Fact]
+        public void ALanguageWithASavedMessageIsEditedWithItsTexts()
+        {
+            string site = Sites.Create("WIDest");
+            File.AppendAllText(Path.Combine(Sites.Folder(site), "conf", "WebInterface.conf"), "LoginTitle_fr=Bienvenue\r\nWelcomeMessage_fr=Connectez-vous\r\nDefaultCustomTextLocale=fr\r\n");
+            Customise(site,
+                form =>
+                {
+                    Screens.Click(form, "u_content");
+                    Ok(form);
+                },
+                content =>
+                {
+                    Press(Find<Control>(content, "u_customisedLanguagesList"), "fr", "u_EditButton");
+                    Ok(content);
+                },
+                edit =>
+                {
+                    Screens.Click(edit, "u_nextButton");
+                    Screens.Click(edit, "u_nextButton");
+                    Assert.Equal("Connectez-vous", Find<RichTextBox>(edit, "LoginTextPage", "u_welcomeTextEditor", "u_messageText").Text);
+                    Find<TextBox>(edit, "LoginTextPage", "u_titleTextBox", "u_nameTextBox").Text = "Bonjour";
+                    Screens.Click(edit, "u_finishButton");
+                });
+            string conf = Sites.Conf(site);
+            Assert.Contains("LoginTitle_fr=Bonjour\r\n", conf);
+            Assert.Contains("WelcomeMessage_fr=Connectez-vous\r\n", conf);
+        }
     }
 }

@@ -1,7 +1,10 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using ConfigModel.Tests;
+using ManagementConsoleHost;
 using Obrotro.WI.ConfigManagement;
+using Obrotro.WI.SnapIn;
 using Obrotro.WI.SnapIn.WIForms.SecureAccess.View;
 using Xunit;
 using static ConsoleSecureAccess.Tests.Host;
@@ -113,6 +116,38 @@ namespace ConsoleSecureAccess.Tests
             Assert.Equal(before, Conf(dir));
             // The removed route is back when the wizard opens again.
             Run(site, "Task_SecureAccess_EditProperties_Name", open, confirm);
+        }
+
+        [Fact]
+        public void StreamedResourcesTakeTheOpenSecureAccessTabAwayAndRemoteBringsItBack()
+        {
+            Sites.Register(MakeSite("WebInterface.conf", Routes), "WI");
+            WIManagement.GetInstance().SiteManager = new LocalSiteManager();
+            Sites.ClearRegistry();
+            using (ConsoleWindow window = new ConsoleWindow(new MainSnapIn()))
+            {
+                window.Show();
+                TreeView tree = window.Controls.OfType<TreeView>().Single();
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == Text("WIForms_SitesNode_XenAppWebSites"));
+                Application.DoEvents();
+                TabControl tabs = Find<TabControl>(window, "_workPaneTabControl");
+                tabs.SelectedIndex = 1;
+                // the focus inside the tab, as after a click on its link
+                Find<Control>(window, "u_EditClientAddressesLink").Focus();
+                foreach (string radio in new[] { "u_RadeAppsRadio", "u_IcaAppsRadio" })
+                {
+                    ToolStripItem action = window.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == Text("Task_WI_AppType_Name"));
+                    Drive(action.PerformClick, form =>
+                    {
+                        Find<RadioButton>(form, radio).Checked = true;
+                        Click(form, "u_okButton");
+                    });
+                    Application.DoEvents();
+                    Assert.Equal(0, tabs.SelectedIndex);
+                    Assert.Equal(radio == "u_IcaAppsRadio", tabs.TabPages.Cast<TabPage>().Any(p => p.Name == "tabPageSecureClientAccess"));
+                }
+            }
+            WIManagement.GetInstance().SiteManager = null;
         }
     }
 }

@@ -195,6 +195,12 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Controls
 
         private void u_messageText_InfoTextRemoved(object sender, EventArgs e)
         {
+            // Mono's RichTextBox raises TextChanged for text set before the editor is on a form;
+            // Windows keeps that text until the box's window exists and raises nothing.
+            if (Type.GetType("Mono.Runtime") != null && this.ParentForm == null)
+            {
+                return;
+            }
             if (m_displayInformationText)
             {
                 m_displayInformationText = false;
