@@ -95,6 +95,14 @@ namespace SiteMgr.Tests
                 Assert.Equal("1 4", Service());
                 Assert.False(ptsUsers.Exists());
                 Assert.DoesNotContain("producer-1-t-pts", File.ReadAllText(exe + ".config"));
+
+                // -n to and from SmartCardKerberos enables and disables the service for the site.
+                Machine.Ok(create.Replace("=SmartCardKerberos", "=SmartCard"));
+                Machine.Ok("-n \"WICurrent=1:/T/Pts,AGAuthenticationMethod=SmartCardKerberos\"");
+                Assert.Equal("4 2", Service());
+                Assert.Contains("AGAuthenticationMethod=SmartCardKerberos", File.ReadAllText(Machine.Site("T", "Pts", "conf", "WebInterface.conf")));
+                Machine.Ok("-n \"WICurrent=1:/T/Pts,AGAuthenticationMethod=SmartCard\"");
+                Assert.Equal("1 4", Service());
             }
             finally
             {

@@ -88,22 +88,31 @@ namespace SiteMgr.Tests
         {
             try
             {
-                Machine.Ok("-c \"WIDest=1:/T/Here\"");
+                Machine.Ok("-c \"WIDest=1:/T/Here,SiteName=Here,AuthenticationPoint=AccessGateway,AGEWebServiceURL=https://ag.example/svc,AGPromptPassword=On\"");
                 File.AppendAllText(Machine.Site("T", "Here", "conf", "WebInterface.conf"), "Marker=1\r\n");
                 Machine.Ok("-n \"WICurrent=1:/T/Here,WIDest=1:/T/There,WIDefaultSite=Yes\"");
                 Assert.Null(InfoLine("1:/T/Here"));
                 Assert.False(Directory.Exists(Machine.Site("T", "Here")));
                 Assert.EndsWith("\tDefault", InfoLine("1:/T/There").TrimEnd());
                 Assert.Contains("Marker=1", Conf("There", "WebInterface.conf"));
+                Assert.Contains("SiteIDRoot=/LM/W3SVC/1/ROOT/T/There", Conf("There", "bootstrap.conf"));
+                Assert.Contains("SiteName=Here", Conf("There", "bootstrap.conf"));
                 IISObject root = IISObject.get(IISLocation.getIISSiteRoot(1));
                 Assert.StartsWith("WebInterface.htm,", root.getStringPropertyValue("DefaultDoc"));
                 Assert.Contains("URL=/T/There", File.ReadAllText(Path.Combine(root.getStringPropertyValue("Path"), "WebInterface.htm")));
 
-                Machine.Ok("-n \"WICurrent=1:/T/There,WIDefaultSite=No,XMLService=other\"");
+                Machine.Ok("-n \"WICurrent=1:/T/There,WIDefaultSite=No,XMLService=other,AGAuthenticationMethod=SmartCard\"");
                 Assert.EndsWith("\t", InfoLine("1:/T/There").TrimEnd('\r', '\n'));
                 Assert.DoesNotContain("WebInterface.htm", root.getStringPropertyValue("DefaultDoc"));
                 Assert.Contains("Farm1=other,", Conf("There", "WebInterface.conf"));
                 Assert.Contains("Marker=1", Conf("There", "WebInterface.conf"));
+                Assert.Contains("AGAuthenticationMethod=SmartCard", Conf("There", "WebInterface.conf"));
+                Assert.Contains("AGEPromptPassword=On", Conf("There", "WebInterface.conf"));
+
+                Machine.Ok("-n \"WICurrent=1:/T/There,AGPromptPassword=Off\"");
+                Assert.Contains("AGEPromptPassword=Off", Conf("There", "WebInterface.conf"));
+                Assert.Contains("AGPromptPassword=Off", Conf("There", "bootstrap.conf"));
+                Assert.Contains("AGAuthenticationMethod=SmartCard", Conf("There", "WebInterface.conf"));
             }
             finally
             {

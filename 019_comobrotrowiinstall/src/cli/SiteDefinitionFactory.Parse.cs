@@ -57,6 +57,7 @@ namespace com.obrotro.wi.install.cli {
                 siteDefMap.put(arg, value);
             } else if (named(arg, SiteDefinition.FIELD_AG_PROMPT_PASSWORD)) {
                 getAuthPoint(siteDefMap).setAGPromptPassword(oneOf(new string[] { SiteDefinition.VALUE_ON, SiteDefinition.VALUE_OFF }, value, SiteLibException.INVALID_SITE_DEFINITION_PAIR, arg));
+                siteDefMap.put(arg, value);
             } else if (named(arg, SiteDefinition.FIELD_ADFS_SERVICE_URL)) {
                 if (!isValidHttpUrl(value)) {
                     throw new SiteLibException(SiteLibException.MALFORMED_ADFS_URL, value);

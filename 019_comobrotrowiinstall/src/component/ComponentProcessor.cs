@@ -161,14 +161,22 @@ namespace com.obrotro.wi.install.component
 		}
 
 		/// <summary>
-		/// Writes the changed farm and Access Gateway settings into the site's WebInterface.conf and
-		/// applies the default-site choice again.
+		/// Writes the changed farm and Access Gateway settings into the site's WebInterface.conf (a
+		/// given password prompt into its bootstrap.conf too) and applies the default-site choice
+		/// again.
 		/// </summary>
 		public virtual void processChange(ActionEnvironment actEnv, IISLocation currentLoc, IISLocation destLoc)
 		{
 			String sitePath = IISUtil.getWebappFSPath(currentLoc);
 			String confDir = sitePath + "\\" + InstallConstants.SITE_CONF_DIRECTORY + "\\";
 			String confFile = confDir + InstallConstants.WEBINTERFACE_CONF_FILE;
+			String bootstrapFile = confDir + InstallConstants.BOOTSTRAP_CONF_FILE;
+			if (getSiteDef().siteDefMap.get(SiteDefinition.FIELD_AG_PROMPT_PASSWORD) != null && File.Exists(bootstrapFile))
+			{
+				BootstrapConfiguration bootstrap = new BootstrapConfiguration(bootstrapFile);
+				bootstrap.setPropertyValue(BootstrapConfiguration.PROP_AG_PROMPT_PASSWORD, ((AuthPoint) getSiteDef().get(SiteDefinition.FIELD_AUTH_POINT)).getAGPromptPassword());
+				BootstrapConfUpgrade.writeBootstrapConf(bootstrap, bootstrapFile, confDir + InstallConstants.BOOTSTRAP_CONF_DEFAULT_FILE, false);
+			}
 			if (File.Exists(confFile))
 			{
 				WIConfiguration config = new WIConfiguration(confFile);
@@ -384,13 +392,15 @@ namespace com.obrotro.wi.install.component
 
 		/// <summary>
 		/// Writes conf\bootstrap.conf from its template: from the old bootstrap file when the
-		/// definition names one (a repair, move or upgrade), otherwise from the definition.
+		/// definition names one (a repair, move or upgrade), otherwise from the definition. The
+		/// SiteIDRoot is always that of the site's (new) location.
 		/// </summary>
 		public virtual void customizeBootstrapConf(ActionEnvironment actEnv, String sitePath)
 		{
 			String confDir = sitePath + "\\" + InstallConstants.SITE_CONF_DIRECTORY + "\\";
 			String oldConfDir = getSiteDef().getString(getFieldPrefix() + SiteDefinition.FIELDSF_OLD_BOOTSTRAP_CONF_PATH);
 			String oldConf = oldConfDir + "\\" + InstallConstants.BOOTSTRAP_CONF_FILE;
+			IISLocation loc = (IISLocation) (getSiteDef().get(getFieldPrefix() + SiteDefinition.FIELDSF_DEST) ?? getSiteDef().get(getFieldPrefix() + SiteDefinition.FIELDSF_CURRENT));
 			BootstrapConfiguration config;
 			if (oldConfDir != null && new java.io.File(oldConf).isFile())
 			{
@@ -399,11 +409,9 @@ namespace com.obrotro.wi.install.component
 			else
 			{
 				config = new BootstrapConfiguration();
-				IISLocation loc = (IISLocation) (getSiteDef().get(getFieldPrefix() + SiteDefinition.FIELDSF_DEST) ?? getSiteDef().get(getFieldPrefix() + SiteDefinition.FIELDSF_CURRENT));
 				String configLocation = getSiteDef().getString(SiteDefinition.FIELD_CONFIG);
 				AuthPoint authPoint = (AuthPoint) getSiteDef().get(SiteDefinition.FIELD_AUTH_POINT);
 				config.setPropertyValue(BootstrapConfiguration.PROP_CONFIGURATION_LOCATION, configLocation != null ? configLocation : InstallConstants.WEBINTERFACE_CONF_FILE);
-				config.setPropertyValue(BootstrapConfiguration.PROP_SITE_ID_ROOT, "/LM/W3SVC/" + loc.getSite() + "/ROOT" + loc.getPath());
 				config.setPropertyValue(BootstrapConfiguration.PROP_SITE_NAME, getSiteDef().getString(SiteDefinition.FIELD_SITE_NAME));
 				config.setPropertyValue(BootstrapConfiguration.PROP_DEFAULT_LOCALE, actEnv.getCurrentCulture().Name);
 				config.setPropertyValue(BootstrapConfiguration.PROP_AUTHENTICATION_POINT, authPoint.getAuthPointType());
@@ -413,6 +421,7 @@ namespace com.obrotro.wi.install.component
 					config.setPropertyValue(BootstrapConfiguration.PROP_AG_AUTH_SVC_URL, getSiteDef().getString(SiteDefinition.FIELD_AG_AUTH_SVC_URL) ?? getSiteDef().getString(SiteDefinition.FIELD_AGE_URL));
 				}
 			}
+			config.setPropertyValue(BootstrapConfiguration.PROP_SITE_ID_ROOT, "/LM/W3SVC/" + loc.getSite() + "/ROOT" + loc.getPath());
 			BootstrapConfUpgrade.writeBootstrapConf(config, confDir + InstallConstants.BOOTSTRAP_CONF_FILE,
 				confDir + InstallConstants.BOOTSTRAP_CONF_DEFAULT_FILE, getSiteDef().isUpgrade());
 		}
@@ -487,15 +496,23 @@ namespace com.obrotro.wi.install.component
 				changed = true;
 			}
 
+			AuthPoint authPoint = (AuthPoint) siteDef.get(SiteDefinition.FIELD_AUTH_POINT);
+			// A new Access Gateway site gets both settings; a change only those the command line gave.
+			bool newAG = AuthPoint.IsAccessGateway(given);
+			if (withDefaults ? newAG : given.get(SiteDefinition.FIELD_AG_PROMPT_PASSWORD) != null)
+			{
+				config.setPropertyValue(WIConfiguration.PROP_AGE_PROMPT_PASSWORD, authPoint.getAGPromptPassword());
+				changed = true;
+			}
+			if (withDefaults ? newAG : given.get(SiteDefinition.FIELD_AG_AUTHENTICATION_METHOD) != null)
+			{
+				config.setPropertyValue(WIConfiguration.PROP_AG_AUTHENTICATION_METHOD, authPoint.getAGAuthenticationMethod());
+				changed = true;
+			}
+
 			if (withDefaults)
 			{
-				AuthPoint authPoint = (AuthPoint) siteDef.get(SiteDefinition.FIELD_AUTH_POINT);
 				config.setPropertyValue(WIConfiguration.PROP_AUTHPOINT, authPoint.getAuthPointType());
-				if (AuthPoint.IsAccessGateway(given))
-				{
-					config.setPropertyValue(WIConfiguration.PROP_AGE_PROMPT_PASSWORD, authPoint.getAGPromptPassword());
-					config.setPropertyValue(WIConfiguration.PROP_AG_AUTHENTICATION_METHOD, authPoint.getAGAuthenticationMethod());
-				}
 				java.util.List methods = (java.util.List) siteDef.get(SiteDefinition.FIELD_APP_ACCESS_METHODS);
 				config.setPropertyValue(WIConfiguration.PROP_APP_ACCESS_METHODS, String.Join(",", (String[]) methods.toArray(new String[0])));
 				String passwordChange = siteDef.getString(SiteDefinition.ALLOW_USER_PASSWORD_CHANGE);

@@ -352,9 +352,10 @@ namespace com.obrotro.wi.install.component
 
 		public override void processChange(ActionEnvironment actEnv, IISLocation currentLoc, IISLocation destLoc)
 		{
-			base.processChange(actEnv, currentLoc, destLoc);
-
+			// Runs before the base change writes the new method, as it compares it with the site's.
 			processPTSOnChange( actEnv, destLoc );
+
+			base.processChange(actEnv, currentLoc, destLoc);
 		}
 
 		public override void processRemove(ActionEnvironment actEnv, IISLocation currentLoc)
