@@ -26,7 +26,7 @@ namespace Obrotro.WI.SnapIn
             InitializeComponent();
             
             // The image order is fixed: PopulateListView uses index 0 for application sites and
-            // index 2 for desktop access sites.
+            // index 2 for services sites.
             listView1.SmallImageList = new ImageList();
             listView1.SmallImageList.Images.Add(Resources.Images.CPSSite);
             listView1.SmallImageList.Images.Add(Resources.Images.DACSite);
@@ -53,7 +53,7 @@ namespace Obrotro.WI.SnapIn
         }
 
         /// <summary>
-        /// Rebuilds the list from scratch. Application sites are listed first and desktop access
+        /// Rebuilds the list from scratch. Application sites are listed first and services
         /// sites second, and each set is sorted by display name. Sites of any other type are not
         /// listed.
         /// </summary>
@@ -71,7 +71,7 @@ namespace Obrotro.WI.SnapIn
                 List<ListViewItem> appItemCollection = null;
 
                 // Group indexes follow the designer's group order. Group 0 holds application sites
-                // and group 2 holds desktop access sites.
+                // and group 2 holds services sites.
                 switch (site.Type)
                 {
                     case ConfigModel.SiteType.WI:

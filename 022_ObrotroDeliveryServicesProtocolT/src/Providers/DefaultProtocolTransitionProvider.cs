@@ -205,10 +205,15 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.Providers
             WindowsImpersonationContext context = null;
             try
             {
-                // Mono's impersonation would change the user of the whole process: there the
-                // stand-in checks the user's read access instead.
-                if (Type.GetType("Mono.Runtime") == null)
-                context = identity.Impersonate();
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    // Mono's impersonation would change the user of the whole process: there the
+                    // stand-in checks the user's read access instead.
+                }
+                else
+                {
+                    context = identity.Impersonate();
+                }
                 try
                 {
                     if (Type.GetType("Mono.Runtime") != null) Win32StandIn.Identity.DemandRead(identity.Token, string.Format(@"{0}\PTSAccess.txt", Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)));

@@ -82,7 +82,7 @@ namespace com.obrotro.wi.install.msi {
 
         private string getTransformPath(System.Globalization.CultureInfo culture) {
             string transformPath = null;
-			// The lookup is by culture name, such as "de-DE". A name that is not listed means no
+			// The lookup is by neutral culture name, such as "de". A name that is not listed means no
 			// transform.
 			string transformFileExt = (string) TRANSFORM_CULTURES.get(culture.Name);
 			if (transformFileExt != null) {

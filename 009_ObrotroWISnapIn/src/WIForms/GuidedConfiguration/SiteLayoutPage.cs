@@ -58,7 +58,7 @@ namespace Obrotro.WI.SnapIn.WIForms.GuidedConfiguration
         #region IPageSummary
         public void AddPageSummary(SummaryBox box)
         {
-            // Stays empty when the option is neither FULL nor MINIMAL, so the summary entry then
+            // Stays empty when the option is neither Advanced nor Simple, so the summary entry then
             // has a blank value.
             string choice = string.Empty;
             if (u_fullMinimalLayout.SelectedOption == ConfigModel.UI.LayoutMode.Advanced)

@@ -136,7 +136,7 @@ namespace Obrotro.WI.SnapIn.WIForms.PNAApplicationShortcuts
             // integration radio buttons			
             if (u_UseApp.Checked)
             {
-                // The app option maps to DesktopAndFolder and the both option to AdminFolderOnly;
+                // The app option maps to REPLACE and the both option to ADD;
                 // PopulateFromData uses the same mapping in reverse, so change the two together.
                 desktopIntegration.Desktop = DesktopIntegrationOptions.REPLACE;
             }
@@ -147,7 +147,7 @@ namespace Obrotro.WI.SnapIn.WIForms.PNAApplicationShortcuts
             else
             {
                 // Any state other than the app or both options, including the admin option, maps
-                // to Off.
+                // to IGNORE.
                 desktopIntegration.Desktop = DesktopIntegrationOptions.IGNORE;
             }
 
