@@ -32,7 +32,7 @@ namespace SiteMgr.Tests
   </configSections>
   <obrotro.deliveryservices>
     <certificateManager />
-    <tokenManager><services /></tokenManager>
+    <tokenManager><services certificatePath=""obrotro.deliveryservices/certificateManager"" claimsFactoryPath=""obrotro.deliveryservices/claimsPrincipalFactory"" tokenServicesFactory=""Obrotro.DeliveryServices.Security.Tokens.Saml11.TokenServicesFactory, Obrotro.DeliveryServices.Security.Tokens.Saml11"" /></tokenManager>
   </obrotro.deliveryservices>
 </configuration>";
 
@@ -87,14 +87,21 @@ namespace SiteMgr.Tests
                 string ptsConfig = File.ReadAllText(exe + ".config");
                 Assert.Contains("thumb=\"" + cert.Thumbprint + "\"", ptsConfig);
                 Assert.Contains("producer-1-t-pts", ptsConfig);
+                // The attributes of the collections are kept: without them the service turns no token into a logon.
+                Assert.Contains("<services certificatePath=\"obrotro.deliveryservices/certificateManager\" claimsFactoryPath=", ptsConfig);
+                Assert.Contains("<trustedIssuers decipherId=\"iis-site-1-cert\">", ptsConfig);
                 string webConfig = File.ReadAllText(Machine.Site("T", "Pts", "web.config"));
                 Assert.Contains("<add key=\"AG_PTS_PRODUCER_ID\" value=\"producer-1-t-pts\" />", webConfig);
                 Assert.Contains("name=\"ProtocolTransition\"", webConfig);
+                Assert.Contains("<relyingParties signingId=\"iis-site-1-cert\" defaultLifetime=\"00:02:00\" maxLifetime=\"00:02:00\">", webConfig);
 
                 Machine.Ok("-r \"WICurrent=1:/T/Pts\"");
                 Assert.Equal("1 4", Service());
                 Assert.False(ptsUsers.Exists());
-                Assert.DoesNotContain("producer-1-t-pts", File.ReadAllText(exe + ".config"));
+                ptsConfig = File.ReadAllText(exe + ".config");
+                Assert.DoesNotContain("producer-1-t-pts", ptsConfig);
+                Assert.DoesNotContain(cert.Thumbprint, ptsConfig);
+                Assert.Contains("<services certificatePath=", ptsConfig);
             }
             finally
             {

@@ -152,6 +152,9 @@ namespace com.obrotro.wi.install.protocoltransition
         {
             Logger.getLogger().log(this, "Saving file...", MessageSeverity.INFO);
 
+            // Mono's Modified mode leaves out the sections that were read but not changed, and saves
+            // nothing when the changes only empty collections: there the service's file is written in full.
+            if (Type.GetType("Mono.Runtime") != null) { Config.Save(this is PTSAppConfiguration ? ConfigurationSaveMode.Full : ConfigurationSaveMode.Modified); return; }
             // Modified mode writes only settings changed since the file was opened.
             Config.Save(ConfigurationSaveMode.Modified);
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Xml;
 
 namespace Obrotro.DeliveryServices.Configuration.Abstractions
 {
@@ -44,6 +45,46 @@ namespace Obrotro.DeliveryServices.Configuration.Abstractions
             }
 
             throw new ConfigurationErrorsException(typeof(TElement).Name + " has no key property");
+        }
+
+        /// <summary>
+        /// Mono's collection copies only the child elements when it prepares a save; the
+        /// collection's own attributes are copied here.
+        /// </summary>
+        protected override void Unmerge(ConfigurationElement sourceElement, ConfigurationElement parentElement, ConfigurationSaveMode saveMode)
+        {
+            base.Unmerge(sourceElement, parentElement, saveMode);
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                foreach (PropertyInformation property in sourceElement.ElementInformation.Properties)
+                {
+                    if (!(property.Value is ConfigurationElement) && property.ValueOrigin == PropertyValueOrigin.SetHere)
+                    {
+                        this[property.Name] = property.Value;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Mono writes only the child elements of a collection, so its own attributes are written
+        /// here first.
+        /// </summary>
+        protected override bool SerializeElement(XmlWriter writer, bool serializeCollectionKey)
+        {
+            bool written = false;
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                foreach (PropertyInformation property in ElementInformation.Properties)
+                {
+                    if (!(property.Value is ConfigurationElement) && property.ValueOrigin == PropertyValueOrigin.SetHere)
+                    {
+                        writer.WriteAttributeString(property.Name, property.Converter.ConvertToInvariantString(property.Value));
+                        written = true;
+                    }
+                }
+            }
+            return base.SerializeElement(writer, serializeCollectionKey) || written;
         }
     }
 }
