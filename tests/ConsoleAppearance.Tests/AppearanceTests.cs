@@ -37,6 +37,13 @@ namespace ConsoleAppearance.Tests
 
         static void Ok(Form form) { Screens.Click(form, "u_okButton"); }
 
+        /// <summary>The appearance form's Website Content... button, then OK.</summary>
+        static readonly Action OpenContent = form =>
+        {
+            Screens.Click(form, "u_content");
+            Ok(form);
+        };
+
         static string[] Rows(Control list)
         {
             return Find<ListView>(list, "u_ListView").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
@@ -181,11 +188,7 @@ namespace ConsoleAppearance.Tests
             string site = Sites.Create("WIDest");
             File.AppendAllText(Path.Combine(Sites.Folder(site), "conf", "WebInterface.conf"), "LoginTitle_fr=Bienvenue\r\nDefaultCustomTextLocale=fr\r\n");
             Customise(site,
-                form =>
-                {
-                    Screens.Click(form, "u_content");
-                    Ok(form);
-                },
+                OpenContent,
                 content =>
                 {
                     Control list = Find<Control>(content, "u_customisedLanguagesList");
@@ -234,11 +237,7 @@ namespace ConsoleAppearance.Tests
 
             // Removing a language drops its texts; the one left becomes the default.
             Customise(site,
-                form =>
-                {
-                    Screens.Click(form, "u_content");
-                    Ok(form);
-                },
+                OpenContent,
                 content =>
                 {
                     Press(Find<Control>(content, "u_customisedLanguagesList"), "fr", "u_RemoveButton");
@@ -256,11 +255,7 @@ namespace ConsoleAppearance.Tests
             string site = Sites.Create("WIDest");
             File.AppendAllText(Path.Combine(Sites.Folder(site), "conf", "WebInterface.conf"), "LoginTitle_fr=Bienvenue\r\nWelcomeMessage_fr=Connectez-vous\r\nDefaultCustomTextLocale=fr\r\n");
             Customise(site,
-                form =>
-                {
-                    Screens.Click(form, "u_content");
-                    Ok(form);
-                },
+                OpenContent,
                 content =>
                 {
                     Press(Find<Control>(content, "u_customisedLanguagesList"), "fr", "u_EditButton");

@@ -56,12 +56,9 @@ namespace Obrotro.DeliveryServices.Configuration.Abstractions
             base.Unmerge(sourceElement, parentElement, saveMode);
             if (Type.GetType("Mono.Runtime") != null)
             {
-                foreach (PropertyInformation property in sourceElement.ElementInformation.Properties)
+                foreach (PropertyInformation property in OwnAttributes(sourceElement))
                 {
-                    if (!(property.Value is ConfigurationElement) && property.ValueOrigin == PropertyValueOrigin.SetHere)
-                    {
-                        this[property.Name] = property.Value;
-                    }
+                    this[property.Name] = property.Value;
                 }
             }
         }
@@ -75,16 +72,28 @@ namespace Obrotro.DeliveryServices.Configuration.Abstractions
             bool written = false;
             if (Type.GetType("Mono.Runtime") != null)
             {
-                foreach (PropertyInformation property in ElementInformation.Properties)
+                foreach (PropertyInformation property in OwnAttributes(this))
                 {
-                    if (!(property.Value is ConfigurationElement) && property.ValueOrigin == PropertyValueOrigin.SetHere)
-                    {
-                        writer.WriteAttributeString(property.Name, property.Converter.ConvertToInvariantString(property.Value));
-                        written = true;
-                    }
+                    writer.WriteAttributeString(property.Name, property.Converter.ConvertToInvariantString(property.Value));
+                    written = true;
                 }
             }
             return base.SerializeElement(writer, serializeCollectionKey) || written;
+        }
+
+        /// <summary>
+        /// The attributes of the collection element itself (not its children) that were set in the
+        /// file or by code.
+        /// </summary>
+        private static System.Collections.Generic.IEnumerable<PropertyInformation> OwnAttributes(ConfigurationElement element)
+        {
+            foreach (PropertyInformation property in element.ElementInformation.Properties)
+            {
+                if (!(property.Value is ConfigurationElement) && property.ValueOrigin == PropertyValueOrigin.SetHere)
+                {
+                    yield return property;
+                }
+            }
         }
     }
 }
