@@ -405,6 +405,13 @@ namespace com.obrotro.wi.install.protocoltransition
             // No check for an existing element with the same producer Id is made before adding.
             tokenMgrSect.ServicesCollection.Add(element);
 
+            // Under Mono, adding a key that is there with the same value (the service turned on again for the
+            // site) makes the save drop the whole appSettings section: the site's old entries go first.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                Config.AppSettings.Settings.Remove(APP_SETTINGS_KEY_PRODUCER);
+                Config.AppSettings.Settings.Remove(APP_SETTINGS_KEY_CONSUMER);
+            }
             // Set the config values for this service. This is not used in the getter/setter
             //  that we call above because this only makes sense alongside PTS, for which we
             //  require other values and sections anyway.
@@ -543,6 +550,22 @@ namespace com.obrotro.wi.install.protocoltransition
             // other service model settings.
             Config.SectionGroups.Remove(SECTION_GROUP_DELIVERY_SERVICES);
             Config.SectionGroups.Remove(SECTION_GROUP_SERVICEMODEL);
+            // Mono's Remove changes nothing in the file: the groups' contents are taken out of it, and the
+            // file is read again for the Save that follows. The declaration, which came with the site's
+            // web.config, stays: AddCertificateEntry needs it when the service is turned on again.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                System.Xml.XmlDocument file = new System.Xml.XmlDocument();
+                file.Load(config.FilePath);
+                foreach (System.Xml.XmlNode node in file.SelectNodes("/configuration/" + SECTION_GROUP_DELIVERY_SERVICES + " | /configuration/" + SECTION_GROUP_SERVICEMODEL))
+                {
+                    node.ParentNode.RemoveChild(node);
+                }
+                file.Save(config.FilePath);
+                ExeConfigurationFileMap map = new ExeConfigurationFileMap();
+                map.ExeConfigFilename = config.FilePath;
+                config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+            }
         }
     }
 }
