@@ -360,7 +360,12 @@ namespace com.obrotro.wi.install.protocoltransition
 
             // Opens the web.config of the given virtual path in the given IIS site, e.g. path
             // "/Summit2008" in site "1".
-            config = Type.GetType("Mono.Runtime") != null ? OpenWebConfigFile(iisSiteName, webAppPath) : WebConfigurationManager.OpenWebConfiguration(webAppPath, iisSiteName); 
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                config = OpenWebConfigFile(iisSiteName, webAppPath);
+                return;
+            }
+            config = WebConfigurationManager.OpenWebConfiguration(webAppPath, iisSiteName); 
         }
 
         /// <summary>

@@ -99,7 +99,9 @@ namespace com.obrotro.wi.install.registry
 		{
 			// Mono's registry splits key names at '/' and cannot open one that starts with it.
 			if (Type.GetType("Mono.Runtime") != null)
+			{
 				subKeyName = subKeyName.TrimStart('/');
+			}
 			try
 			{
 				using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyName, true))

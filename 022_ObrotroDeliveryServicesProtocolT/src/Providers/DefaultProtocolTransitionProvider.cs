@@ -64,7 +64,10 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.Providers
                 {
                     // Creating a WindowsIdentity from a UPN performs a logon for that user; it
                     // throws if the name cannot be resolved.
-                    if (Type.GetType("Mono.Runtime") != null) user = Win32StandIn.Secur32.S4ULogonName(user);
+                    if (Type.GetType("Mono.Runtime") != null)
+                    {
+                        user = Win32StandIn.Secur32.S4ULogonName(user);
+                    }
                     using (WindowsIdentity identity = new WindowsIdentity(user))
                     {
                         if (AccessCheck(identity))
@@ -157,7 +160,10 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.Providers
         /// </summary>
         private static SecurityIdentifier GetCallerSID()
         {
-            if (Type.GetType("Mono.Runtime") != null) return Win32StandIn.Identity.GetCallerSID();
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                return Win32StandIn.Identity.GetCallerSID();
+            }
             WindowsIdentity identity = ServiceSecurityContext.Current.WindowsIdentity;
             if (identity == null)
             {
@@ -216,7 +222,10 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.Providers
                 }
                 try
                 {
-                    if (Type.GetType("Mono.Runtime") != null) Win32StandIn.Identity.DemandRead(identity.Token, string.Format(@"{0}\PTSAccess.txt", Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)));
+                    if (Type.GetType("Mono.Runtime") != null)
+                    {
+                        Win32StandIn.Identity.DemandRead(identity.Token, string.Format(@"{0}\PTSAccess.txt", Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)));
+                    }
                     using (File.OpenRead(string.Format(@"{0}\PTSAccess.txt", Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location))))
                     {
                         flag = true;
@@ -269,7 +278,10 @@ namespace Obrotro.DeliveryServices.ProtocolTransition.Providers
         {
             // Adds an allow-all entry for the caller's SID to the token's existing DACL and writes
             // it back. Mono's tokens are user ids that have no DACL.
-            if (Type.GetType("Mono.Runtime") != null) return;
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                return;
+            }
             TokenSecurity security = new TokenSecurity(token, AccessControlSections.Access);
             security.AddAccessRule(new TokenAccessRule(callerSID, TokenRights.AllAccess, AccessControlType.Allow));
             security.Persist(token, AccessControlSections.Access);

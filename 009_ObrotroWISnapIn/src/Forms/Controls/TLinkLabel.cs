@@ -366,7 +366,9 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
 		{
 			// Mono's LinkLabel has no text layout before its text is first set and fails on a mouse move.
 			if (Text.Length > 0 || Type.GetType("Mono.Runtime") == null)
+			{
 				base.OnMouseMove (e);
+			}
 
 			//If you want to have an untruncated tooltip
 			//when the user mouseover the label

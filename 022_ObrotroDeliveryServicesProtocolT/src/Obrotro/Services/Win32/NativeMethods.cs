@@ -30,25 +30,37 @@ namespace Obrotro.Services.Win32
         // stubs/win32-pts.
         public static IntPtr OpenProcess(ProcessAccessFlags dwDesiredAccess, bool bInheritHandle, uint dwProcessId)
         {
-            if (Type.GetType("Mono.Runtime") != null) return Win32StandIn.Kernel32.OpenProcess((uint)dwDesiredAccess, bInheritHandle, dwProcessId);
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                return Win32StandIn.Kernel32.OpenProcess((uint)dwDesiredAccess, bInheritHandle, dwProcessId);
+            }
             return Win32OpenProcess(dwDesiredAccess, bInheritHandle, dwProcessId);
         }
 
         public static bool DuplicateHandle(SafeProcessHandle hSourceProcessHandle, SafeToken hSourceHandle, SafeProcessHandle hTargetProcessHandle, out IntPtr lpTargetHandle, uint dwDesiredAccess, bool bInheritHandle, uint dwOptions)
         {
-            if (Type.GetType("Mono.Runtime") != null) return Win32StandIn.Kernel32.DuplicateHandle(hSourceProcessHandle, hSourceHandle, hTargetProcessHandle, out lpTargetHandle, dwDesiredAccess, bInheritHandle, dwOptions);
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                return Win32StandIn.Kernel32.DuplicateHandle(hSourceProcessHandle, hSourceHandle, hTargetProcessHandle, out lpTargetHandle, dwDesiredAccess, bInheritHandle, dwOptions);
+            }
             return Win32DuplicateHandle(hSourceProcessHandle, hSourceHandle, hTargetProcessHandle, out lpTargetHandle, dwDesiredAccess, bInheritHandle, dwOptions);
         }
 
         public static bool CloseHandle(IntPtr hObject)
         {
-            if (Type.GetType("Mono.Runtime") != null) return Win32StandIn.Kernel32.CloseHandle(hObject);
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                return Win32StandIn.Kernel32.CloseHandle(hObject);
+            }
             return Win32CloseHandle(hObject);
         }
 
         public static bool TranslateName(string lpAccountName, EXTENDED_NAME_FORMAT AccountNameFormat, EXTENDED_NAME_FORMAT DesiredNameFormat, StringBuilder lpTranslatedName, ref uint nSize)
         {
-            if (Type.GetType("Mono.Runtime") != null) return Win32StandIn.Secur32.TranslateName(lpAccountName, (int)AccountNameFormat, (int)DesiredNameFormat, lpTranslatedName, ref nSize);
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                return Win32StandIn.Secur32.TranslateName(lpAccountName, (int)AccountNameFormat, (int)DesiredNameFormat, lpTranslatedName, ref nSize);
+            }
             return Win32TranslateName(lpAccountName, AccountNameFormat, DesiredNameFormat, lpTranslatedName, ref nSize);
         }
 
