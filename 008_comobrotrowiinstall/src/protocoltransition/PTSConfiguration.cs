@@ -381,8 +381,14 @@ namespace com.obrotro.wi.install.protocoltransition
                 server = (com.obrotro.wi.install.iis.IISWebServer)servers.next();
             } while (server.getDescription() != iisSiteName);
             string folder = com.obrotro.wi.install.iis.IISUtil.getWebappFSPath(com.obrotro.wi.install.iis.IISLocation.getIISLocation(server.getId(), webAppPath));
+            return OpenFile(System.IO.Path.GetFullPath(folder.Replace('\\', '/') + "/web.config"));
+        }
+
+        /// <summary>Opens the configuration file at the path on its own, as an application's file.</summary>
+        private static Configuration OpenFile(string path)
+        {
             ExeConfigurationFileMap map = new ExeConfigurationFileMap();
-            map.ExeConfigFilename = System.IO.Path.GetFullPath(folder.Replace('\\', '/') + "/web.config");
+            map.ExeConfigFilename = path;
             return ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
         }
 
@@ -567,9 +573,7 @@ namespace com.obrotro.wi.install.protocoltransition
                     node.ParentNode.RemoveChild(node);
                 }
                 file.Save(config.FilePath);
-                ExeConfigurationFileMap map = new ExeConfigurationFileMap();
-                map.ExeConfigFilename = config.FilePath;
-                config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+                config = OpenFile(config.FilePath);
             }
         }
     }
