@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.DirectoryServices;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Resources;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
@@ -12,6 +13,7 @@ using Microsoft.Win32;
 using Obrotro.WI.ConfigManagement;
 using Obrotro.WI.ConfigModel;
 using Obrotro.WI.SnapIn;
+using Obrotro.WI.SnapIn.Forms;
 using Xunit;
 
 namespace ConsoleMaintenance.Tests
@@ -156,7 +158,12 @@ namespace ConsoleMaintenance.Tests
                         {
                             error = error ?? e;
                             foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().Where(seen.Contains).ToList())
+                            {
+                                // A wizard that would ask whether to cancel closes without asking.
+                                if (f is WizardBase)
+                                    typeof(WizardBase).GetProperty("RequiresConfirmation", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(f, false);
                                 f.Close();
+                            }
                         }
                     });
                 };

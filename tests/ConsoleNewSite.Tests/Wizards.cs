@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -12,10 +9,8 @@ using ConsoleMaintenance.Tests;
 using ManagementConsoleHost;
 using Obrotro.WI.ConfigManagement;
 using Obrotro.WI.SnapIn;
-using Obrotro.WI.SnapIn.Forms;
 using Obrotro.WI.SnapIn.Forms.Controls.PropertyEditor;
 using Xunit;
-using Timer = System.Windows.Forms.Timer;
 
 namespace ConsoleNewSite.Tests
 {
@@ -43,43 +38,7 @@ namespace ConsoleNewSite.Tests
         /// </summary>
         public static void CreateSite(ConsoleWindow window, params Action<Form>[] handlers)
         {
-            var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-            int next = 0;
-            Exception error = null;
-            using (Timer timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += delegate
-                {
-                    Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !seen.Contains(f));
-                    if (top == null)
-                        return;
-                    seen.Add(top);
-                    Action<Form> handler = next < handlers.Length ? handlers[next++] : f => { throw new InvalidOperationException("Unexpected form: " + f.GetType().Name); };
-                    top.BeginInvoke((MethodInvoker)delegate
-                    {
-                        try
-                        {
-                            handler(top);
-                        }
-                        catch (Exception e)
-                        {
-                            error = error ?? e;
-                            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().Where(f => f != window).ToList())
-                            {
-                                // A wizard that would ask whether to cancel closes without asking.
-                                if (f is WizardBase)
-                                    typeof(WizardBase).GetProperty("RequiresConfirmation", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(f, false);
-                                f.Close();
-                            }
-                        }
-                    });
-                };
-                timer.Start();
-                window.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().First(i => i.Text == Machine.Text("Task_NewSite_Name")).PerformClick();
-            }
-            if (error != null)
-                ExceptionDispatchInfo.Capture(error).Throw();
-            Assert.Equal(handlers.Length, next);
+            Machine.Run(window, new[] { "Task_NewSite_Name" }, handlers);
         }
 
         /// <summary>The names listed by the view's list of the given name.</summary>
