@@ -219,7 +219,10 @@ namespace Obrotro.DeliveryServices.Security.Tokens.Saml11
             if (string.IsNullOrEmpty(xml))
                 throw new InvalidDataException("SerializedTokenInvalid");
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(xml);
+            doc.XmlResolver = null;
+            XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
+            using (XmlReader reader = XmlReader.Create(new StringReader(xml), settings))
+                doc.Load(reader);
             if (!doc.HasChildNodes)
                 throw new InvalidDataException("SerializedTokenNotXml");
             return doc;
