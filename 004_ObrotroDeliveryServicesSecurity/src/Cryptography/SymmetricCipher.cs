@@ -172,7 +172,13 @@ namespace Obrotro.DeliveryServices.Security.Cryptography
                 {
                     using (CryptoStream cryptoStream = new CryptoStream(mstreamIn, decryptor, CryptoStreamMode.Read))
                     {
-                        int decr_len = cryptoStream.Read(plain_text, 0, plain_text.Length);
+                        int decr_len = 0;
+                        int read_len;
+                        while ((read_len = cryptoStream.Read(plain_text, decr_len, plain_text.Length - decr_len)) > 0)
+                        {
+                            decr_len += read_len;
+                        }
+                        Array.Resize(ref plain_text, decr_len);
                         decrypted = (expandAfter) ? StringCompressor.Decompress(plain_text) : new UTF8Encoding().GetString(plain_text, 0, decr_len);
                     }
                 }
