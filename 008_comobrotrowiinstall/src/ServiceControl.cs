@@ -83,8 +83,12 @@ namespace com.obrotro.wi.install
                 {
                     throw new ManagementException("WMI returned null value for service start mode");
                 }
-                // WMI returns values such as "Auto" which parse, ignoring case, to
-                // ServiceStartMode.Automatic.
+                // WMI returns "Auto" for automatic start, which is mapped to
+                // ServiceStartMode.Automatic; other values parse ignoring case.
+                if (string.Equals(startMode, "Auto", StringComparison.OrdinalIgnoreCase))
+                {
+                    startMode = "Automatic";
+                }
                 ServiceStartMode result = (ServiceStartMode) Enum.Parse(typeof(ServiceStartMode), startMode, true);
                 return result;
 
