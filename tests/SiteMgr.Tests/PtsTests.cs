@@ -108,15 +108,19 @@ namespace SiteMgr.Tests
                 Machine.Ok("-n \"WICurrent=1:/T/Pts,AGAuthenticationMethod=SmartCardKerberos\"");
                 Assert.Equal("4 2", Service());
                 Assert.Contains("AGAuthenticationMethod=SmartCardKerberos", File.ReadAllText(Machine.Site("T", "Pts", "conf", "WebInterface.conf")));
+                string siteWebConfig = Machine.Site("T", "Pts", "web.config");
+                File.WriteAllText(siteWebConfig, File.ReadAllText(siteWebConfig).Replace("<system.serviceModel>",
+                    "<system.serviceModel><bindings><netNamedPipeBinding><binding name=\"SiteOwn\" /></netNamedPipeBinding></bindings>"));
                 Machine.Ok("-n \"WICurrent=1:/T/Pts,AGAuthenticationMethod=SmartCard\"");
                 Assert.Equal("1 4", Service());
                 // The site's web.config loses the service's sections and endpoint, and keeps the rest.
-                webConfig = File.ReadAllText(Machine.Site("T", "Pts", "web.config"));
+                webConfig = File.ReadAllText(siteWebConfig);
                 Assert.DoesNotContain("<obrotro.deliveryservices>", webConfig);
                 Assert.DoesNotContain("iis-site-1-cert", webConfig);
                 Assert.DoesNotContain("name=\"ProtocolTransition\"", webConfig);
                 Assert.Contains("<add key=\"AG_PTS_PRODUCER_ID\" value=\"producer-1-t-pts\" />", webConfig);
                 Assert.Contains("<system.web>", webConfig);
+                Assert.Contains("<binding name=\"SiteOwn\" />", webConfig);
                 Machine.Ok("-n \"WICurrent=1:/T/Pts,AGAuthenticationMethod=SmartCardKerberos\"");
                 Assert.Equal("4 2", Service());
                 webConfig = File.ReadAllText(Machine.Site("T", "Pts", "web.config"));

@@ -416,19 +416,14 @@ namespace com.obrotro.wi.install.protocoltransition
             // No check for an existing element with the same producer Id is made before adding.
             tokenMgrSect.ServicesCollection.Add(element);
 
-            // Under Mono, adding a key that is there with the same value (the service turned on again for the
-            // site) makes the save drop the whole appSettings section: the site's old entries go first.
-            if (Type.GetType("Mono.Runtime") != null)
-            {
-                Config.AppSettings.Settings.Remove(APP_SETTINGS_KEY_PRODUCER);
-                Config.AppSettings.Settings.Remove(APP_SETTINGS_KEY_CONSUMER);
-            }
             // Set the config values for this service. This is not used in the getter/setter
             //  that we call above because this only makes sense alongside PTS, for which we
             //  require other values and sections anyway.
+            Config.AppSettings.Settings.Remove(APP_SETTINGS_KEY_PRODUCER);
             Config.AppSettings.Settings.Add(APP_SETTINGS_KEY_PRODUCER, producerId);
             // AppSettings.Add on an existing key appends the new value to the old one separated by
-            // a comma, so calling this twice for one site produces a combined value.
+            // a comma, so any existing value is removed first and replaced.
+            Config.AppSettings.Settings.Remove(APP_SETTINGS_KEY_CONSUMER);
             Config.AppSettings.Settings.Add(APP_SETTINGS_KEY_CONSUMER, consumerId);
         }
 
@@ -557,18 +552,27 @@ namespace com.obrotro.wi.install.protocoltransition
         {
             Logger.getLogger().log(this, "Removing all PTS sections from web.config file", MessageSeverity.INFO);
             
-            // Removes whole section groups, including entries this class did not add, such as any
-            // other service model settings.
+            // Removes the delivery services section group and the protocol transition client
+            // endpoint; other service model settings are kept.
             Config.SectionGroups.Remove(SECTION_GROUP_DELIVERY_SERVICES);
-            Config.SectionGroups.Remove(SECTION_GROUP_SERVICEMODEL);
-            // Mono's Remove changes nothing in the file: the groups' contents are taken out of it, and the
-            // file is read again for the Save that follows. The declaration, which came with the site's
+            ServiceModelSectionGroup sectionGroup = ServiceModelSectionGroup.GetSectionGroup(Config);
+            ChannelEndpointElement ptsEndPoint = CreatePTSEndPoint();
+            foreach (ChannelEndpointElement endpoint in sectionGroup.Client.Endpoints)
+            {
+                if (endpoint.Name == ptsEndPoint.Name && endpoint.Contract == ptsEndPoint.Contract)
+                {
+                    sectionGroup.Client.Endpoints.Remove(endpoint);
+                    break;
+                }
+            }
+            // Mono's Remove changes nothing in the file: the group's contents and the endpoint are taken out of
+            // it, and the file is read again for the Save that follows. The declaration, which came with the site's
             // web.config, stays: AddCertificateEntry needs it when the service is turned on again.
             if (Type.GetType("Mono.Runtime") != null)
             {
                 System.Xml.XmlDocument file = new System.Xml.XmlDocument();
                 file.Load(config.FilePath);
-                foreach (System.Xml.XmlNode node in file.SelectNodes("/configuration/" + SECTION_GROUP_DELIVERY_SERVICES + " | /configuration/" + SECTION_GROUP_SERVICEMODEL))
+                foreach (System.Xml.XmlNode node in file.SelectNodes("/configuration/" + SECTION_GROUP_DELIVERY_SERVICES + " | /configuration/" + SECTION_GROUP_SERVICEMODEL + "/client/endpoint[@name='" + ptsEndPoint.Name + "' and @contract='" + ptsEndPoint.Contract + "']"))
                 {
                     node.ParentNode.RemoveChild(node);
                 }
