@@ -299,7 +299,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
                 // See what is is.
                 if (childNode.NodeType == XmlNodeType.Text)
                 {
-                    m_parsedText.Append(childNode.InnerText);
+                    m_parsedText.Append(ScreenReaderActive ? childNode.InnerText : childNode.OuterXml);
                 }
                 else if (childNode.NodeType == XmlNodeType.Element)
                 {
