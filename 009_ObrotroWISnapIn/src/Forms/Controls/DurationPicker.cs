@@ -320,7 +320,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
         private void u_Units_SelectedValueChanged(object sender, EventArgs e)
         {
             UnitOption option = (UnitOption) u_Units.SelectedItem;
-            CurrentUnit = UnitOption.ToUnit(option);
+            CurrentUnit = option == null ? m_currentUnit : UnitOption.ToUnit(option);
             PageDataChanged(sender, e);
         }
 
