@@ -58,7 +58,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
             InitializeComponent();
 
             // Init this control with information icon;
-            Icon = m_IconMap[IconType.Information].ToBitmap();
+            InfoIcon = IconType.Information;
         }
 
         /// <summary>
