@@ -18,10 +18,10 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
         /// </summary>
         private const string NEWLINE = "\r\n";
         /// <summary>
-        /// Spaces (not a tab character) between a subheading name and its value; the column itself
+        /// Tab character between a subheading name and its value; the column itself
         /// comes from SelectionTabs.
         /// </summary>
-        private const string TAB = "          ";
+        private const string TAB = "\t";
         private const int PADDING = 10;
         private const int HEAD_POSITION = 10;
         private const int SUBHEAD_POSITION = 25;
@@ -265,9 +265,13 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
 
                 float extraChars = extraWidth / charLength;
 
-                // Strings short enough can make the index zero or negative, in which case
-                // Substring throws.
+                // Strings short enough can make the index zero or negative, so at least one
+                // character is taken per line.
                 int index = line.Length - (int)extraChars - SCROLL_BAR_WIDTH;
+                if (index < 1)
+                {
+                    index = 1;
+                }
 
                 wrapString += line.Substring(0, index);
                 wrapString += NEWLINE;
