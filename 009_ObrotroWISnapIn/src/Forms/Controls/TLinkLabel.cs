@@ -138,9 +138,8 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
 				m_linkAll = value;
 				if (m_linkAll)
 				{
-					// Clearing the links leaves the base class with its default single link over
-					// the whole text.
-					base.Links.Clear();
+					// A single link over the whole text replaces any existing links.
+					base.LinkArea = new LinkArea(0, -1);
 				}
 			}
 		}
