@@ -35,6 +35,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
             this.autoSelect = true;
             this.maxPositiveValue = TextBoxInteger.DefaultMaxPositiveValue;
             this.minNegativeValue = TextBoxInteger.DefaultMinNegativeValue;
+            this.MaxLength = TextBoxInteger.DefaultMaxLength;
             this.Text = String.Empty;
             this.TextAlign= HorizontalAlignment.Right;
             // Typed characters are filtered here; Text assignments and pastes are checked
@@ -185,8 +186,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
         }
 
         /// <summary>
-        /// Base OnGotFocus runs only in the auto-select branch; with AutoSelect off, GotFocus
-        /// subscribers are not raised.
+        /// Base OnGotFocus runs in both branches, so GotFocus subscribers are always raised.
         /// </summary>
         protected override void OnGotFocus(System.EventArgs e)
         {
@@ -197,6 +197,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
                 return;
             }
             this.SelectionStart = this.Text.Length;
+            base.OnGotFocus(e);
             return;
         }
 
@@ -383,8 +384,12 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
                 {
                     decimal val;
                     // Throws FormatException or OverflowException on non-numeric input; a
-                    // fractional value passes and is stored with its decimals.
+                    // fractional value throws FormatException.
                     val = Convert.ToDecimal(value, CultureInfo.CurrentUICulture);
+                    if (val != decimal.Truncate(val))
+                    {
+                        throw new FormatException("Not an integer number.");
+                    }
                     if (val > this.maxPositiveValue)
                     {
                         throw new ArgumentOutOfRangeException("value", "Number is too big.");
@@ -393,7 +398,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
                     {
                         throw new ArgumentOutOfRangeException("value", "Number is too small.");
                     }
-                    base.Text = val.ToString(CultureInfo.InvariantCulture);
+                    base.Text = decimal.Truncate(val).ToString(CultureInfo.InvariantCulture);
                 }
             }
         }
