@@ -791,7 +791,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
 
                 try
                 {
-                    int newIntValue = ToInt32(value);
+                    int newIntValue = Convert.ToInt32(value, CultureInfo.CurrentUICulture);
                     if (newIntValue < validRange.Min ||
                         newIntValue > validRange.Max)
                     {
