@@ -817,13 +817,14 @@ namespace Obrotro.WI.SnapIn
                 components.Dispose();
             }
 
-            // _view is null if Initialize never ran. SelectTab and SelectSite stay subscribed, so
-            // the snap-in keeps a reference to this control after it is disposed.
+            // _view is null if Initialize never ran.
             if (_view != null)
             {
                 _view.LocalSnapIn.RefreshSites -= OnRefreshSites;
                 _view.LocalSnapIn.RefreshActions -= OnRefreshActions;
                 _view.LocalSnapIn.RefreshSettings -= OnRefreshSettings;
+                _view.LocalSnapIn.SelectTab -= OnSelectTab;
+                _view.LocalSnapIn.SelectSite -= OnSelectSite;
             }
 
             base.Dispose(disposing);
