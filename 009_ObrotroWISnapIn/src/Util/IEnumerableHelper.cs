@@ -75,7 +75,13 @@ namespace Obrotro.WI.SnapIn.Util
                 }
                 else
                 {
-                    result = IEnumerableHelper.Contains(collection, lookForThis);
+                    if (item != lookForThis)
+                    {
+                        continue;
+                    }
+
+                    result = true;
+                    break;
                 }
             }
 
