@@ -103,8 +103,8 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientDeploy
 		}
 
 		/// <summary>
-		/// Requires at least one client enabled, counting hidden unsupported clients too until
-		/// UpdateConfiguration clears them.
+		/// Requires at least one supported client enabled; hidden unsupported clients are not
+		/// counted, since UpdateConfiguration clears them.
 		/// </summary>
 		private bool ValidateInput()
 		{
@@ -125,7 +125,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ClientDeploy
 			int num = 0;
 			foreach (ClientMethod method in AllClientsCollection)
 			{
-				if (method.Enabled) num ++;
+				if (method.Enabled && IsSupportedClient(method)) num ++;
 			}
 			return num;
 		}
