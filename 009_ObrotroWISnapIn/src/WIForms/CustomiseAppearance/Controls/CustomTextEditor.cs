@@ -208,10 +208,13 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Controls
                 // attached before text is set, including through PlainMessage.
                 OnInfoTextRemoved(this, e);
             }
-            // Repeats the Enter handler's step; if the change happens while focus is still in the
-            // box, the saved button is overwritten with the current null one.
-            m_lastAcceptedButton = this.ParentForm.AcceptButton;
-            this.ParentForm.AcceptButton = null;
+            // Repeats the Enter handler's step only while the box has focus and the form has
+            // regained an accept button, so the saved button is never overwritten with null.
+            if (u_messageText.Focused && this.ParentForm.AcceptButton != null)
+            {
+                m_lastAcceptedButton = this.ParentForm.AcceptButton;
+                this.ParentForm.AcceptButton = null;
+            }
         }
 
 
