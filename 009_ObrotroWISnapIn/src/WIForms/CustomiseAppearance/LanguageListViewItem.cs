@@ -23,16 +23,16 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance
         protected string m_plainFooter;
 
         /// <summary>
-        /// Chains to the three-argument constructor, then resets the locale to a custom one with an
-        /// empty name, so the result from name parsing is discarded and the row is rebuilt
-        /// afterwards.
+        /// Chains to the three-argument constructor, then keeps the locale from name parsing,
+        /// falling back to a custom one with an empty name only when none was set, and the row is
+        /// rebuilt afterwards.
         /// </summary>
         public LanguageListViewItem(string locale)
             : this(locale, null, null)
         {
             m_plainWelcomeMessage = null;
             m_plainFooter = null;
-            m_localeBase = new CustomLocale(String.Empty);
+            m_localeBase = m_localeBase ?? new CustomLocale(String.Empty);
             
             m_plainLoginSystemText = null;
             m_plainAccessPointTitleText = null;
