@@ -212,6 +212,7 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Wizard
             this.Controls.Add(u_messageTextEditor);
             this.Controls.Add(u_buttonTextBox);
             this.Name = "PreLoginMessagePage";
+            this.Load += new System.EventHandler(u_PageLoad);
             this.ResumeLayout(false);
         }      
 
