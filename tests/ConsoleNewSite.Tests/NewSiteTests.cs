@@ -112,9 +112,16 @@ namespace ConsoleNewSite.Tests
             {
                 Wizards.CreateSite(window, wizard =>
                 {
+                    Wizards.Check(wizard, "u_siteTypeWIRadio");
+                    Wizards.Next(wizard, "NewSiteWizPage1");
+                    Machine.Click(wizard, "u_backButton");
                     Wizards.Check(wizard, "u_siteTypeDACRadio");
                     Wizards.Next(wizard, "NewSiteWizPage1");
                     Wizards.Set(wizard, "u_iisPathTextBox", "/gateway/desktops");
+                    Wizards.Next(wizard, "NewSiteWizPage2");
+                    // The path typed after a change of type stays when the user comes back to it.
+                    Machine.Click(wizard, "u_backButton");
+                    Assert.Equal("/gateway/desktops/", Machine.Find<Control>(wizard, "u_iisPathTextBox").Text);
                     Wizards.Next(wizard, "NewSiteWizPage2");
                     Machine.Find<ComboBox>(wizard, "u_locationCombo").SelectedIndex = 2;
                     Wizards.Next(wizard, "AuthenticationPoint");

@@ -204,7 +204,10 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks.NewSite
 
 			// Update the site path if the site type has changed
 			if (m_SiteTypeChanged)
+			{
 				GenerateSitePath();
+				m_SiteTypeChanged = false;
+			}
 
 			// If we are a regular site or an auth site then we need to add the "make default" option to the page
 			u_defaultPageCheckBox.Visible = (m_WizInfo.Type == SiteType.WI || m_WizInfo.Type == SiteType.DAC) ? true : false;
