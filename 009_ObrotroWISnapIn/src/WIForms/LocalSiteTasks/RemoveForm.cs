@@ -63,13 +63,17 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks
             string warnings = null;
             try
             {
-                // Only LocalSiteManagerException is caught here. Any other exception ends this
-                // thread without calling WorkDone, and the progress dialog stays open.
+                // LocalSiteManagerException is reported through WorkDone, and any other exception
+                // as the generic Other error, so the progress dialog always closes.
                 m_LocalSite.Uninstall();
             }
             catch (LocalSiteManagerException lsmex)
             {
                 errortype = lsmex.Error;
+            }
+            catch
+            {
+                errortype = LocalSiteManagerError.Other;
             }
 
             // We don't want to touch the instance, or any threads we started (or the Console)
