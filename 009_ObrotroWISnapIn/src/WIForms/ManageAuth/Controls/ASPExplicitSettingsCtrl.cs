@@ -235,6 +235,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Controls
          //
          resources.ApplyResources(this.u_SendDomain, "u_SendDomain");
          this.u_SendDomain.Name = "u_SendDomain";
+         this.u_SendDomain.CheckedChanged += new EventHandler(PageDataChanged);
          //
          // u_2factorCombo
          //
