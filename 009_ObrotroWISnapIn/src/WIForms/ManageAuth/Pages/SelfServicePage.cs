@@ -94,10 +94,10 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageAuth.Pages
       {
          //If allow self service password reset or account unlock is set, check the URL textbox.
          bool valid = true;
-         // The URL is checked only when a self-service option is checked. The checkbox may still
-         // be checked while disabled, so a greyed-out option can still require a URL.
-         if ( u_PwdReset.Checked || 
-            u_Unlock.Checked )
+         // The URL is checked only when a self-service option is checked and enabled. A greyed-out
+         // option does not require a URL.
+         if ( ( u_PwdReset.Checked && u_PwdReset.Enabled ) || 
+            ( u_Unlock.Checked && u_Unlock.Enabled ) )
          {
             // A prefix that is empty or only whitespace is rejected before the full URL is parsed,
             // so only one warning is shown.
