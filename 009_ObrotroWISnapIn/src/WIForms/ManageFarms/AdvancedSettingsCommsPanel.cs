@@ -84,9 +84,9 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 									   bool showSocketPooling)
 		{
 			u_socPoolingCheckbox.Checked = useSocketPooling;
-			// The value is assigned without clamping, so a stored count outside 1..Int32.MaxValue
-			// goes to the control exactly as supplied.
-			u_attemptsValue.Value = attemptsCount;
+			// The value is clamped to the control's minimum, so a stored count below 1 is shown
+			// as the lowest count the control accepts.
+			u_attemptsValue.Value = Math.Max(u_attemptsValue.Minimum, attemptsCount);
 			u_timeoutValue.Duration = timeoutPeriod;
 
 			// Hiding the group only affects the display. UpdateConfiguration still reports the
