@@ -77,11 +77,20 @@ namespace ConsoleFarms.Tests
                 {
                     Assert.False(UI.Find<CheckBox>(adv, "u_contentRedirectionCheckBox").Checked);
                     Assert.Equal(4, UI.Find<NumericUpDown>(adv, "u_attemptsValue").Value);
+                    UI.Find<NumericUpDown>(adv, "u_attemptsValue").Value = 7;
                     UI.Cancel(adv);
                 });
                 UI.Click(form, "u_advancedButton");
-                UI.Cancel(form);
+                // The cancelled count is not shown again, nor saved by the next OK.
+                UI.Expect<PNAAdvancedSettingsForm>(adv =>
+                {
+                    Assert.Equal(4, UI.Find<NumericUpDown>(adv, "u_attemptsValue").Value);
+                    UI.Ok(adv);
+                });
+                UI.Click(form, "u_advancedButton");
+                UI.Ok(form);
             });
+            Assert.Contains("ServerCommunicationAttempts=4", Sites.Conf(site, "WebInterface.conf"));
         }
 
         [Fact]

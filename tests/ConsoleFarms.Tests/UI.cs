@@ -64,6 +64,8 @@ namespace ConsoleFarms.Tests
                         if (open != null)
                         {
                             seen.Add(open);
+                            // A dialog kept by its screen may be shown again.
+                            open.VisibleChanged += delegate { if (!open.Visible) seen.Remove(open); };
                             Action<Form> next = expected.Dequeue().Item2;
                             open.BeginInvoke(new Action(() => { try { next(open); } catch (Exception e) { Fail(e); } }));
                         }

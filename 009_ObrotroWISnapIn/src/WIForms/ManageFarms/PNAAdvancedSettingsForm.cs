@@ -223,11 +223,15 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 		#region Event overrides
 		protected override void OnClosing(CancelEventArgs e)
 		{
-			// Cancel or close keeps the earlier values; nothing is validated here, so the close
-			// always proceeds.
+			// Cancel or close keeps the earlier values and shows them again in the controls;
+			// nothing is validated here, so the close always proceeds.
 			if (DialogResult == DialogResult.OK)
 			{
 				UpdateConfiguration();
+			}
+			else
+			{
+				PopulateFromData();
 			}
 
 			base.OnClosing(e);

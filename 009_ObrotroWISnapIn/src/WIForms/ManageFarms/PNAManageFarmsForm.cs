@@ -67,7 +67,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 			//Populate Data from existing configuration
 			m_AdvancedOptions = new PNAAdvancedSettingsForm(enableContentRedirection, socketPooling, timeout, serverCommunicationRetrys);
 			// Being owned, the advanced dialog stays with this form; it is created once, so
-			// choices made in it persist across repeated openings until this form closes.
+			// choices accepted in it persist across repeated openings until this form closes.
 			AddOwnedForm(m_AdvancedOptions);
 
 			//Set the Assistive Text
