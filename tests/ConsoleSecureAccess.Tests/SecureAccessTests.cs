@@ -114,8 +114,22 @@ namespace ConsoleSecureAccess.Tests
             Action<Form> confirm = box => Click(box, "yesButton");
             Run(site, "Task_SecureAccess_EditProperties_Name", open, confirm);
             Assert.Equal(before, Conf(dir));
-            // The removed route is back when the wizard opens again.
-            Run(site, "Task_SecureAccess_EditProperties_Name", open, confirm);
+            // The removed route is back when the wizard opens again; after going on and coming back
+            // to the first page, closing still asks.
+            Run(site, "Task_SecureAccess_EditProperties_Name", wizard =>
+            {
+                Assert.Equal(2, Rows(wizard).Length);
+                Select(wizard, 1);
+                Click(wizard, "u_EditButton");
+                Click(wizard, "u_nextButton");
+                Click(wizard, "u_backButton");
+                wizard.Close();
+            }, edit =>
+            {
+                Choose(edit, "u_AccesMethod", "ClientAccessRoute_Translated");
+                Click(edit, "u_okButton");
+            }, confirm);
+            Assert.Equal(before, Conf(dir));
         }
 
         [Fact]

@@ -93,10 +93,12 @@ namespace Obrotro.WI.SnapIn.WIForms.SecureAccess.Wizard
         /// <param name="navigation"></param>
         public override void PageActivate(EditorNavigation navigation)
         {
+            bool requiresConfirmation = m_WizBase.RequiresConfirmation;
             base.PageActivate(navigation);
             // Reset after the base activation, which may already have run an update; merely
-            // arriving on this page does not count as a change.
-            m_WizBase.RequiresConfirmation = false;
+            // arriving on this page does not count as a change. Coming back to it keeps the
+            // state from before, so changes made on later pages still ask for confirmation.
+            m_WizBase.RequiresConfirmation = navigation == EditorNavigation.Backward && requiresConfirmation;
         }
     }
 }
