@@ -165,6 +165,7 @@ namespace Obrotro.WI.ConfigModel.Parsing
 			if (parent != null)
 			{
 				parent.RemoveChild(child);
+				result = true;
 			}
 			return result;
 		}
@@ -205,7 +206,7 @@ namespace Obrotro.WI.ConfigModel.Parsing
 			XmlNode prevChild = null;
 			foreach (string childName in childNames)
 			{
-				foreach (XmlNode node in parent.SelectNodes(childName))
+				foreach (XmlNode node in CopyNodes(parent.SelectNodes(childName)))
 				{
 					// The node is detached before being reinserted, so each node appears only once
 					// after the move.
@@ -275,11 +276,24 @@ namespace Obrotro.WI.ConfigModel.Parsing
 		{
 			if (list != null)
 			{
-				foreach (XmlNode node in list)
+				foreach (XmlNode node in CopyNodes(list))
 				{
 					RemoveSingleNode(node);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Copies the nodes of a list into a separate list, so the document can change while it is enumerated.
+		/// </summary>
+		private static ArrayList CopyNodes(XmlNodeList list)
+		{
+			ArrayList nodes = new ArrayList();
+			foreach (XmlNode node in list)
+			{
+				nodes.Add(node);
+			}
+			return nodes;
 		}
 		#endregion
 		
