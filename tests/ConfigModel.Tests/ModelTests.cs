@@ -114,6 +114,9 @@ namespace ConfigModel.Tests
             MPSFarmConfig farm = Farms(Make<WIConfiguration>(SiteType.WI, text)).Single();
             Assert.Equal("B", farm.Name);
             Assert.False(farm.UseAuthenticationTickets);
+
+            Farms(cfg)[0].UserGroups.Clear();
+            Assert.Empty(Farms(Make<WIConfiguration>(SiteType.WI, Export(cfg))).Single().UserGroups);
         }
 
         [Fact]

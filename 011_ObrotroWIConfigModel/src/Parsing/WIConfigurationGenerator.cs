@@ -141,6 +141,10 @@ namespace Obrotro.WI.ConfigModel.Parsing
                 string settingName = "Farm" + farmNumber + "Groups";
                 settings[settingName] = groupList;
             }
+            else
+            {
+                settings.Remove("Farm" + farmNumber + "Groups");
+            }
         }
 
         private static void SaveGlobalConfiguration(GlobalConfiguration cfg, ConfigurationDataMap settings)
