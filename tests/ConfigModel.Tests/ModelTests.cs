@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Obrotro.WI.ConfigModel;
+using Obrotro.WI.ConfigModel.Authentication;
 using Obrotro.WI.ConfigModel.UI;
 using Xunit;
 using WIParseError = Obrotro.WI.ConfigModel.ErrorRecorder.WIParseError;
@@ -32,7 +33,8 @@ namespace ConfigModel.Tests
         public void BadValuesAreRecordedInTheErrorLog()
         {
             WIConfiguration cfg = Make<WIConfiguration>(SiteType.WI,
-                "Farm1=alpha,XMLPort:eighty,beta\r\nWIAuthenticationMethods=Explicit,Telepathy\r\n");
+                "Farm1=alpha,XMLPort:eighty,beta\r\nWIAuthenticationMethods=Explicit,Telepathy\r\n" +
+                "NDSContextLookupServers=ldap://a:389, ldaps://b\r\n");
 
             WIParseError[] errors = cfg.ErrorLog.Cast<WIParseError>().ToArray();
             Assert.Contains(errors, e => e.ErrorNumber == 33 && e.ConfigurationKey == "Farm1" && e.ConfigurationSourceLine == 1);
@@ -43,6 +45,15 @@ namespace ConfigModel.Tests
             Assert.Equal("Farm1", farm.Name);
             Assert.All(farm.Connections.Cast<MPSConnectionConfig>(), c => Assert.Equal(80, c.Port));
             Assert.True(cfg.AuthenticationConfiguration.ExplicitUDP.Enabled);
+            Assert.DoesNotContain(errors, e => e.ErrorNumber == 96);
+            Assert.Equal(new[] { "ldap://a:389", "ldaps://b" }, cfg.AuthenticationConfiguration.ExplicitNDS.ContextServerList.Cast<string>());
+        }
+
+        [Fact]
+        public void WithoutAnAuthenticationPointTheMethodListChoosesIt()
+        {
+            WIConfiguration cfg = Make<WIConfiguration>(SiteType.WI, "WIAuthenticationMethods=Explicit,Federated\r\n");
+            Assert.IsType<AuthPoint3rdParty>(cfg.AuthenticationConfiguration.AuthPoint);
         }
 
         [Fact]

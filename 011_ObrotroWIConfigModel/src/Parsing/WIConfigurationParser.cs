@@ -1121,8 +1121,8 @@ namespace Obrotro.WI.ConfigModel.Parsing
             }
             else
             {
-                //Default
-                authPoint = new AuthPointWI();
+                //Default: keep the point already set by the common settings or the method list
+                authPoint = cfg.AuthPoint;
             }
 
             cfg.AuthPoint = authPoint;
@@ -1292,8 +1292,9 @@ namespace Obrotro.WI.ConfigModel.Parsing
             ArrayList temp_servers_array = new ArrayList();
             if (temp_servers != null)
             {
-                foreach (string server_str in temp_servers.Split(new Char[] { ',' }))
+                foreach (string server_entry in temp_servers.Split(new Char[] { ',' }))
                 {
+                    string server_str = server_entry.Trim();
                     int ldapindex = server_str.IndexOf("://");
                     if (ldapindex < 0)
                     {
