@@ -146,9 +146,9 @@ namespace Obrotro.WI.ConfigModel.Routing.Client
 		/// <returns>A new string summarising the rule.</returns>
 		public override string ToString()
 		{
-			// Throws NullReferenceException if Condition was never set, as happens with the
-			// parameterless constructor.
-			return Condition.Subnet.ToString() + "/" + Condition.Mask.ToString() + "," + result.ToString();
+			// A rule whose Condition was never set, as with the parameterless constructor,
+			// is summarised with "none" in place of the subnet and mask.
+			return (condition == null ? "none" : Condition.Subnet.ToString() + "/" + Condition.Mask.ToString()) + "," + result.ToString();
 		}
 
 		#endregion
