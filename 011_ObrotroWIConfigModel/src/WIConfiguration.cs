@@ -28,6 +28,7 @@ namespace Obrotro.WI.ConfigModel
             KioskMode = defaultKioskMode;
             EnablePassthroughURLs = defaultPassthroughURLs;
             MinimumWebSessionTimeout = minWebSessionTimeout;
+            webSessionTimeout = defaultWebSessionTimeout;
 			ApplicationDeployment = new ApplicationDeploymentConfiguration();
 			BrandingConfiguration = new BrandingConfiguration();
 			UIConfiguration = new WIUIConfiguration();
@@ -152,7 +153,7 @@ namespace Obrotro.WI.ConfigModel
         private BrandingConfiguration brandingConfig;
         protected WIUIConfiguration uiConfig;
         /// <summary>
-        /// Not reset by InitBlock, so parsing text that has no timeout key keeps the earlier value.
+        /// Reset by InitBlock, so parsing text that has no timeout key falls back to the default.
         /// </summary>
         private int webSessionTimeout = defaultWebSessionTimeout;
 	}
