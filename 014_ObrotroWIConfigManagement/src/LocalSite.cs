@@ -239,8 +239,6 @@ namespace Obrotro.WI.ConfigManagement
 				cmdLine.Append('"');
 
 				cmdLine.Append(CreateLogFileOption(SITE_MODIFY_LOG_FILE_NAME));
-				// This quote follows the already closed log option.
-				cmdLine.Append('"');
 
 				m_LocalSiteManager.Launch(cmdLine.ToString(), out output);
 			}
