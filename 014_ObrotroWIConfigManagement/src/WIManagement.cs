@@ -153,9 +153,13 @@ namespace Obrotro.WI.ConfigManagement
                 // cache to avoid expensive lookups
                 if (m_iisWebSites == null)
                 {
-                    // Unlike the other members, this does not check for a null site manager, so it
-                    // throws NullReferenceException when initialisation failed. A failed lookup is
+                    // A null site manager (initialisation failed) throws the site manager exception,
+                    // as a failed lookup does. A failed lookup is
                     // not cached and is retried on the next access.
+                    if (m_SiteManager == null)
+                    {
+                        throw new LocalSiteManagerException(new LocalSiteManagerError(LocalSiteManagerError.Category.FAILED_IIS_SITE_ENUMERATION));
+                    }
                     m_iisWebSites = new ArrayList(m_SiteManager.GetIISSites());
                 }
 
