@@ -215,7 +215,14 @@ namespace com.obrotro.wing.core.xmlclient.transactions
                         Trace.traceIf(DotNetTransactionTransport.NETWORK_TRACING_ENABLED, this, ("receiveResponsePacketImpl: status code=" + webResponse.StatusCode + ", description=" + webResponse.StatusDescription));
                         // HTTP error statuses are handed to handleHttpErrorPacket; if that returns
                         // without throwing, the result is null.
-                        handleHttpErrorPacket(((int)webResponse.StatusCode), webResponse.StatusDescription);
+                        try
+                        {
+                            handleHttpErrorPacket(((int)webResponse.StatusCode), webResponse.StatusDescription);
+                        }
+                        finally
+                        {
+                            webResponse.Close();
+                        }
                     }
                     else
                     {
