@@ -117,9 +117,10 @@ namespace Obrotro.DeliveryServices.Diagnostics
                 if (_traceToFile != null)
                 {
                     // Detaching from the tracers comes before Close so no Tracer writes to a
-                    // closed listener. The listener added to Trace.Listeners in StartTrace is not
-                    // removed here.
+                    // closed listener. The listener added to Trace.Listeners in StartTrace is
+                    // removed here as well.
                     TracerManager.DetachTraceListener(_traceToFile);
+                    Trace.Listeners.Remove(_traceToFile);
                     // Flush before Close so buffered output is written before the stream is
                     // released.
                     _traceToFile.Flush();
