@@ -79,7 +79,10 @@ namespace Obrotro.DeliveryServices.Diagnostics
         {
             // TraceEvent formats the message with args and sends it to Listeners; the Switch
             // decides whether it is written.
-            TraceEvent(TraceEventType.Information, id, message, args);
+            if (args == null || args.Length == 0)
+                TraceEvent(TraceEventType.Information, id, message);
+            else
+                TraceEvent(TraceEventType.Information, id, message, args);
 		}
 
         /// <summary>
@@ -105,7 +108,10 @@ namespace Obrotro.DeliveryServices.Diagnostics
         /// message (unformatted).</param>
 		public void WriteWarning(int id, string message, params object[] args)
         {
-            TraceEvent(TraceEventType.Warning, id, message, args);
+            if (args == null || args.Length == 0)
+                TraceEvent(TraceEventType.Warning, id, message);
+            else
+                TraceEvent(TraceEventType.Warning, id, message, args);
 		}
 
         /// <summary>
@@ -132,7 +138,10 @@ namespace Obrotro.DeliveryServices.Diagnostics
 		public void WriteError(int id, string message, params object[] args)
         {
             // Error events pass a Switch set to Error or any more detailed level.
-            TraceEvent(TraceEventType.Error, id, message, args);
+            if (args == null || args.Length == 0)
+                TraceEvent(TraceEventType.Error, id, message);
+            else
+                TraceEvent(TraceEventType.Error, id, message, args);
         }
         /// <summary>
         /// Traces a verbose message using the currently configured <see cref="Tracer"/>
@@ -159,7 +168,10 @@ namespace Obrotro.DeliveryServices.Diagnostics
         {
             // Verbose is the most detailed level here, so it is written only when the Switch
             // allows everything at or above Verbose.
-            TraceEvent(TraceEventType.Verbose, id, message, args);
+            if (args == null || args.Length == 0)
+                TraceEvent(TraceEventType.Verbose, id, message);
+            else
+                TraceEvent(TraceEventType.Verbose, id, message, args);
         }
     }
 }

@@ -69,17 +69,21 @@ namespace DeliveryServices.Tests
             Tracer tracer = TracerManager.GetTracer("ObrotroDeliveryServices:Tests");
             tracer.WriteInformation("token for {0}", "alice");
             tracer.WriteVerbose("not at this level");
+            tracer.WriteError("bad value {x}");
             tracer.Flush();
             string configured = File.ReadAllText(Path.Combine(folder, "DeliveryServices.Tests.trace"));
             Assert.Contains("token for alice", configured);
             Assert.DoesNotContain("not at this level", configured);
+            Assert.Contains("bad value {x}", configured);
 
             string file = Path.Combine(folder, "DeliveryServices.Tests.filetrace");
+            int listeners = System.Diagnostics.Trace.Listeners.Count;
             using (new FileTracerWrapper(file, "Tests"))
             {
                 tracer.WriteWarning("inside the file trace");
             }
             tracer.WriteWarning("after the file trace");
+            Assert.Equal(listeners, System.Diagnostics.Trace.Listeners.Count);
             string traced = File.ReadAllText(file);
             Assert.Contains("inside the file trace", traced);
             Assert.DoesNotContain("after the file trace", traced);
