@@ -70,6 +70,7 @@ namespace com.obrotro.wi.install.file
 			    FileOutputStream os = new FileOutputStream(outFile);
 			    fw = StreamRWFactory.getOutputStreamWriter(os, outputEncoding);
 			    fw.write(line, 0, line.Length);
+			    fw.flush();
 		    }
 		    finally
 		    {
