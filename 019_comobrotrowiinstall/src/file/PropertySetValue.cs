@@ -29,8 +29,8 @@ namespace com.obrotro.wi.install.@file
             int start = 0;
             do
             {
-                int end1 = getIndexOrEOS(inLine, '\r', start + 1);
-                int end2 = getIndexOrEOS(inLine, '\n', start + 1);
+                int end1 = getIndexOrEOS(inLine, '\r', start);
+                int end2 = getIndexOrEOS(inLine, '\n', start);
                 int end = end1 >= end2 ? end2 : end1;
                 if (inLine.Substring(start, end - start).StartsWith(propEq, StringComparison.Ordinal))
                 {
