@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using com.obrotro.wi.install;
 using com.obrotro.wi.install.iis;
 using com.obrotro.wi.install.registry;
@@ -133,8 +134,14 @@ namespace SiteMgr.Tests
                 File.Delete(Machine.Site("T", "Fix", "default.htm"));
                 File.Delete(Machine.Site("T", "Fix", "web.config"));
 
+                Func<int> mappings = () => Regex.Matches(File.ReadAllText(Environment.GetEnvironmentVariable(IisStandIn.IisStore.StoreVariable)),
+                    "name=\"ObrotroWebInterfaceMapping-").Count;
+                int before = mappings();
+
                 Machine.Ok("-m \"WICurrent=1:/T/Fix\"");
                 Machine.Ok("-m \"PNACurrent=1:/T/FixPNA\"");
+                Assert.NotEqual(0, before);
+                Assert.Equal(before, mappings());
                 Assert.True(File.Exists(Machine.Site("T", "Fix", "default.htm")));
                 Assert.True(File.Exists(Machine.Site("T", "Fix", "web.config")));
                 Assert.Contains("Marker=1", Conf("Fix", "WebInterface.conf"));

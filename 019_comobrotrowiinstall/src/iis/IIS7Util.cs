@@ -213,8 +213,8 @@ namespace com.obrotro.wi.install.iis
                         addASPNETHandler(name, path, false, handlersCollection, serverManager);
                     }
                 }
-                // Nothing is checked for existing entries with the same name, so running this
-                // again adds duplicates.
+                // Entries whose name already exists are skipped, so running this again adds
+                // no duplicates.
                 serverManager.CommitChanges();
             }
             catch (Exception e)
@@ -228,6 +228,13 @@ namespace com.obrotro.wi.install.iis
         }
         private static void addASPNETHandler(string handlerName, string handlerPath, bool is32bit, ConfigurationElementCollection handlersCollection, ServerManager serverManager)
         {
+            foreach (ConfigurationElement existing in handlersCollection)
+            {
+                if ((handlerName + (is32bit ? "-32" : "-64")).Equals(existing["name"]))
+                {
+                    return;
+                }
+            }
             ConfigurationElement handler = handlersCollection.CreateElement();
             // The bitness suffix keeps the 32-bit and 64-bit entries for the same extension from
             // sharing a name.
