@@ -46,7 +46,7 @@ namespace com.obrotro.wi.ui
 				throw new java.lang.IllegalArgumentException("Client config is required");
 			}
 			
-			java.util.List allowedPackages = (cdc.getJavaClientConfig() == null) ? null : cdc.getJavaClientConfig().getSelectedPackages();
+			java.util.List allowedPackages = (cdc.getJavaClientConfig() == null) ? java.util.Collections.EMPTY_LIST : cdc.getJavaClientConfig().getSelectedPackages();
 			java.util.Set customPackages = (userPrefs == null) ? null : userPrefs.getJavaClientPackages();
 			// User choices apply only if the admin allows customization and the user has stored a
 			// package set.
