@@ -138,11 +138,15 @@ namespace com.obrotro.wi.util
 		}
 		
 		/// <summary>
-		/// Only farms present in the new config are checked. A farm that was removed from config
-		/// does not cause an update by itself.
+		/// Farms present in the new config are checked. A farm that was removed from config
+		/// causes an update by itself.
 		/// </summary>
 		private bool isUpdateRequired(java.util.Map configFarmToGroupNamesMap)
 		{
+			if (configFarmToGroupNamesMap.size() != farmToGroupNamesMap.size())
+			{
+				return true;
+			}
 			java.util.Iterator it = configFarmToGroupNamesMap.entrySet().iterator();
 			while (it.hasNext())
 			{
