@@ -683,9 +683,11 @@ namespace Obrotro.DeliveryServices.Localisation
                     return new CultureInfo(culture);
 
                 CultureInfo parent = new CultureInfo(culture);
+                if (supportedCultures.ContainsKey(parent.Name))
+                    return parent;
 
-                // The loop moves to the parent before testing it, so the culture's own normalised
-                // name is never rechecked. With "fr-CA", it tries "fr" and then the invariant
+                // The culture's own normalised name is checked above, and the loop then moves to
+                // the parent before testing it. With "fr-CA", it tries "fr" and then the invariant
                 // culture's empty name.
                 while (!parent.Equals(CultureInfo.InvariantCulture))
                 {
