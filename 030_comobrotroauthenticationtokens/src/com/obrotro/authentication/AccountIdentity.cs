@@ -180,5 +180,20 @@ namespace com.obrotro.authentication
 			}
 			return retVal;
 		}
+
+		/// <summary>
+		/// Hash code built from the same properties that Equals compares.
+		/// </summary>
+		public override int GetHashCode()
+		{
+			unchecked
+			{
+				int hash = 17;
+				hash = hash * 31 + ((account != null) ? account.GetHashCode() : 0);
+				hash = hash * 31 + ((authority != null) ? authority.GetHashCode() : 0);
+				hash = hash * 31 + ((authorityType != null) ? authorityType.GetHashCode() : 0);
+				return hash;
+			}
+		}
 	}
 }
