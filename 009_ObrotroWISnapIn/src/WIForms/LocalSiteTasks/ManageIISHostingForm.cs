@@ -199,6 +199,10 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks
             {
                 error = e.Error;
             }
+            catch
+            {
+                error = LocalSiteManagerError.Other;
+            }
             // dismiss the 'wait' window
             BeginInvoke(
                 new WorkDoneRoutine(WorkDone),

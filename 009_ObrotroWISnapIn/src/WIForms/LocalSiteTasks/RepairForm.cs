@@ -56,9 +56,12 @@ namespace Obrotro.WI.SnapIn.WIForms.LocalSiteTasks
 			}
 			catch(LocalSiteManagerException ex)
 			{
-				// Only LocalSiteManagerException is turned into an error. On success, error stays
-				// null and warnings holds what Repair returned.
+				// On success, error stays null and warnings holds what Repair returned.
 				error = ex.Error;
+			}
+			catch
+			{
+				error = LocalSiteManagerError.Other;
 			}
 
 			// Execute next part of function on UI thread.
