@@ -30,6 +30,10 @@ namespace Obrotro.WI.SnapIn
             {
                 components.Dispose();
             }
+            if (disposing && _view != null)
+            {
+                _view.LocalSnapIn.RefreshSites -= OnRefreshSites;
+            }
             base.Dispose(disposing);
         }
 
