@@ -15,6 +15,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 		private bool			m_UseSocketPooling;
 		private int				m_ServerCommunicationAttempts;
 		private int				m_TimeoutPeriod;
+		private bool			m_ShowSocketPooling;
 		private AdvancedSettingsCommsPanel u_AdvancedSettingsCommsPanel;
 
 		/// <summary>
@@ -61,6 +62,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 			m_UseSocketPooling = useSocketPooling;
 			m_ServerCommunicationAttempts = communicationAttempts;
 			m_TimeoutPeriod = timeoutPeriod;
+			m_ShowSocketPooling = showSocketPooling;
 
 			// Called only after the fields are set, because it pushes them into the panel. The
 			// parameterless constructor never populates the panel.
@@ -174,10 +176,14 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 		protected override void OnClosing(CancelEventArgs e)
 		{
 			// Values are copied back only for OK. On any other result the properties keep the
-			// values supplied at construction.
+			// values supplied at construction, and the controls show them again.
 			if (DialogResult == DialogResult.OK)
 			{
 				UpdateConfiguration();
+			}
+			else
+			{
+				PopulateFromData(m_ShowSocketPooling);
 			}
 
 			// The base handler runs after the copy, so anything it raises sees the updated

@@ -51,7 +51,7 @@ namespace Obrotro.WI.SnapIn.WIForms.ManageFarms
 			int		retryCount = g.ServerCommunicationAttempts;
 			int		serverTimeout = g.NetworkTimeout;
 
-			// The advanced dialog is created once and kept, so values changed there survive
+			// The advanced dialog is created once and kept, so values accepted there survive
 			// reopening and are read back in UpdateConfiguration.
 			m_AdvancedOptions = new AdvancedSettingsForm(useSocketPooling, serverTimeout, retryCount, usesRadeTickets);
 			this.AddOwnedForm(m_AdvancedOptions);
