@@ -15,7 +15,7 @@ using Xunit;
 namespace SiteMgr.Tests
 {
     /// <summary>
-    /// The site jobs of SiteMgr.exe (issue 6), run as users run them; each test takes down the sites
+    /// The site jobs of SiteMgr.exe, run as users run them; each test takes down the sites
     /// it makes. -i shows a location's path in lower case (Mono's registry).
     /// </summary>
     public class SiteJobTests
