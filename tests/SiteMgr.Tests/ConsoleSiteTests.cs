@@ -8,7 +8,7 @@ using Xunit;
 namespace SiteMgr.Tests
 {
     /// <summary>
-    /// The console's site jobs (014) through the real SiteMgr.exe, loaded from the registry and run
+    /// The console's site jobs (Obrotro.WI.ConfigManagement) through the real SiteMgr.exe, loaded from the registry and run
     /// with runFromASC in this process.
     /// </summary>
     public class ConsoleSiteTests
