@@ -79,10 +79,7 @@ namespace Obrotro.DeliveryServices.Diagnostics
         {
             // TraceEvent formats the message with args and sends it to Listeners; the Switch
             // decides whether it is written.
-            if (args == null || args.Length == 0)
-                TraceEvent(TraceEventType.Information, id, message);
-            else
-                TraceEvent(TraceEventType.Information, id, message, args);
+            TraceMessage(TraceEventType.Information, id, message, args);
 		}
 
         /// <summary>
@@ -108,10 +105,7 @@ namespace Obrotro.DeliveryServices.Diagnostics
         /// message (unformatted).</param>
 		public void WriteWarning(int id, string message, params object[] args)
         {
-            if (args == null || args.Length == 0)
-                TraceEvent(TraceEventType.Warning, id, message);
-            else
-                TraceEvent(TraceEventType.Warning, id, message, args);
+            TraceMessage(TraceEventType.Warning, id, message, args);
 		}
 
         /// <summary>
@@ -138,10 +132,7 @@ namespace Obrotro.DeliveryServices.Diagnostics
 		public void WriteError(int id, string message, params object[] args)
         {
             // Error events pass a Switch set to Error or any more detailed level.
-            if (args == null || args.Length == 0)
-                TraceEvent(TraceEventType.Error, id, message);
-            else
-                TraceEvent(TraceEventType.Error, id, message, args);
+            TraceMessage(TraceEventType.Error, id, message, args);
         }
         /// <summary>
         /// Traces a verbose message using the currently configured <see cref="Tracer"/>
@@ -168,10 +159,22 @@ namespace Obrotro.DeliveryServices.Diagnostics
         {
             // Verbose is the most detailed level here, so it is written only when the Switch
             // allows everything at or above Verbose.
+            TraceMessage(TraceEventType.Verbose, id, message, args);
+        }
+
+        /// <summary>
+        /// Without args the message is written as it is; only given args make it a format string.
+        /// </summary>
+        private void TraceMessage(TraceEventType eventType, int id, string message, object[] args)
+        {
             if (args == null || args.Length == 0)
-                TraceEvent(TraceEventType.Verbose, id, message);
+            {
+                TraceEvent(eventType, id, message);
+            }
             else
-                TraceEvent(TraceEventType.Verbose, id, message, args);
+            {
+                TraceEvent(eventType, id, message, args);
+            }
         }
     }
 }
