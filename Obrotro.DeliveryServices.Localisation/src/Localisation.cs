@@ -286,10 +286,15 @@ namespace Obrotro.DeliveryServices.Localisation
             // culture or the default culture, and the constructor made sure the default culture is
             // loaded.
             ResXResourceSet lookup = resourceSets[supportedCulture];
-            // The lookup is case-sensitive, so the key must match the file's key exactly. A
-            // missing key returns null instead of the key. The namespaced manager's GetString
+            // The lookup is case-sensitive, so the key must match the file's key exactly. A key
+            // missing from the culture's file is looked up in the default culture's file; missing
+            // there too, it returns null instead of the key. The namespaced manager's GetString
             // turns that null back into the prefixed key.
             string resource = lookup.GetString(key, false);
+            if (resource == null)
+            {
+                resource = resourceSets[defaultCulture].GetString(key, false);
+            }
             return resource;
         }
   

@@ -142,8 +142,8 @@ namespace com.obrotro.authentication.tokens
 		/// </summary>
 		public override AccountIdentity getAccountIdentity()
 		{
-			// Gives a null authority type, and there is no checkState here.
-			return new AccountIdentity(user, domain, null);
+			// There is no checkState here.
+			return new AccountIdentity(user, domain, AccountIdentity.TYPE_NT);
 		}
 	}
 }

@@ -48,7 +48,8 @@ namespace DeliveryServices.Tests
                 (ConfigurationSection)ConfigurationManager.GetSection("obrotro.deliveryservices/localisation"));
             Assert.Equal("Service {0} démarré", provider.GetString(new CultureInfo("fr-CA"), "Test:Started"));
             Assert.Equal("Service {0} started", provider.GetString(new CultureInfo("de-DE"), "Test:Started"));
-            Assert.Equal("Test:Greeting", provider.GetString(new CultureInfo("fr-FR"), "Test:Greeting"));
+            Assert.Equal("Hello {0}", provider.GetString(new CultureInfo("fr-FR"), "Test:Greeting"));
+            Assert.Equal("Test:Farewell", provider.GetString(new CultureInfo("fr-FR"), "Test:Farewell"));
             Assert.Equal("Other:Greeting", provider.GetString(new CultureInfo("en"), "Other:Greeting"));
             Assert.Equal("fr", provider.FindBestUserCulture(new[] { "xx", "fr-BE" }).Name);
         }

@@ -110,6 +110,7 @@ namespace com.obrotro.wi.install.file
 				xtr.XmlResolver = null;
 
 				doc.Load(xtr);
+				xtr.Close();
                 // The document is changed in memory, and the old file is only read. Output always
                 // goes to newConfPath.
                 updateSettings(doc);
@@ -122,6 +123,7 @@ namespace com.obrotro.wi.install.file
 				xtw.IndentChar = '\t';
 
                 doc.Save(xtw);
+                xtw.Close();
 			}
             catch (System.Exception e) 
 			{

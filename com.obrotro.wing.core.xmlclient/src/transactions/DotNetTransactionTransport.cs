@@ -205,8 +205,8 @@ namespace com.obrotro.wing.core.xmlclient.transactions
             }
             catch (WebException ex)
             {
-                // WebExceptions other than protocol errors are swallowed, and the method then
-                // returns null.
+                // WebExceptions other than protocol errors are reported as ConnectionRefused,
+                // as when sending.
                 if (ex.Status.Equals(WebExceptionStatus.ProtocolError))
                 {
                     if (ex.Response is HttpWebResponse)
@@ -228,6 +228,10 @@ namespace com.obrotro.wing.core.xmlclient.transactions
                     {
                         throw new InternalException("InternalError");
                     }
+                }
+                else
+                {
+                    throw new WireException("ConnectionRefused", this.obrotroServer, new java.lang.Integer(this.obrotroServerTcpPort));
                 }
             }
             finally

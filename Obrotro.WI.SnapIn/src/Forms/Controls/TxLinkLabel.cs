@@ -209,12 +209,12 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
             switch (alignment)
             {
             case ContentAlignment.BottomCenter: 
-                format.Alignment = StringAlignment.Far;
-                format.LineAlignment = StringAlignment.Center;
+                format.Alignment = StringAlignment.Center;
+                format.LineAlignment = StringAlignment.Far;
                 break;
             case ContentAlignment.BottomLeft:
-                format.Alignment = StringAlignment.Far;
-                format.LineAlignment = StringAlignment.Near;
+                format.Alignment = StringAlignment.Near;
+                format.LineAlignment = StringAlignment.Far;
                 break;
             case ContentAlignment.BottomRight:
                 format.Alignment = StringAlignment.Far;
@@ -225,24 +225,24 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
                 format.LineAlignment = StringAlignment.Center;
                 break;
             case ContentAlignment.MiddleLeft:
-                format.Alignment = StringAlignment.Center;
-                format.LineAlignment = StringAlignment.Near;
-                break;
-            case ContentAlignment.MiddleRight:
-                format.Alignment = StringAlignment.Center;
-                format.LineAlignment = StringAlignment.Far;
-                break;
-            case ContentAlignment.TopCenter:
                 format.Alignment = StringAlignment.Near;
                 format.LineAlignment = StringAlignment.Center;
+                break;
+            case ContentAlignment.MiddleRight:
+                format.Alignment = StringAlignment.Far;
+                format.LineAlignment = StringAlignment.Center;
+                break;
+            case ContentAlignment.TopCenter:
+                format.Alignment = StringAlignment.Center;
+                format.LineAlignment = StringAlignment.Near;
                 break;
             case ContentAlignment.TopLeft:
                 format.Alignment = StringAlignment.Near;
                 format.LineAlignment = StringAlignment.Near;
                 break;
             case ContentAlignment.TopRight:
-                format.Alignment = StringAlignment.Near;
-                format.LineAlignment = StringAlignment.Far;
+                format.Alignment = StringAlignment.Far;
+                format.LineAlignment = StringAlignment.Near;
                 break;
             }
             return format;
@@ -689,6 +689,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
             { 
                 base.Text = value;
                 m_Document =  null;
+                m_links.Clear();
                 this.AccessibleName = value;
             }
         }
@@ -865,6 +866,7 @@ namespace Obrotro.WI.SnapIn.Forms.Controls
                         // helpLink element
                     case "helpLink":
                         OnHelpLink (new TxLinkClickedEventArgs (
+                            node.Attributes ["helpFile"].Value.ToString (System.Globalization.CultureInfo.InvariantCulture),
                             node.Attributes ["link"].Value.ToString (System.Globalization.CultureInfo.InvariantCulture)));
                         break;
                         // httpLink element

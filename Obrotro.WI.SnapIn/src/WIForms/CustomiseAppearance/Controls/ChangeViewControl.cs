@@ -304,7 +304,10 @@ namespace Obrotro.WI.SnapIn.WIForms.CustomiseAppearance.Controls
                 CheckBox checkBox = (CheckBox)sender;
                 UpdateComboItems(GetViewStyleName(checkBox.Name), checkBox.Checked);
             }
-            OnGroupBoxItemChanged(this, e);
+            if (OnGroupBoxItemChanged != null)
+            {
+                OnGroupBoxItemChanged(this, e);
+            }
         }
 
         private void UpdateComboItems(ViewStyles viewStyle, bool add)
